@@ -1,0 +1,465 @@
+using System;
+using System.Xml.Schema;
+using System.Xml.XPath;
+using System.Xml.Xsl;
+using System.Xml.Xsl.Runtime;
+
+public static partial class PresentationConverter2Oox {
+    /// <summary>
+    /// Writes one p:sp footer placeholder for each frame with a "footer" attribute value on each
+    /// master page in styles.xml whose attribute equals SMName. A frame with text is written only
+    /// when content.xml holds a shape whose attribute equals footerId. A frame without text is
+    /// written without that check. When nothing matches, nothing is written.
+    /// </summary>
+    private static void WriteFooterPlaceholder(
+        XmlQueryRuntime runtime,
+        XPathNavigator footerId,
+        XPathNavigator SMName
+    ) {
+        // This is the base URI for every GetDataSource and TextRtfConstruction call below, so
+        // relative names such as "styles.xml" resolve against it.
+        const string stylesheetUri = "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/slides.xsl";
+        XmlQueryOutput writer=runtime.Output;
+        // This sequence is created on the first property match and reused by CreateOrReuse on
+        // later matches, so repeated footer frames do not allocate a new argument sequence each
+        // time.
+        XmlQueryItemSequence propertiesArgs = null;
+        XPathNavigator styles = runtime.ExternalContext.GetDataSource("styles.xml", stylesheetUri);
+        // If styles.xml cannot be obtained, the method writes nothing, not even an empty shape.
+        if (styles != null) {
+            XPathNavigator pageAttribute = null;
+            XPathNavigator frameAttribute = null;
+            // These three nested iterators walk down the fixed element path from the styles root
+            // to the master pages. Only direct children are visited at each level, so master pages
+            // at any other depth are ignored.
+            var documentStyles = new ElementContentIterator();
+            documentStyles.Create(styles, runtime.GetAtomizedName(64), runtime.GetAtomizedName(1));
+            while (documentStyles.MoveNext()) {
+                var masterStyles = new ElementContentIterator();
+                masterStyles.Create(documentStyles.Current, runtime.GetAtomizedName(8), runtime.GetAtomizedName(1));
+                while (masterStyles.MoveNext()) {
+                    var masterPages = new ElementContentIterator();
+                    masterPages.Create(masterStyles.Current, runtime.GetAtomizedName(6), runtime.GetAtomizedName(7));
+                    while (masterPages.MoveNext()) {
+                        // MoveToAttribute moves the navigator it is called on. Syncing a separate
+                        // navigator keeps the iterator's Current on the element. This pattern
+                        // repeats before every attribute test below.
+                        pageAttribute = XmlQueryRuntime.SyncToNavigator(pageAttribute, masterPages.Current);
+                        // Pages without this attribute, or with a different value, are skipped.
+                        // The comparison is ordinal and case-sensitive.
+                        if (pageAttribute.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(7)) && string.Equals(pageAttribute.Value, SMName.Value)) {
+                            var frames = new ElementContentIterator();
+                            frames.Create(masterPages.Current, runtime.GetAtomizedName(20), runtime.GetAtomizedName(13));
+                            while (frames.MoveNext()) {
+                                frameAttribute = XmlQueryRuntime.SyncToNavigator(frameAttribute, frames.Current);
+                                // A frame without this attribute is skipped. So is one whose value
+                                // is anything other than exactly "footer".
+                                if (frameAttribute.MoveToAttribute(runtime.GetAtomizedName(143), runtime.GetAtomizedName(24))) {
+                                    if (string.Equals(frameAttribute.Value, "footer")) {
+                                        // The frame counts as having text when any text box child
+                                        // holds a paragraph-level child with at least one matching
+                                        // descendant.
+                                        bool frameHasText = false;
+                                        var frameTextBoxes = new ElementContentIterator();
+                                        frameTextBoxes.Create(frames.Current, runtime.GetAtomizedName(45), runtime.GetAtomizedName(13));
+                                        // The break below leaves only the paragraph loop. This
+                                        // condition stops the text-box loop as well once a match
+                                        // is found.
+                                        while (!frameHasText && frameTextBoxes.MoveNext()) {
+                                            var frameParagraphs = new ElementContentIterator();
+                                            frameParagraphs.Create(frameTextBoxes.Current, runtime.GetAtomizedName(34), runtime.GetAtomizedName(35));
+                                            while (frameParagraphs.MoveNext()) {
+                                                var frameDescendants = new DescendantIterator();
+                                                frameDescendants.Create(frameParagraphs.Current, runtime.GetNameFilter(34), false);
+                                                if (frameDescendants.MoveNext()) {
+                                                    frameHasText = true;
+                                                    break;
+                                                }
+                                            }
+                                        }
+                                        // The flag is turned into a result-tree fragment and read
+                                        // back as a string. "true" here means the frame has no
+                                        // text.
+                                        XPathNavigator noText = runtime.TextRtfConstruction(frameHasText ? "false" : "true", stylesheetUri);
+                                        // Only a frame with text needs a matching shape in
+                                        // content.xml. A frame without text gets the placeholder
+                                        // regardless.
+                                        if (!string.Equals(noText.Value, "true")) {
+                                            XPathNavigator content = runtime.ExternalContext.GetDataSource("content.xml", stylesheetUri);
+                                            if (content == null) {
+                                                // If content.xml is missing, this frame is skipped
+                                                // and no shape is written for it. Later frames are
+                                                // still examined.
+                                                continue;
+                                            }
+                                            bool shapeFound = false;
+                                            XPathNavigator shapeAttribute = null;
+                                            var shapes = new DescendantIterator();
+                                            // This searches every descendant of content.xml, not
+                                            // just one slide. The first shape whose attribute
+                                            // equals footerId settles it.
+                                            shapes.Create(content, runtime.GetNameFilter(18), false);
+                                            while (shapes.MoveNext()) {
+                                                shapeAttribute = XmlQueryRuntime.SyncToNavigator(shapeAttribute, shapes.Current);
+                                                if (shapeAttribute.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(24)) && string.Equals(shapeAttribute.Value, footerId.Value)) {
+                                                    shapeFound = true;
+                                                    break;
+                                                }
+                                            }
+                                            // A frame with text but no matching content shape
+                                            // produces no output.
+                                            if (!shapeFound) {
+                                                continue;
+                                            }
+                                        }
+                                        // p:sp is opened with the checked writer and closed at the
+                                        // end with the parameterless WriteEndElement. The open and
+                                        // close form a pair, so both must change together.
+                                        writer.WriteStartElement("p", "sp", "http://schemas.openxmlformats.org/presentationml/2006/main");
+                                        // Every prefix below is declared on p:sp, so nested
+                                        // elements written here or by the helpers inherit these
+                                        // bindings.
+                                        writer.WriteNamespaceDeclarationUnchecked("office", "urn:oasis:names:tc:opendocument:xmlns:office:1.0");
+                                        writer.WriteNamespaceDeclarationUnchecked("fn", "http://www.w3.org/2005/02/xpath-functions");
+                                        writer.WriteNamespaceDeclarationUnchecked("pzip", "urn:lanlebex:xmlns:post-processings:zip");
+                                        writer.WriteNamespaceDeclarationUnchecked("svg", "urn:oasis:names:tc:opendocument:xmlns:svg-compatible:1.0");
+                                        writer.WriteNamespaceDeclarationUnchecked("presentation", "urn:oasis:names:tc:opendocument:xmlns:presentation:1.0");
+                                        writer.WriteNamespaceDeclarationUnchecked("fo", "urn:oasis:names:tc:opendocument:xmlns:xsl-fo-compatible:1.0");
+                                        writer.WriteNamespaceDeclarationUnchecked("a", "http://schemas.openxmlformats.org/drawingml/2006/main");
+                                        writer.WriteNamespaceDeclarationUnchecked("r", "http://schemas.openxmlformats.org/officeDocument/2006/relationships");
+                                        writer.WriteNamespaceDeclarationUnchecked("script", "urn:oasis:names:tc:opendocument:xmlns:script:1.0");
+                                        writer.WriteNamespaceDeclarationUnchecked("xlink", "http://www.w3.org/1999/xlink");
+                                        writer.WriteNamespaceDeclarationUnchecked("table", "urn:oasis:names:tc:opendocument:xmlns:table:1.0");
+                                        writer.WriteNamespaceDeclarationUnchecked("dom", "http://www.w3.org/2001/xml-events");
+                                        // This sets the default namespace. It affects only
+                                        // unprefixed names inside the shape. Every element written
+                                        // directly here carries a prefix.
+                                        writer.WriteNamespaceDeclarationUnchecked("", "http://schemas.openxmlformats.org/package/2006/relationships");
+                                        writer.WriteNamespaceDeclarationUnchecked("rels", "http://schemas.openxmlformats.org/package/2006/relationships");
+                                        writer.WriteNamespaceDeclarationUnchecked("cp", "http://schemas.openxmlformats.org/package/2006/metadata/core-properties");
+                                        writer.WriteNamespaceDeclarationUnchecked("dc", "http://purl.org/dc/elements/1.1/");
+                                        writer.WriteNamespaceDeclarationUnchecked("dcterms", "http://purl.org/dc/terms/");
+                                        writer.WriteNamespaceDeclarationUnchecked("smil", "urn:oasis:names:tc:opendocument:xmlns:smil-compatible:1.0");
+                                        writer.WriteNamespaceDeclarationUnchecked("anim", "urn:oasis:names:tc:opendocument:xmlns:animation:1.0");
+                                        writer.WriteNamespaceDeclarationUnchecked("msxsl", "urn:schemas-microsoft-com:xslt");
+                                        // Under the schema sequence, nvSpPr must come before spPr,
+                                        // and spPr before txBody. Reordering these blocks makes
+                                        // the part invalid.
+                                        writer.StartElementContentUnchecked();
+                                        writer.WriteStartElementUnchecked("p", "nvSpPr", "http://schemas.openxmlformats.org/presentationml/2006/main");
+                                        writer.StartElementContentUnchecked();
+                                        // The id and name are the same fixed values for every
+                                        // footer shape this method writes.
+                                        writer.WriteStartElementUnchecked("p", "cNvPr", "http://schemas.openxmlformats.org/presentationml/2006/main");
+                                        writer.WriteStartAttributeUnchecked("id");
+                                        writer.WriteStringUnchecked("16361");
+                                        writer.WriteEndAttributeUnchecked();
+                                        writer.WriteStartAttributeUnchecked("name");
+                                        writer.WriteStringUnchecked("Footer Placeholder 5");
+                                        writer.WriteEndAttributeUnchecked();
+                                        writer.StartElementContentUnchecked();
+                                        writer.WriteEndElementUnchecked("p", "cNvPr", "http://schemas.openxmlformats.org/presentationml/2006/main");
+                                        writer.WriteStartElementUnchecked("p", "cNvSpPr", "http://schemas.openxmlformats.org/presentationml/2006/main");
+                                        writer.StartElementContentUnchecked();
+                                        // noGrp="1" tells PowerPoint not to let the placeholder be
+                                        // grouped with other shapes.
+                                        writer.WriteStartElementUnchecked("a", "spLocks", "http://schemas.openxmlformats.org/drawingml/2006/main");
+                                        writer.WriteStartAttributeUnchecked("noGrp");
+                                        writer.WriteStringUnchecked("1");
+                                        writer.WriteEndAttributeUnchecked();
+                                        writer.StartElementContentUnchecked();
+                                        writer.WriteEndElementUnchecked("a", "spLocks", "http://schemas.openxmlformats.org/drawingml/2006/main");
+                                        writer.WriteEndElementUnchecked("p", "cNvSpPr", "http://schemas.openxmlformats.org/presentationml/2006/main");
+                                        writer.WriteStartElementUnchecked("p", "nvPr", "http://schemas.openxmlformats.org/presentationml/2006/main");
+                                        writer.StartElementContentUnchecked();
+                                        // Layout and slide placeholders inherit from the master
+                                        // placeholder with the same type and idx. Changing "ftr"
+                                        // or "11" breaks that link. The sz value only sets the
+                                        // placeholder's size class.
+                                        writer.WriteStartElementUnchecked("p", "ph", "http://schemas.openxmlformats.org/presentationml/2006/main");
+                                        writer.WriteStartAttributeUnchecked("type");
+                                        writer.WriteStringUnchecked("ftr");
+                                        writer.WriteEndAttributeUnchecked();
+                                        writer.WriteStartAttributeUnchecked("sz");
+                                        writer.WriteStringUnchecked("quarter");
+                                        writer.WriteEndAttributeUnchecked();
+                                        writer.WriteStartAttributeUnchecked("idx");
+                                        writer.WriteStringUnchecked("11");
+                                        writer.WriteEndAttributeUnchecked();
+                                        writer.StartElementContentUnchecked();
+                                        writer.WriteEndElementUnchecked("p", "ph", "http://schemas.openxmlformats.org/presentationml/2006/main");
+                                        writer.WriteEndElementUnchecked("p", "nvPr", "http://schemas.openxmlformats.org/presentationml/2006/main");
+                                        writer.WriteEndElementUnchecked("p", "nvSpPr", "http://schemas.openxmlformats.org/presentationml/2006/main");
+                                        // spPr is always written. It stays empty unless a content
+                                        // shape matches footerId, and only the first such shape
+                                        // supplies its properties.
+                                        writer.WriteStartElement("p", "spPr", "http://schemas.openxmlformats.org/presentationml/2006/main");
+                                        {
+                                            XPathNavigator propertiesContent = runtime.ExternalContext.GetDataSource("content.xml", stylesheetUri);
+                                            if (propertiesContent != null) {
+                                                XPathNavigator propertyShapeAttribute = null;
+                                                var propertyShapes = new DescendantIterator();
+                                                propertyShapes.Create(propertiesContent, runtime.GetNameFilter(18), false);
+                                                while (propertyShapes.MoveNext()) {
+                                                    propertyShapeAttribute = XmlQueryRuntime.SyncToNavigator(propertyShapeAttribute, propertyShapes.Current);
+                                                    if (propertyShapeAttribute.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(24)) && string.Equals(propertyShapeAttribute.Value, footerId.Value)) {
+                                                        // The helper receives one argument, an empty string
+                                                        // value, in a sequence reused across calls.
+                                                        propertiesArgs = XmlQueryItemSequence.CreateOrReuse(propertiesArgs, XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
+                                                        WritePlaceholderShapeProperties(runtime, "footer", propertiesArgs);
+                                                        break;
+                                                    }
+                                                }
+                                            }
+                                        }
+                                        // This closes spPr, which was opened with the checked
+                                        // writer.
+                                        writer.WriteEndElement();
+                                        // bodyPr and lstStyle are written empty and must stay
+                                        // ahead of a:p in txBody, as the schema requires.
+                                        writer.WriteStartElementUnchecked("p", "txBody", "http://schemas.openxmlformats.org/presentationml/2006/main");
+                                        writer.StartElementContentUnchecked();
+                                        writer.WriteStartElementUnchecked("a", "bodyPr", "http://schemas.openxmlformats.org/drawingml/2006/main");
+                                        writer.StartElementContentUnchecked();
+                                        writer.WriteEndElementUnchecked("a", "bodyPr", "http://schemas.openxmlformats.org/drawingml/2006/main");
+                                        writer.WriteStartElementUnchecked("a", "lstStyle", "http://schemas.openxmlformats.org/drawingml/2006/main");
+                                        writer.StartElementContentUnchecked();
+                                        writer.WriteEndElementUnchecked("a", "lstStyle", "http://schemas.openxmlformats.org/drawingml/2006/main");
+                                        // Exactly one a:p is written per shape. Every run added
+                                        // below goes into this single paragraph.
+                                        writer.WriteStartElement("a", "p", "http://schemas.openxmlformats.org/drawingml/2006/main");
+                                        // This repeats the styles.xml scan and stops at the first
+                                        // footer frame on a master page matching SMName. The runs
+                                        // are written only when that scan finds one.
+                                        bool hasFooterPlaceholder = false;
+                                        XPathNavigator checkStyles = runtime.ExternalContext.GetDataSource("styles.xml", stylesheetUri);
+                                        if (checkStyles != null) {
+                                            XPathNavigator checkPageAttribute = null;
+                                            XPathNavigator checkFrameAttribute = null;
+                                            var checkDocumentStyles = new ElementContentIterator();
+                                            checkDocumentStyles.Create(checkStyles, runtime.GetAtomizedName(64), runtime.GetAtomizedName(1));
+                                            // The !hasFooterPlaceholder guards stop each outer
+                                            // loop once the inner break has fired.
+                                            while (!hasFooterPlaceholder && checkDocumentStyles.MoveNext()) {
+                                                var checkMasterStyles = new ElementContentIterator();
+                                                checkMasterStyles.Create(checkDocumentStyles.Current, runtime.GetAtomizedName(8), runtime.GetAtomizedName(1));
+                                                while (!hasFooterPlaceholder && checkMasterStyles.MoveNext()) {
+                                                    var checkMasterPages = new ElementContentIterator();
+                                                    checkMasterPages.Create(checkMasterStyles.Current, runtime.GetAtomizedName(6), runtime.GetAtomizedName(7));
+                                                    while (!hasFooterPlaceholder && checkMasterPages.MoveNext()) {
+                                                        checkPageAttribute = XmlQueryRuntime.SyncToNavigator(checkPageAttribute, checkMasterPages.Current);
+                                                        if (checkPageAttribute.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(7)) && string.Equals(checkPageAttribute.Value, SMName.Value)) {
+                                                            var checkFrames = new ElementContentIterator();
+                                                            checkFrames.Create(checkMasterPages.Current, runtime.GetAtomizedName(20), runtime.GetAtomizedName(13));
+                                                            while (checkFrames.MoveNext()) {
+                                                                checkFrameAttribute = XmlQueryRuntime.SyncToNavigator(checkFrameAttribute, checkFrames.Current);
+                                                                // The same attribute and the same exact "footer"
+                                                                // value as the outer test decide the match.
+                                                                if (checkFrameAttribute.MoveToAttribute(runtime.GetAtomizedName(143), runtime.GetAtomizedName(24)) && string.Equals(checkFrameAttribute.Value, "footer")) {
+                                                                    hasFooterPlaceholder = true;
+                                                                    break;
+                                                                }
+                                                            }
+                                                        }
+                                                    }
+                                                }
+                                            }
+                                        }
+                                        // If this is false, a:p stays empty and the shape has no
+                                        // runs and no endParaRPr.
+                                        if (hasFooterPlaceholder) {
+                                            XPathNavigator textStyles = runtime.ExternalContext.GetDataSource("styles.xml", stylesheetUri);
+                                            if (textStyles != null) {
+                                                XPathNavigator textPageAttribute = null;
+                                                XPathNavigator textFrameAttribute = null;
+                                                XPathNavigator textShapeAttribute = null;
+                                                XPathNavigator valueShapeAttribute = null;
+                                                XPathNavigator spanAttribute = null;
+                                                var textDocumentStyles = new ElementContentIterator();
+                                                textDocumentStyles.Create(textStyles, runtime.GetAtomizedName(64), runtime.GetAtomizedName(1));
+                                                while (textDocumentStyles.MoveNext()) {
+                                                    var textMasterStyles = new ElementContentIterator();
+                                                    textMasterStyles.Create(textDocumentStyles.Current, runtime.GetAtomizedName(8), runtime.GetAtomizedName(1));
+                                                    while (textMasterStyles.MoveNext()) {
+                                                        var textMasterPages = new ElementContentIterator();
+                                                        textMasterPages.Create(textMasterStyles.Current, runtime.GetAtomizedName(6), runtime.GetAtomizedName(7));
+                                                        while (textMasterPages.MoveNext()) {
+                                                            // All footer frames on all matching master pages are
+                                                            // visited here. Each one adds its runs to the same
+                                                            // a:p, not only the frame that caused this shape to
+                                                            // be written.
+                                                            textPageAttribute = XmlQueryRuntime.SyncToNavigator(textPageAttribute, textMasterPages.Current);
+                                                            if (textPageAttribute.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(7)) && string.Equals(textPageAttribute.Value, SMName.Value)) {
+                                                                var textFrames = new ElementContentIterator();
+                                                                textFrames.Create(textMasterPages.Current, runtime.GetAtomizedName(20), runtime.GetAtomizedName(13));
+                                                                while (textFrames.MoveNext()) {
+                                                                    textFrameAttribute = XmlQueryRuntime.SyncToNavigator(textFrameAttribute, textFrames.Current);
+                                                                    if (textFrameAttribute.MoveToAttribute(runtime.GetAtomizedName(143), runtime.GetAtomizedName(24))) {
+                                                                        if (string.Equals(textFrameAttribute.Value, "footer")) {
+                                                                            // Content text takes priority. When a content shape
+                                                                            // matches footerId, its text is used and the frame's
+                                                                            // own spans are ignored.
+                                                                            bool textShapeFound = false;
+                                                                            XPathNavigator textContent = runtime.ExternalContext.GetDataSource("content.xml", stylesheetUri);
+                                                                            if (textContent != null) {
+                                                                                var textShapes = new DescendantIterator();
+                                                                                textShapes.Create(textContent, runtime.GetNameFilter(18), false);
+                                                                                while (textShapes.MoveNext()) {
+                                                                                    textShapeAttribute = XmlQueryRuntime.SyncToNavigator(textShapeAttribute, textShapes.Current);
+                                                                                    if (textShapeAttribute.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(24)) && string.Equals(textShapeAttribute.Value, footerId.Value)) {
+                                                                                        textShapeFound = true;
+                                                                                        break;
+                                                                                    }
+                                                                                }
+                                                                            }
+                                                                            // With no matching content shape, the text comes
+                                                                            // from span elements in the frame's paragraphs.
+                                                                            if (!textShapeFound) {
+                                                                                // Only direct span children of paragraphs count.
+                                                                                // Text outside spans is not written.
+                                                                                bool hasSpans = false;
+                                                                                var footerTextBoxes = new ElementContentIterator();
+                                                                                footerTextBoxes.Create(textFrames.Current, runtime.GetAtomizedName(45), runtime.GetAtomizedName(13));
+                                                                                while (!hasSpans && footerTextBoxes.MoveNext()) {
+                                                                                    var footerParagraphs = new ElementContentIterator();
+                                                                                    footerParagraphs.Create(footerTextBoxes.Current, runtime.GetAtomizedName(34), runtime.GetAtomizedName(35));
+                                                                                    while (footerParagraphs.MoveNext()) {
+                                                                                        var footerSpans = new ElementContentIterator();
+                                                                                        footerSpans.Create(footerParagraphs.Current, runtime.GetAtomizedName(110), runtime.GetAtomizedName(35));
+                                                                                        if (footerSpans.MoveNext()) {
+                                                                                            hasSpans = true;
+                                                                                            break;
+                                                                                        }
+                                                                                    }
+                                                                                }
+                                                                                // With no spans, the paragraph gets just an empty
+                                                                                // endParaRPr, which keeps a:p valid.
+                                                                                if (!hasSpans) {
+                                                                                    writer.WriteStartElement("a", "endParaRPr", "http://schemas.openxmlformats.org/drawingml/2006/main");
+                                                                                    writer.WriteEndElement();
+                                                                                } else {
+                                                                                    // Spans are emitted in document order across all
+                                                                                    // text boxes and paragraphs, one a:r each. Paragraph
+                                                                                    // boundaries are not kept. For example, two
+                                                                                    // paragraphs with one span each become two runs in
+                                                                                    // one a:p.
+                                                                                    var runTextBoxes = new ElementContentIterator();
+                                                                                    runTextBoxes.Create(textFrames.Current, runtime.GetAtomizedName(45), runtime.GetAtomizedName(13));
+                                                                                    while (runTextBoxes.MoveNext()) {
+                                                                                        var runParagraphs = new ElementContentIterator();
+                                                                                        runParagraphs.Create(runTextBoxes.Current, runtime.GetAtomizedName(34), runtime.GetAtomizedName(35));
+                                                                                        while (runParagraphs.MoveNext()) {
+                                                                                            var spans = new ElementContentIterator();
+                                                                                            spans.Create(runParagraphs.Current, runtime.GetAtomizedName(110), runtime.GetAtomizedName(35));
+                                                                                            while (spans.MoveNext()) {
+                                                                                                // Within a:r, rPr must precede a:t.
+                                                                                                writer.WriteStartElement("a", "r", "http://schemas.openxmlformats.org/drawingml/2006/main");
+                                                                                                // rPr is opened with the checked writer because
+                                                                                                // WritelocaleAtt may still add attributes to it
+                                                                                                // before it is closed.
+                                                                                                writer.WriteStartElement("a", "rPr", "http://schemas.openxmlformats.org/drawingml/2006/main");
+                                                                                                writer.WriteStartAttributeUnchecked("dirty");
+                                                                                                writer.WriteStringUnchecked("0");
+                                                                                                writer.WriteEndAttributeUnchecked();
+                                                                                                writer.WriteStartAttributeUnchecked("smtClean");
+                                                                                                writer.WriteStringUnchecked("0");
+                                                                                                writer.WriteEndAttributeUnchecked();
+                                                                                                {
+                                                                                                    // The span is read through its own synced navigator,
+                                                                                                    // so the attribute move leaves spans.Current on the
+                                                                                                    // element.
+                                                                                                    spanAttribute = XmlQueryRuntime.SyncToNavigator(spanAttribute, spans.Current);
+                                                                                                    // A missing attribute yields an empty string. In
+                                                                                                    // that case no language attribute is written.
+                                                                                                    XPathNavigator locale = runtime.TextRtfConstruction(spanAttribute.MoveToAttribute(runtime.GetAtomizedName(44), runtime.GetAtomizedName(35)) ? spanAttribute.Value : "", stylesheetUri);
+                                                                                                    if (!string.Equals(locale.Value, "")) {
+                                                                                                        WritelocaleAtt(runtime, locale, "", "", "");
+                                                                                                    }
+                                                                                                }
+                                                                                                writer.WriteEndElement();
+                                                                                                writer.WriteStartElement("a", "t", "http://schemas.openxmlformats.org/drawingml/2006/main");
+                                                                                                // The run text is written by WriteTextValue from the
+                                                                                                // span node itself.
+                                                                                                WriteTextValue(runtime, spans.Current);
+                                                                                                writer.WriteEndElement();
+                                                                                                writer.WriteEndElement();
+                                                                                            }
+                                                                                        }
+                                                                                    }
+                                                                                    // endParaRPr must be the last child of a:p. It
+                                                                                    // follows all runs from every frame.
+                                                                                    writer.WriteStartElement("a", "endParaRPr", "http://schemas.openxmlformats.org/drawingml/2006/main");
+                                                                                    writer.WriteStartAttributeUnchecked("dirty");
+                                                                                    writer.WriteStringUnchecked("0");
+                                                                                    writer.WriteEndAttributeUnchecked();
+                                                                                    writer.WriteEndElement();
+                                                                                }
+                                                                            } else {
+                                                                                // This branch writes a single run whose text comes
+                                                                                // from content.xml instead of the frame.
+                                                                                writer.WriteStartElement("a", "r", "http://schemas.openxmlformats.org/drawingml/2006/main");
+                                                                                writer.StartElementContentUnchecked();
+                                                                                writer.WriteStartElementUnchecked("a", "rPr", "http://schemas.openxmlformats.org/drawingml/2006/main");
+                                                                                writer.WriteStartAttributeUnchecked("dirty");
+                                                                                writer.WriteStringUnchecked("0");
+                                                                                writer.WriteEndAttributeUnchecked();
+                                                                                writer.WriteStartAttributeUnchecked("smtClean");
+                                                                                writer.WriteStringUnchecked("0");
+                                                                                writer.WriteEndAttributeUnchecked();
+                                                                                writer.StartElementContentUnchecked();
+                                                                                writer.WriteEndElementUnchecked("a", "rPr", "http://schemas.openxmlformats.org/drawingml/2006/main");
+                                                                                // Every content shape whose attribute equals
+                                                                                // footerId appends to this one a:t. The loop does
+                                                                                // not stop at the first match.
+                                                                                writer.WriteStartElement("a", "t", "http://schemas.openxmlformats.org/drawingml/2006/main");
+                                                                                XPathNavigator valueContent = runtime.ExternalContext.GetDataSource("content.xml", stylesheetUri);
+                                                                                if (valueContent != null) {
+                                                                                    var valueShapes = new DescendantIterator();
+                                                                                    valueShapes.Create(valueContent, runtime.GetNameFilter(18), false);
+                                                                                    while (valueShapes.MoveNext()) {
+                                                                                        valueShapeAttribute = XmlQueryRuntime.SyncToNavigator(valueShapeAttribute, valueShapes.Current);
+                                                                                        if (valueShapeAttribute.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(24)) && string.Equals(valueShapeAttribute.Value, footerId.Value)) {
+                                                                                            // Value is the XPath string value of the whole
+                                                                                            // shape, so the text of all its descendants is
+                                                                                            // joined with no separators. For example, paragraphs
+                                                                                            // "Page" and "1" become "Page1".
+                                                                                            writer.WriteString(valueShapes.Current.Value);
+                                                                                        }
+                                                                                    }
+                                                                                }
+                                                                                writer.WriteEndElement();
+                                                                                writer.WriteEndElement();
+                                                                                // This endParaRPr is the last child of a:p, as the
+                                                                                // schema requires.
+                                                                                writer.WriteStartElementUnchecked("a", "endParaRPr", "http://schemas.openxmlformats.org/drawingml/2006/main");
+                                                                                writer.WriteStartAttributeUnchecked("dirty");
+                                                                                writer.WriteStringUnchecked("0");
+                                                                                writer.WriteEndAttributeUnchecked();
+                                                                                writer.StartElementContentUnchecked();
+                                                                                writer.WriteEndElementUnchecked("a", "endParaRPr", "http://schemas.openxmlformats.org/drawingml/2006/main");
+                                                                            }
+                                                                        }
+                                                                    }
+                                                                }
+                                                            }
+                                                        }
+                                                    }
+                                                }
+                                            }
+                                        }
+                                        // These close a:p, txBody and p:sp in reverse order of
+                                        // opening. a:p and p:sp use the parameterless form because
+                                        // they were opened with the checked writer.
+                                        writer.WriteEndElement();
+                                        writer.WriteEndElementUnchecked("p", "txBody", "http://schemas.openxmlformats.org/presentationml/2006/main");
+                                        writer.WriteEndElement();
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,417 @@
+using System.Collections.Generic;
+using System.Xml.XPath;
+using System.Xml.Xsl.Runtime;
+
+public static partial class PresentationConverter2Oox {
+  /// <summary>
+  /// Writes the fill of one shape. The shape's own fill attributes win: if it has a fill kind or a
+  /// fill colour, the fill comes from contextNode alone. Otherwise it comes from the styles part,
+  /// from each style whose name equals one of the non-empty parentStyle values. When there is no
+  /// such value, nothing is written.
+  /// </summary>
+  private static void WriteShapeFill(XmlQueryRuntime runtime, XPathNavigator contextNode, IList<XPathNavigator> parentStyle, XPathNavigator node, IList<XPathItem> shapeCount, string grpFlag, string UniqueId) {
+    XPathNavigator opacityNav = null, fillNav = null, fillColorNav = null, fillCheckNav = null, fillColorCheckNav = null, styleNameNav = null;
+    ElementContentIterator documentStyles = default(ElementContentIterator), officeStyles = default(ElementContentIterator), styles = default(ElementContentIterator);
+    XPathNavigator styleOpacityNav = null;
+    ElementContentIterator graphicProperties = default(ElementContentIterator);
+    XmlQueryItemSequence emptyStyle = null;
+    XmlQueryOutput output = runtime.Output;
+    opacityNav = SyncToNavigator(opacityNav, contextNode);
+    // Keeps the text before "%", so "40%" becomes "40". A missing attribute, or a value with no
+    // "%", gives "", which WriteAlpha treats as no transparency on the shape.
+    string transparency = XsltFunctions.SubstringBefore(!opacityNav.MoveToAttribute(runtime.GetAtomizedName(71), runtime.GetAtomizedName(13)) ? "" : opacityNav.Value, "%");
+    fillNav = SyncToNavigator(fillNav, contextNode);
+    // Either attribute is enough to take the fill from the shape. A colour alone later yields a
+    // solid fill in WriteFill.
+    bool hasFill = fillNav.MoveToAttribute(runtime.GetAtomizedName(72), runtime.GetAtomizedName(13));
+    if (!hasFill) {
+      fillColorNav = SyncToNavigator(fillColorNav, contextNode);
+      hasFill = fillColorNav.MoveToAttribute(runtime.GetAtomizedName(73), runtime.GetAtomizedName(13));
+    }
+    if (hasFill) {
+      // Only the shape's transparency is known here, so the style transparency goes in as "".
+      WriteFill(runtime, contextNode, transparency, "", XmlILStorageConverter.NavigatorsToItems(parentStyle), shapeCount, grpFlag, UniqueId);
+      return;
+    }
+    bool hasParentStyle = false;
+    // Empty strings do not count as a parent style. An empty list, or one holding only "", ends
+    // the method without output.
+    for (int i = 0; i < parentStyle.Count; i++) {
+      if (!string.Equals(parentStyle[i].Value, "")) {
+        hasParentStyle = true;
+        break;
+      }
+    }
+    if (!hasParentStyle) {
+      return;
+    }
+    fillCheckNav = SyncToNavigator(fillCheckNav, contextNode);
+    if (fillCheckNav.MoveToAttribute(runtime.GetAtomizedName(72), runtime.GetAtomizedName(13))) {
+      return;
+    }
+    fillColorCheckNav = SyncToNavigator(fillColorCheckNav, contextNode);
+    if (fillColorCheckNav.MoveToAttribute(runtime.GetAtomizedName(73), runtime.GetAtomizedName(13))) {
+      return;
+    }
+    // The styles part is opened through the XSLT runtime's document resolver. When it yields null,
+    // no fill is written.
+    XPathNavigator stylesDocument = runtime.ExternalContext.GetDataSource("styles.xml", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/shapes_direct.xsl");
+    if (stylesDocument == null) {
+      return;
+    }
+    // Walks two levels of child elements below the styles part's root to reach the style elements.
+    documentStyles.Create(stylesDocument, runtime.GetAtomizedName(64), runtime.GetAtomizedName(1));
+    while (documentStyles.MoveNext()) {
+      officeStyles.Create(documentStyles.Current, runtime.GetAtomizedName(65), runtime.GetAtomizedName(1));
+      while (officeStyles.MoveNext()) {
+        styles.Create(officeStyles.Current, runtime.GetAtomizedName(60), runtime.GetAtomizedName(7));
+        while (styles.MoveNext()) {
+          styleNameNav = SyncToNavigator(styleNameNav, styles.Current);
+          // A style without a name attribute can never match a parent style, so it is skipped.
+          if (!styleNameNav.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(7))) {
+            continue;
+          }
+          bool matchesParent = false;
+          // Exact, case-sensitive string comparison against every parentStyle item. A style
+          // matched by any item is used.
+          for (int j = 0; j < parentStyle.Count; j++) {
+            if (string.Equals(styleNameNav.Value, parentStyle[j].Value)) {
+              matchesParent = true;
+              break;
+            }
+          }
+          if (!matchesParent) {
+            continue;
+          }
+          // Each matching style writes its own fill, and so does each of these children within it.
+          // Repeated matches in the styles part therefore yield several fill elements.
+          graphicProperties.Create(styles.Current, runtime.GetAtomizedName(59), runtime.GetAtomizedName(7));
+          while (graphicProperties.MoveNext()) {
+            XPathNavigator properties = graphicProperties.Current;
+            styleOpacityNav = SyncToNavigator(styleOpacityNav, graphicProperties.Current);
+            // Same "%" trimming as for the shape, but read from the style's properties.
+            string styleTransparency = XsltFunctions.SubstringBefore(!styleOpacityNav.MoveToAttribute(runtime.GetAtomizedName(71), runtime.GetAtomizedName(13)) ? "" : styleOpacityNav.Value, "%");
+            // WriteAlpha receives a one-item sequence holding "" in place of the shape's
+            // parentStyle. The same sequence object is cleared and refilled on each pass.
+            emptyStyle = XmlQueryItemSequence.CreateOrReuse(emptyStyle, XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
+            WriteFill(runtime, properties, transparency, styleTransparency, emptyStyle, shapeCount, grpFlag, UniqueId);
+          }
+        }
+      }
+    }
+  }
+  /// <summary>
+  /// Writes one DrawingML fill element for contextNode. The checks run in a fixed order: solid,
+  /// none, gradient, bitmap for a single shape, then bitmap for a group. The first fill kind that
+  /// matches returns. A fill kind outside those four, or no fill kind at all, falls to the last
+  /// step, which writes a solid fill only when a colour attribute exists. The two transparency
+  /// strings and parentStyle reach only the solid-fill paths.
+  /// </summary>
+  private static void WriteFill(XmlQueryRuntime runtime, XPathNavigator contextNode, string tranparencyinContent, string tranparencyinStyle, IList<XPathItem> parentStyle, IList<XPathItem> shapeCount, string grpFlag, string UniqueId) {
+    XPathNavigator solidCheck = null, noneCheck = null, gradientCheck = null, bitmapCheck = null;
+    XmlQueryNodeSequence imageNames = null;
+    XPathNavigator imageNameNav = null, bitmapOpacityNav = null;
+    XmlQueryNodeSequence repeatValues = null;
+    ElementContentIterator bitmapProperties = default(ElementContentIterator);
+    XPathNavigator repeatNav = null, groupBitmapCheck = null;
+    XmlQueryNodeSequence groupImageNames = null;
+    XPathNavigator groupImageNameNav = null, groupOpacityNav = null;
+    XmlQueryNodeSequence groupRepeatValues = null;
+    ElementContentIterator groupBitmapProperties = default(ElementContentIterator);
+    XPathNavigator groupRepeatNav = null, fillColorCheck = null, fillColorNav = null;
+    XmlQueryNodeSequence gradientNames = null;
+    XPathNavigator gradientNameNav = null, gradientOpacityNav = null, solidColorNav = null;
+    XmlQueryOutput output = runtime.Output;
+    // Translate tables used to upper-case the hex colour, so "#ff8000" becomes "FF8000".
+    XPathNavigator lowerCaseLetters = runtime.TextRtfConstruction("abcdefghijklmnopqrstuvwxyz", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/shapes_direct.xsl");
+    XPathNavigator upperCaseLetters = runtime.TextRtfConstruction("ABCDEFGHIJKLMNOPQRSTUVWXYZ", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/shapes_direct.xsl");
+    solidCheck = SyncToNavigator(solidCheck, contextNode);
+    // Fill kinds compare exactly and case-sensitively, so "Solid" does not match here.
+    if (solidCheck.MoveToAttribute(runtime.GetAtomizedName(72), runtime.GetAtomizedName(13)) && string.Equals(solidCheck.Value, "solid")) {
+      output.WriteStartElement("a", "solidFill", "http://schemas.openxmlformats.org/drawingml/2006/main");
+      output.WriteNamespaceDeclarationUnchecked("office", "urn:oasis:names:tc:opendocument:xmlns:office:1.0");
+      output.WriteNamespaceDeclarationUnchecked("meta", "urn:oasis:names:tc:opendocument:xmlns:meta:1.0");
+      output.WriteNamespaceDeclarationUnchecked("pzip", "urn:lanlebex:xmlns:post-processings:zip");
+      output.WriteNamespaceDeclarationUnchecked("p", "http://schemas.openxmlformats.org/presentationml/2006/main");
+      output.WriteStartElement("a", "srgbClr", "http://schemas.openxmlformats.org/drawingml/2006/main");
+      output.WriteStartAttributeUnchecked("val");
+      solidColorNav = SyncToNavigator(solidColorNav, contextNode);
+      output.WriteStringUnchecked(XsltFunctions.Translate(XsltFunctions.SubstringAfter(!solidColorNav.MoveToAttribute(runtime.GetAtomizedName(73), runtime.GetAtomizedName(13)) ? "" : solidColorNav.Value, "#"), lowerCaseLetters.Value, upperCaseLetters.Value));
+      output.WriteEndAttributeUnchecked();
+      // Runs before either end tag, so a:alpha lands inside a:srgbClr. The two end calls then
+      // close srgbClr and solidFill in that order.
+      WriteAlpha(runtime, tranparencyinContent, tranparencyinStyle, parentStyle);
+      output.WriteEndElement();
+      output.WriteEndElement();
+      return;
+    }
+    noneCheck = SyncToNavigator(noneCheck, contextNode);
+    if (noneCheck.MoveToAttribute(runtime.GetAtomizedName(72), runtime.GetAtomizedName(13)) && string.Equals(noneCheck.Value, "none")) {
+      output.WriteStartElement("a", "noFill", "http://schemas.openxmlformats.org/drawingml/2006/main");
+      output.WriteNamespaceDeclarationUnchecked("office", "urn:oasis:names:tc:opendocument:xmlns:office:1.0");
+      output.WriteNamespaceDeclarationUnchecked("meta", "urn:oasis:names:tc:opendocument:xmlns:meta:1.0");
+      output.WriteNamespaceDeclarationUnchecked("pzip", "urn:lanlebex:xmlns:post-processings:zip");
+      output.WriteNamespaceDeclarationUnchecked("p", "http://schemas.openxmlformats.org/presentationml/2006/main");
+      output.WriteEndElement();
+      return;
+    }
+    gradientCheck = SyncToNavigator(gradientCheck, contextNode);
+    if (gradientCheck.MoveToAttribute(runtime.GetAtomizedName(72), runtime.GetAtomizedName(13)) && string.Equals(gradientCheck.Value, "gradient")) {
+      XmlQueryRuntime gradientRuntime = runtime;
+      // Holds the gradient name attribute if present and otherwise stays empty. The sequence is
+      // passed on either way.
+      gradientNames = XmlQueryNodeSequence.CreateOrReuse(gradientNames);
+      XmlQueryNodeSequence gradientNameTarget = gradientNames;
+      gradientNameNav = SyncToNavigator(gradientNameNav, contextNode);
+      if (gradientNameNav.MoveToAttribute(runtime.GetAtomizedName(76), runtime.GetAtomizedName(13))) {
+        gradientNameTarget.AddClone(gradientNameNav);
+        gradientNameTarget = gradientNames;
+      }
+      XmlQueryNodeSequence gradientNameList = gradientNames;
+      gradientOpacityNav = SyncToNavigator(gradientOpacityNav, contextNode);
+      // Gradient transparency is read from contextNode itself. The transparency arguments of this
+      // method are not used on this path.
+      ct(gradientRuntime, gradientNameList, XsltFunctions.SubstringBefore(!gradientOpacityNav.MoveToAttribute(runtime.GetAtomizedName(71), runtime.GetAtomizedName(13)) ? "" : gradientOpacityNav.Value, "%"));
+      return;
+    }
+    bitmapCheck = SyncToNavigator(bitmapCheck, contextNode);
+    // Only grpFlag exactly "true" selects the group path below. "", "True" or any other value
+    // takes this one.
+    if (bitmapCheck.MoveToAttribute(runtime.GetAtomizedName(72), runtime.GetAtomizedName(13)) && string.Equals(bitmapCheck.Value, "bitmap") && !string.Equals(grpFlag, "true")) {
+      XmlQueryRuntime bitmapRuntime = runtime;
+      XPathNavigator bitmapNode = contextNode;
+      imageNames = XmlQueryNodeSequence.CreateOrReuse(imageNames);
+      XmlQueryNodeSequence imageNameTarget = imageNames;
+      imageNameNav = SyncToNavigator(imageNameNav, contextNode);
+      if (imageNameNav.MoveToAttribute(runtime.GetAtomizedName(74), runtime.GetAtomizedName(13))) {
+        imageNameTarget.AddClone(imageNameNav);
+        imageNameTarget = imageNames;
+      }
+      XmlQueryNodeSequence imageNameList = imageNames;
+      // The id is "bitmap" followed by the string value of shapeCount, e.g. "bitmap3" for a
+      // shapeCount holding 3.
+      string bitmapId = "bitmap" + XsltConvert.ToString(shapeCount);
+      bitmapOpacityNav = SyncToNavigator(bitmapOpacityNav, contextNode);
+      string bitmapTransparency = XsltFunctions.SubstringBefore(!bitmapOpacityNav.MoveToAttribute(runtime.GetAtomizedName(71), runtime.GetAtomizedName(13)) ? "" : bitmapOpacityNav.Value, "%");
+      repeatValues = XmlQueryNodeSequence.CreateOrReuse(repeatValues);
+      XmlQueryNodeSequence repeatTarget = repeatValues;
+      // Collects the repeat attribute from every child of this kind, so the list may hold zero,
+      // one or several values.
+      bitmapProperties.Create(contextNode, runtime.GetAtomizedName(59), runtime.GetAtomizedName(7));
+      while (true) {
+        if (!bitmapProperties.MoveNext()) {
+          break;
+        }
+        repeatNav = SyncToNavigator(repeatNav, bitmapProperties.Current);
+        if (repeatNav.MoveToAttribute(runtime.GetAtomizedName(75), runtime.GetAtomizedName(7))) {
+          repeatTarget.AddClone(repeatNav);
+          repeatTarget = repeatValues;
+        }
+      }
+      cr(bitmapRuntime, bitmapNode, imageNameList, bitmapId, bitmapTransparency, repeatValues);
+      return;
+    }
+    groupBitmapCheck = SyncToNavigator(groupBitmapCheck, contextNode);
+    if (groupBitmapCheck.MoveToAttribute(runtime.GetAtomizedName(72), runtime.GetAtomizedName(13)) && string.Equals(groupBitmapCheck.Value, "bitmap") && string.Equals(grpFlag, "true")) {
+      XmlQueryRuntime groupRuntime = runtime;
+      XPathNavigator groupNode = contextNode;
+      groupImageNames = XmlQueryNodeSequence.CreateOrReuse(groupImageNames);
+      XmlQueryNodeSequence groupImageNameTarget = groupImageNames;
+      groupImageNameNav = SyncToNavigator(groupImageNameNav, contextNode);
+      if (groupImageNameNav.MoveToAttribute(runtime.GetAtomizedName(74), runtime.GetAtomizedName(13))) {
+        groupImageNameTarget.AddClone(groupImageNameNav);
+        groupImageNameTarget = groupImageNames;
+      }
+      XmlQueryNodeSequence groupImageNameList = groupImageNames;
+      // Group bitmaps are keyed by UniqueId rather than shapeCount, so UniqueId "12" gives
+      // "grpbitmap12".
+      string groupBitmapId = "grpbitmap" + UniqueId;
+      groupOpacityNav = SyncToNavigator(groupOpacityNav, contextNode);
+      string groupTransparency = XsltFunctions.SubstringBefore(!groupOpacityNav.MoveToAttribute(runtime.GetAtomizedName(71), runtime.GetAtomizedName(13)) ? "" : groupOpacityNav.Value, "%");
+      groupRepeatValues = XmlQueryNodeSequence.CreateOrReuse(groupRepeatValues);
+      XmlQueryNodeSequence groupRepeatTarget = groupRepeatValues;
+      groupBitmapProperties.Create(contextNode, runtime.GetAtomizedName(59), runtime.GetAtomizedName(7));
+      while (true) {
+        if (!groupBitmapProperties.MoveNext()) {
+          break;
+        }
+        groupRepeatNav = SyncToNavigator(groupRepeatNav, groupBitmapProperties.Current);
+        if (groupRepeatNav.MoveToAttribute(runtime.GetAtomizedName(75), runtime.GetAtomizedName(7))) {
+          groupRepeatTarget.AddClone(groupRepeatNav);
+          groupRepeatTarget = groupRepeatValues;
+        }
+      }
+      cr(groupRuntime, groupNode, groupImageNameList, groupBitmapId, groupTransparency, groupRepeatValues);
+      return;
+    }
+    // Reached with a colour but no recognised fill kind. This is how a shape carrying only a
+    // colour attribute gets a solid fill.
+    fillColorCheck = SyncToNavigator(fillColorCheck, contextNode);
+    if (fillColorCheck.MoveToAttribute(runtime.GetAtomizedName(73), runtime.GetAtomizedName(13))) {
+      output.WriteStartElement("a", "solidFill", "http://schemas.openxmlformats.org/drawingml/2006/main");
+      output.WriteNamespaceDeclarationUnchecked("office", "urn:oasis:names:tc:opendocument:xmlns:office:1.0");
+      output.WriteNamespaceDeclarationUnchecked("meta", "urn:oasis:names:tc:opendocument:xmlns:meta:1.0");
+      output.WriteNamespaceDeclarationUnchecked("pzip", "urn:lanlebex:xmlns:post-processings:zip");
+      output.WriteNamespaceDeclarationUnchecked("p", "http://schemas.openxmlformats.org/presentationml/2006/main");
+      output.WriteStartElement("a", "srgbClr", "http://schemas.openxmlformats.org/drawingml/2006/main");
+      output.WriteStartAttributeUnchecked("val");
+      fillColorNav = SyncToNavigator(fillColorNav, contextNode);
+      output.WriteStringUnchecked(XsltFunctions.Translate(XsltFunctions.SubstringAfter(!fillColorNav.MoveToAttribute(runtime.GetAtomizedName(73), runtime.GetAtomizedName(13)) ? "" : fillColorNav.Value, "#"), lowerCaseLetters.Value, upperCaseLetters.Value));
+      output.WriteEndAttributeUnchecked();
+      WriteAlpha(runtime, tranparencyinContent, tranparencyinStyle, parentStyle);
+      output.WriteEndElement();
+      output.WriteEndElement();
+    }
+  }
+  /// <summary>
+  /// Writes a:alpha from the two transparency percentages. The rules apply in order: content
+  /// exactly "0" with no style value gives val 0. Content set with no style value gives content ×
+  /// 1000. Content and style both set uses content only. Neither set looks the value up in the
+  /// parentStyle styles. Content empty and style exactly "0" gives val 0. Content empty and style
+  /// set gives style × 1000. DrawingML alpha counts thousandths of a percent, so "25" becomes
+  /// 25000. With no alpha element the fill stays opaque.
+  /// </summary>
+  private static void WriteAlpha(XmlQueryRuntime runtime, string tranparencyinContent, string tranparencyinStyle, IList<XPathItem> parentStyle) {
+    ElementContentIterator documentStyles = default(ElementContentIterator), officeStyles = default(ElementContentIterator), styles = default(ElementContentIterator);
+    XmlQueryNodeSequence styleNames = null;
+    XPathNavigator styleNameNav = null;
+    ElementContentIterator graphicProperties = default(ElementContentIterator);
+    XPathNavigator opacityCheckNav = null, opacityNav = null, opacityValueNav = null;
+    XmlQueryOutput output = runtime.Output;
+    // Only the literal string "0" takes this path. "0.0" goes through the formatting branch below
+    // instead.
+    if (string.Equals(tranparencyinContent, "0") && string.Equals(tranparencyinStyle, "")) {
+      output.WriteStartElement("a", "alpha", "http://schemas.openxmlformats.org/drawingml/2006/main");
+      output.WriteNamespaceDeclarationUnchecked("office", "urn:oasis:names:tc:opendocument:xmlns:office:1.0");
+      output.WriteNamespaceDeclarationUnchecked("meta", "urn:oasis:names:tc:opendocument:xmlns:meta:1.0");
+      output.WriteNamespaceDeclarationUnchecked("pzip", "urn:lanlebex:xmlns:post-processings:zip");
+      output.WriteNamespaceDeclarationUnchecked("p", "http://schemas.openxmlformats.org/presentationml/2006/main");
+      output.WriteStartAttributeUnchecked("val");
+      output.WriteStringUnchecked("0");
+      output.WriteEndAttributeUnchecked();
+      output.WriteEndElement();
+    }
+    else {
+      if (!string.Equals(tranparencyinContent, "") && string.Equals(tranparencyinStyle, "")) {
+        output.WriteStartElement("a", "alpha", "http://schemas.openxmlformats.org/drawingml/2006/main");
+        output.WriteNamespaceDeclarationUnchecked("office", "urn:oasis:names:tc:opendocument:xmlns:office:1.0");
+        output.WriteNamespaceDeclarationUnchecked("meta", "urn:oasis:names:tc:opendocument:xmlns:meta:1.0");
+        output.WriteNamespaceDeclarationUnchecked("pzip", "urn:lanlebex:xmlns:post-processings:zip");
+        output.WriteNamespaceDeclarationUnchecked("p", "http://schemas.openxmlformats.org/presentationml/2006/main");
+        output.WriteStartAttributeUnchecked("val");
+        output.WriteStringUnchecked(runtime.XsltFunctions.FormatNumberStatic(XsltConvert.ToDouble(tranparencyinContent) * 1000, jf(runtime)));
+        output.WriteEndAttributeUnchecked();
+        output.WriteEndElement();
+      }
+      else {
+        // When both are present, the style value is ignored.
+        if (!string.Equals(tranparencyinContent, "") && !string.Equals(tranparencyinStyle, "")) {
+          output.WriteStartElement("a", "alpha", "http://schemas.openxmlformats.org/drawingml/2006/main");
+          output.WriteNamespaceDeclarationUnchecked("office", "urn:oasis:names:tc:opendocument:xmlns:office:1.0");
+          output.WriteNamespaceDeclarationUnchecked("meta", "urn:oasis:names:tc:opendocument:xmlns:meta:1.0");
+          output.WriteNamespaceDeclarationUnchecked("pzip", "urn:lanlebex:xmlns:post-processings:zip");
+          output.WriteNamespaceDeclarationUnchecked("p", "http://schemas.openxmlformats.org/presentationml/2006/main");
+          output.WriteStartAttributeUnchecked("val");
+          output.WriteStringUnchecked(runtime.XsltFunctions.FormatNumberStatic(XsltConvert.ToDouble(tranparencyinContent) * 1000, je(runtime)));
+          output.WriteEndAttributeUnchecked();
+          output.WriteEndElement();
+        }
+        else {
+          // With no transparency from either side, the value comes straight from the graphic
+          // properties of the parent styles in the styles part.
+          if (string.Equals(tranparencyinContent, "") && string.Equals(tranparencyinStyle, "")) {
+            XPathNavigator stylesDocument = runtime.ExternalContext.GetDataSource("styles.xml", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/shapes_direct.xsl");
+            if (stylesDocument != null) {
+              documentStyles.Create(stylesDocument, runtime.GetAtomizedName(64), runtime.GetAtomizedName(1));
+              while (documentStyles.MoveNext()) {
+                officeStyles.Create(documentStyles.Current, runtime.GetAtomizedName(65), runtime.GetAtomizedName(1));
+                while (officeStyles.MoveNext()) {
+                  styles.Create(officeStyles.Current, runtime.GetAtomizedName(60), runtime.GetAtomizedName(7));
+                  while (styles.MoveNext()) {
+                    XsltLibrary library = runtime.XsltFunctions;
+                    double equalityOperator = 0;
+                    styleNames = XmlQueryNodeSequence.CreateOrReuse(styleNames);
+                    XmlQueryNodeSequence styleNameTarget = styleNames;
+                    styleNameNav = SyncToNavigator(styleNameNav, styles.Current);
+                    if (styleNameNav.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(7))) {
+                      styleNameTarget.AddClone(styleNameNav);
+                      styleNameTarget = styleNames;
+                    }
+                    // A style without a name leaves styleNames empty. An XPath comparison with an
+                    // empty node set is false, so such a style is skipped.
+                    if (library.EqualityOperator(equalityOperator, styleNames, parentStyle)) {
+                      graphicProperties.Create(styles.Current, runtime.GetAtomizedName(59), runtime.GetAtomizedName(7));
+                      while (graphicProperties.MoveNext()) {
+                        opacityCheckNav = SyncToNavigator(opacityCheckNav, graphicProperties.Current);
+                        // Properties without the attribute write nothing. When no style matches,
+                        // no alpha is written at all.
+                        if (opacityCheckNav.MoveToAttribute(runtime.GetAtomizedName(71), runtime.GetAtomizedName(13))) {
+                          opacityNav = SyncToNavigator(opacityNav, graphicProperties.Current);
+                          // A zero percentage such as "0%" is written as the literal "0" instead
+                          // of being formatted.
+                          if (XsltConvert.ToDouble(XsltFunctions.SubstringBefore(!opacityNav.MoveToAttribute(runtime.GetAtomizedName(71), runtime.GetAtomizedName(13)) ? "" : opacityNav.Value, "%")) == 0) {
+                            output.WriteStartElement("a", "alpha", "http://schemas.openxmlformats.org/drawingml/2006/main");
+                            output.WriteNamespaceDeclarationUnchecked("office", "urn:oasis:names:tc:opendocument:xmlns:office:1.0");
+                            output.WriteNamespaceDeclarationUnchecked("meta", "urn:oasis:names:tc:opendocument:xmlns:meta:1.0");
+                            output.WriteNamespaceDeclarationUnchecked("pzip", "urn:lanlebex:xmlns:post-processings:zip");
+                            output.WriteNamespaceDeclarationUnchecked("p", "http://schemas.openxmlformats.org/presentationml/2006/main");
+                            output.WriteStartAttributeUnchecked("val");
+                            output.WriteStringUnchecked("0");
+                            output.WriteEndAttributeUnchecked();
+                            output.WriteEndElement();
+                          }
+                          else {
+                            output.WriteStartElement("a", "alpha", "http://schemas.openxmlformats.org/drawingml/2006/main");
+                            output.WriteNamespaceDeclarationUnchecked("office", "urn:oasis:names:tc:opendocument:xmlns:office:1.0");
+                            output.WriteNamespaceDeclarationUnchecked("meta", "urn:oasis:names:tc:opendocument:xmlns:meta:1.0");
+                            output.WriteNamespaceDeclarationUnchecked("pzip", "urn:lanlebex:xmlns:post-processings:zip");
+                            output.WriteNamespaceDeclarationUnchecked("p", "http://schemas.openxmlformats.org/presentationml/2006/main");
+                            output.WriteStartAttributeUnchecked("val");
+                            XmlQueryOutput valueOutput = output;
+                            XsltLibrary formatLibrary = runtime.XsltFunctions;
+                            opacityValueNav = SyncToNavigator(opacityValueNav, graphicProperties.Current);
+                            valueOutput.WriteStringUnchecked(formatLibrary.FormatNumberStatic(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(!opacityValueNav.MoveToAttribute(runtime.GetAtomizedName(71), runtime.GetAtomizedName(13)) ? "" : opacityValueNav.Value, "%")) * 1000, jd(runtime)));
+                            output.WriteEndAttributeUnchecked();
+                            output.WriteEndElement();
+                          }
+                        }
+                      }
+                    }
+                  }
+                }
+              }
+            }
+          }
+          else {
+            // Both empty was handled above, so tranparencyinStyle is set here. The literal "0" is
+            // caught before the multiplying branch.
+            if (string.Equals(tranparencyinContent, "") && string.Equals(tranparencyinStyle, "0")) {
+              output.WriteStartElement("a", "alpha", "http://schemas.openxmlformats.org/drawingml/2006/main");
+              output.WriteNamespaceDeclarationUnchecked("office", "urn:oasis:names:tc:opendocument:xmlns:office:1.0");
+              output.WriteNamespaceDeclarationUnchecked("meta", "urn:oasis:names:tc:opendocument:xmlns:meta:1.0");
+              output.WriteNamespaceDeclarationUnchecked("pzip", "urn:lanlebex:xmlns:post-processings:zip");
+              output.WriteNamespaceDeclarationUnchecked("p", "http://schemas.openxmlformats.org/presentationml/2006/main");
+              output.WriteStartAttributeUnchecked("val");
+              output.WriteStringUnchecked("0");
+              output.WriteEndAttributeUnchecked();
+              output.WriteEndElement();
+            }
+            else {
+              if (string.Equals(tranparencyinContent, "") && !string.Equals(tranparencyinStyle, "")) {
+                output.WriteStartElement("a", "alpha", "http://schemas.openxmlformats.org/drawingml/2006/main");
+                output.WriteNamespaceDeclarationUnchecked("office", "urn:oasis:names:tc:opendocument:xmlns:office:1.0");
+                output.WriteNamespaceDeclarationUnchecked("meta", "urn:oasis:names:tc:opendocument:xmlns:meta:1.0");
+                output.WriteNamespaceDeclarationUnchecked("pzip", "urn:lanlebex:xmlns:post-processings:zip");
+                output.WriteNamespaceDeclarationUnchecked("p", "http://schemas.openxmlformats.org/presentationml/2006/main");
+                output.WriteStartAttributeUnchecked("val");
+                output.WriteStringUnchecked(runtime.XsltFunctions.FormatNumberStatic(XsltConvert.ToDouble(tranparencyinStyle) * 1000, jc(runtime)));
+                output.WriteEndAttributeUnchecked();
+                output.WriteEndElement();
+              }
+            }
+          }
+        }
+      }
+    }
+  }
+}

@@ -1,0 +1,118 @@
+using System;
+using System.Xml.Xsl;
+using System.Xml.Xsl.Runtime;
+using System.Xml.XPath;
+
+public static partial class PresentationConverter2Oox
+{
+
+    private static void dr(XmlQueryRuntime runtime, XPathNavigator node, string Shapetype) {
+        string[] imageExtensions = {
+            ".png", ".emf", ".wmf", ".jfif", ".jpe", ".bmp", ".dib", ".rle", ".bmz", ".gfa", ".emz", ".wmz",
+            ".pcz", ".tif", ".tiff", ".cdr", ".cgm", ".eps", ".pct", ".pict", ".wpg", ".jpeg", ".gif", ".png", ".jpg"
+        };
+
+        ContentIterator children = default(ContentIterator);
+        children.Create(node);
+        // Child elements are visited in document order, and any name not listed below is ignored.
+        while (children.MoveNext()) {
+            string prefix = children.Current.Prefix;
+            string localName = children.Current.LocalName;
+            // Matching uses the written prefix text, so the same namespace under a different
+            // prefix is not recognised.
+            string name = prefix.Length != 0 ? String.Concat(prefix, ":", localName) : localName;
+
+            if (String.Equals(name, "draw:frame")) {
+
+                ElementContentIterator firstObjects = default(ElementContentIterator);
+                firstObjects.Create(children.Current, runtime.GetAtomizedName(15), runtime.GetAtomizedName(13));
+                bool hasObject = firstObjects.MoveNext();
+                if (!hasObject) {
+                    ElementContentIterator secondObjects = default(ElementContentIterator);
+                    secondObjects.Create(children.Current, runtime.GetAtomizedName(16), runtime.GetAtomizedName(13));
+                    hasObject = secondObjects.MoveNext();
+                }
+
+                // Object frames are passed on before any image checks, so a frame holding both an
+                // object and an image is handled once, as an object.
+                if (hasObject) {
+                    dy(runtime, children.Current, "", "");
+                    continue;
+                }
+
+                ElementContentIterator images = default(ElementContentIterator);
+                images.Create(children.Current, runtime.GetAtomizedName(21), runtime.GetAtomizedName(13));
+                if (images.MoveNext()) {
+
+                    string href = "";
+                    XPathNavigator hrefAttribute = null;
+                    ElementContentIterator hrefImages = default(ElementContentIterator);
+                    hrefImages.Create(children.Current, runtime.GetAtomizedName(21), runtime.GetAtomizedName(13));
+                    while (hrefImages.MoveNext()) {
+                        hrefAttribute = SyncToNavigator(hrefAttribute, hrefImages.Current);
+                        if (hrefAttribute.MoveToAttribute(runtime.GetAtomizedName(17), runtime.GetAtomizedName(18))) {
+                            href = hrefAttribute.Value;
+                            break;
+                        }
+                    }
+
+                    bool knownExtension = false;
+                    foreach (string extension in imageExtensions) {
+                        // This is a substring test, not a suffix test, so "x.png.bak" counts as
+                        // known. If no image has the link attribute, href stays empty, nothing
+                        // matches and the frame is skipped.
+                        if (XsltFunctions.Contains(href, extension)) {
+                            knownExtension = true;
+                            break;
+                        }
+                    }
+
+                    if (knownExtension) {
+                        bool relativeLink = false;
+                        XPathNavigator linkAttribute = null;
+                        ElementContentIterator linkedImages = default(ElementContentIterator);
+                        linkedImages.Create(children.Current, runtime.GetAtomizedName(21), runtime.GetAtomizedName(13));
+                        while (linkedImages.MoveNext()) {
+                            linkAttribute = SyncToNavigator(linkAttribute, linkedImages.Current);
+                            // A frame is dropped if any of its images has a link containing "../",
+                            // even when the extension is known. Only the first image with the link
+                            // attribute sets href, but every image is checked here.
+                            if (linkAttribute.MoveToAttribute(runtime.GetAtomizedName(17), runtime.GetAtomizedName(18)) && XsltFunctions.Contains(linkAttribute.Value, "../")) {
+                                relativeLink = true;
+                                break;
+                            }
+                        }
+                        if (!relativeLink) {
+                            dy(runtime, children.Current, "", "");
+                        }
+                    }
+                } else {
+                    ElementContentIterator otherContent = default(ElementContentIterator);
+                    otherContent.Create(children.Current, runtime.GetAtomizedName(45), runtime.GetAtomizedName(13));
+                    if (otherContent.MoveNext()) {
+                        XPathNavigator firstAttribute = null;
+                        firstAttribute = SyncToNavigator(firstAttribute, children.Current);
+                        // A frame with this other content is passed on only when it has neither of
+                        // these two attributes.
+                        if (!firstAttribute.MoveToAttribute(runtime.GetAtomizedName(44), runtime.GetAtomizedName(24))) {
+                            XPathNavigator secondAttribute = null;
+                            secondAttribute = SyncToNavigator(secondAttribute, children.Current);
+                            if (!secondAttribute.MoveToAttribute(runtime.GetAtomizedName(143), runtime.GetAtomizedName(24))) {
+                                dy(runtime, children.Current, "", "");
+                            }
+                        }
+                    }
+                }
+            } else if (String.Equals(name, "draw:line") || String.Equals(name, "draw:connector")) {
+                // Only lines and connectors pass "Line" as the last argument.
+                dy(runtime, children.Current, "", "Line");
+            } else if (String.Equals(name, "draw:rect") || String.Equals(name, "draw:ellipse") || String.Equals(name, "draw:circle") || String.Equals(name, "draw:custom-shape")) {
+                dy(runtime, children.Current, "", "");
+            } else if (String.Equals(name, "draw:g")) {
+                // Nested groups are walked recursively with the same Shapetype. Recursion goes as
+                // deep as the groups are nested.
+                dr(runtime, children.Current, Shapetype);
+            }
+        }
+    }
+}
