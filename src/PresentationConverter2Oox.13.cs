@@ -44,14 +44,14 @@ public static partial class PresentationConverter2Oox {
                         // MoveToAttribute moves the navigator it is called on. Syncing a separate
                         // navigator keeps the iterator's Current on the element. This pattern
                         // repeats before every attribute test below.
-                        pageAttribute = XmlQueryRuntime.SyncToNavigator(pageAttribute, masterPages.Current);
+                        pageAttribute = SyncToNavigator(pageAttribute, masterPages.Current);
                         // Pages without this attribute, or with a different value, are skipped.
                         // The comparison is ordinal and case-sensitive.
                         if (pageAttribute.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(7)) && string.Equals(pageAttribute.Value, SMName.Value)) {
                             var frames = new ElementContentIterator();
                             frames.Create(masterPages.Current, runtime.GetAtomizedName(20), runtime.GetAtomizedName(13));
                             while (frames.MoveNext()) {
-                                frameAttribute = XmlQueryRuntime.SyncToNavigator(frameAttribute, frames.Current);
+                                frameAttribute = SyncToNavigator(frameAttribute, frames.Current);
                                 // A frame without this attribute is skipped. So is one whose value
                                 // is anything other than exactly "footer".
                                 if (frameAttribute.MoveToAttribute(runtime.GetAtomizedName(143), runtime.GetAtomizedName(24))) {
@@ -100,7 +100,7 @@ public static partial class PresentationConverter2Oox {
                                             // equals footerId settles it.
                                             shapes.Create(content, runtime.GetNameFilter(18), false);
                                             while (shapes.MoveNext()) {
-                                                shapeAttribute = XmlQueryRuntime.SyncToNavigator(shapeAttribute, shapes.Current);
+                                                shapeAttribute = SyncToNavigator(shapeAttribute, shapes.Current);
                                                 if (shapeAttribute.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(24)) && string.Equals(shapeAttribute.Value, footerId.Value)) {
                                                     shapeFound = true;
                                                     break;
@@ -201,7 +201,7 @@ public static partial class PresentationConverter2Oox {
                                                 var propertyShapes = new DescendantIterator();
                                                 propertyShapes.Create(propertiesContent, runtime.GetNameFilter(18), false);
                                                 while (propertyShapes.MoveNext()) {
-                                                    propertyShapeAttribute = XmlQueryRuntime.SyncToNavigator(propertyShapeAttribute, propertyShapes.Current);
+                                                    propertyShapeAttribute = SyncToNavigator(propertyShapeAttribute, propertyShapes.Current);
                                                     if (propertyShapeAttribute.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(24)) && string.Equals(propertyShapeAttribute.Value, footerId.Value)) {
                                                         // The helper receives one argument, an empty string
                                                         // value, in a sequence reused across calls.
@@ -247,12 +247,12 @@ public static partial class PresentationConverter2Oox {
                                                     var checkMasterPages = new ElementContentIterator();
                                                     checkMasterPages.Create(checkMasterStyles.Current, runtime.GetAtomizedName(6), runtime.GetAtomizedName(7));
                                                     while (!hasFooterPlaceholder && checkMasterPages.MoveNext()) {
-                                                        checkPageAttribute = XmlQueryRuntime.SyncToNavigator(checkPageAttribute, checkMasterPages.Current);
+                                                        checkPageAttribute = SyncToNavigator(checkPageAttribute, checkMasterPages.Current);
                                                         if (checkPageAttribute.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(7)) && string.Equals(checkPageAttribute.Value, SMName.Value)) {
                                                             var checkFrames = new ElementContentIterator();
                                                             checkFrames.Create(checkMasterPages.Current, runtime.GetAtomizedName(20), runtime.GetAtomizedName(13));
                                                             while (checkFrames.MoveNext()) {
-                                                                checkFrameAttribute = XmlQueryRuntime.SyncToNavigator(checkFrameAttribute, checkFrames.Current);
+                                                                checkFrameAttribute = SyncToNavigator(checkFrameAttribute, checkFrames.Current);
                                                                 // The same attribute and the same exact "footer"
                                                                 // value as the outer test decide the match.
                                                                 if (checkFrameAttribute.MoveToAttribute(runtime.GetAtomizedName(143), runtime.GetAtomizedName(24)) && string.Equals(checkFrameAttribute.Value, "footer")) {
@@ -288,12 +288,12 @@ public static partial class PresentationConverter2Oox {
                                                             // visited here. Each one adds its runs to the same
                                                             // a:p, not only the frame that caused this shape to
                                                             // be written.
-                                                            textPageAttribute = XmlQueryRuntime.SyncToNavigator(textPageAttribute, textMasterPages.Current);
+                                                            textPageAttribute = SyncToNavigator(textPageAttribute, textMasterPages.Current);
                                                             if (textPageAttribute.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(7)) && string.Equals(textPageAttribute.Value, SMName.Value)) {
                                                                 var textFrames = new ElementContentIterator();
                                                                 textFrames.Create(textMasterPages.Current, runtime.GetAtomizedName(20), runtime.GetAtomizedName(13));
                                                                 while (textFrames.MoveNext()) {
-                                                                    textFrameAttribute = XmlQueryRuntime.SyncToNavigator(textFrameAttribute, textFrames.Current);
+                                                                    textFrameAttribute = SyncToNavigator(textFrameAttribute, textFrames.Current);
                                                                     if (textFrameAttribute.MoveToAttribute(runtime.GetAtomizedName(143), runtime.GetAtomizedName(24))) {
                                                                         if (string.Equals(textFrameAttribute.Value, "footer")) {
                                                                             // Content text takes priority. When a content shape
@@ -305,7 +305,7 @@ public static partial class PresentationConverter2Oox {
                                                                                 var textShapes = new DescendantIterator();
                                                                                 textShapes.Create(textContent, runtime.GetNameFilter(18), false);
                                                                                 while (textShapes.MoveNext()) {
-                                                                                    textShapeAttribute = XmlQueryRuntime.SyncToNavigator(textShapeAttribute, textShapes.Current);
+                                                                                    textShapeAttribute = SyncToNavigator(textShapeAttribute, textShapes.Current);
                                                                                     if (textShapeAttribute.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(24)) && string.Equals(textShapeAttribute.Value, footerId.Value)) {
                                                                                         textShapeFound = true;
                                                                                         break;
@@ -368,7 +368,7 @@ public static partial class PresentationConverter2Oox {
                                                                                                     // The span is read through its own synced navigator,
                                                                                                     // so the attribute move leaves spans.Current on the
                                                                                                     // element.
-                                                                                                    spanAttribute = XmlQueryRuntime.SyncToNavigator(spanAttribute, spans.Current);
+                                                                                                    spanAttribute = SyncToNavigator(spanAttribute, spans.Current);
                                                                                                     // A missing attribute yields an empty string. In
                                                                                                     // that case no language attribute is written.
                                                                                                     XPathNavigator locale = runtime.TextRtfConstruction(spanAttribute.MoveToAttribute(runtime.GetAtomizedName(44), runtime.GetAtomizedName(35)) ? spanAttribute.Value : "", stylesheetUri);
@@ -417,7 +417,7 @@ public static partial class PresentationConverter2Oox {
                                                                                     var valueShapes = new DescendantIterator();
                                                                                     valueShapes.Create(valueContent, runtime.GetNameFilter(18), false);
                                                                                     while (valueShapes.MoveNext()) {
-                                                                                        valueShapeAttribute = XmlQueryRuntime.SyncToNavigator(valueShapeAttribute, valueShapes.Current);
+                                                                                        valueShapeAttribute = SyncToNavigator(valueShapeAttribute, valueShapes.Current);
                                                                                         if (valueShapeAttribute.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(24)) && string.Equals(valueShapeAttribute.Value, footerId.Value)) {
                                                                                             // Value is the XPath string value of the whole
                                                                                             // shape, so the text of all its descendants is

@@ -414,4 +414,19 @@ public static partial class PresentationConverter2Oox {
       }
     }
   }
+  /// <summary>
+  /// The decimal formats of the alpha values, one global slot (2 to 5) for each branch of WriteAlpha.
+  /// </summary>
+  private static double jf(XmlQueryRuntime runtime) {
+    return GetDecimalFormatter(runtime, 2);
+  }
+  private static double je(XmlQueryRuntime runtime) {
+    return GetDecimalFormatter(runtime, 3);
+  }
+  private static double jd(XmlQueryRuntime runtime) {
+    return GetDecimalFormatter(runtime, 4);
+  }
+  private static double jc(XmlQueryRuntime runtime) {
+    return GetDecimalFormatter(runtime, 5);
+  }
 }

@@ -2,8 +2,7 @@ using System.CodeDom.Compiler;
 using System.Xml.XPath;
 using System.Xml.Xsl.Runtime;
 
-[GeneratedCodeAttribute("System.Xml.Xsl.XslCompiledTransform", "2.0.0.0")]
-public static class PresentationConverter2Oox
+public static partial class PresentationConverter2Oox
 {
 	
 	// Writes the nesting level of the current list item, based on how deep its paragraph lies.

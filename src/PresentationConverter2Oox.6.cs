@@ -5,7 +5,6 @@ using System.Xml.Xsl;
 using System.Xml.Xsl.Runtime;
 using System.Collections.Generic;
 using System.CodeDom.Compiler;
-[GeneratedCode("System.Xml.Xsl.XslCompiledTransform", "2.0.0.0")]
 public static partial class PresentationConverter2Oox
 {
   private const int SmPartName = 34;
@@ -121,7 +120,7 @@ public static partial class PresentationConverter2Oox
     {
       if (step == path.Length - 1)
       {
-        attribute = XmlQueryRuntime.SyncToNavigator(attribute, iter.Current);
+        attribute = SyncToNavigator(attribute, iter.Current);
         if (attribute.MoveToAttribute(runtime.GetAtomizedName(SIndexName), runtime.GetAtomizedName(NoNamespace)))
           return true;
       }

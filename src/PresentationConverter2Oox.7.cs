@@ -415,4 +415,12 @@ public static partial class PresentationConverter2Oox
             output.WriteEndElement();
         }
     }
+
+    /// <summary>
+    /// The decimal format of the line spacing percentage (global slot 1).
+    /// </summary>
+    private static double ki(XmlQueryRuntime runtime)
+    {
+        return GetDecimalFormatter(runtime, 1);
+    }
 }

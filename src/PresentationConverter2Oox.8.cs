@@ -1,4 +1,3 @@
-[System.CodeDom.Compiler.GeneratedCode("System.Xml.Xsl.XslCompiledTransform", "2.0.0.0")]
 public static partial class PresentationConverter2Oox {
     private static void dp(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> values) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;

@@ -1,4 +1,3 @@
-namespace PresentationConverter2Oox {
     using System.Xml.Xsl;
     using System.Xml.Xsl.Runtime;
     using System.Xml.XPath;
@@ -696,4 +695,3 @@ namespace PresentationConverter2Oox {
             output.WriteEndElement();
         }
     }
-}

@@ -1,6 +1,5 @@
 #pragma warning disable 1591
 
-namespace Microsoft.Xsl.CompiledQuery {
     
     
     public static partial class PresentationConverter2Oox {
@@ -117,6 +116,5 @@ namespace Microsoft.Xsl.CompiledQuery {
             return false;
         }
     }
-}
 
 #pragma warning restore 1591

@@ -1,5 +1,4 @@
 #pragma warning disable 162, 219, 414
-namespace CpOxml.PStoPptx.v20.Oox {
     using System;
     using System.CodeDom.Compiler;
     using System.Collections;
@@ -419,6 +418,12 @@ namespace CpOxml.PStoPptx.v20.Oox {
             }
         }
 
+        /// <summary>
+        /// The decimal format of the bullet size (global slot 0).
+        /// </summary>
+        private static double kr(XmlQueryRuntime runtime) {
+            return GetDecimalFormatter(runtime, 0);
+        }
+
 #pragma warning restore 162, 219, 414
     }
-}
