@@ -462,4 +462,145 @@ public static partial class PresentationConverter2Oox {
             }
         }
     }
+
+    /// <summary>
+    /// Writes a:xfrm and a rectangle a:prstGeom into the open p:spPr, from the first frame with
+    /// that placeholder class on the master page named masterName[0] in styles.xml (on any master
+    /// page when the name is ""). When there is no such frame, nothing is written.
+    /// </summary>
+    private static void WritePlaceholderShapeProperties(XmlQueryRuntime runtime, string placeholderClass, System.Collections.Generic.IList<XPathItem> masterName) {
+        XmlQueryOutput output = runtime.Output;
+        XPathNavigator styles = runtime.ExternalContext.GetDataSource("styles.xml", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/slides.xsl");
+        if (styles == null) {
+            return;
+        }
+        XPathNavigator frame = null;
+        XPathNavigator pageAttribute = null;
+        XPathNavigator frameAttribute = null;
+        ElementContentIterator documentStyles = default(ElementContentIterator);
+        ElementContentIterator masterStyles = default(ElementContentIterator);
+        ElementContentIterator masterPages = default(ElementContentIterator);
+        ElementContentIterator frames = default(ElementContentIterator);
+        documentStyles.Create(styles, runtime.GetAtomizedName(64), runtime.GetAtomizedName(1));
+        while (frame == null && documentStyles.MoveNext()) {
+            masterStyles.Create(documentStyles.Current, runtime.GetAtomizedName(8), runtime.GetAtomizedName(1));
+            while (frame == null && masterStyles.MoveNext()) {
+                masterPages.Create(masterStyles.Current, runtime.GetAtomizedName(6), runtime.GetAtomizedName(7));
+                while (frame == null && masterPages.MoveNext()) {
+                    pageAttribute = SyncToNavigator(pageAttribute, masterPages.Current);
+                    if (!string.Equals(masterName[0].Value, "") && !(pageAttribute.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(7)) && string.Equals(pageAttribute.Value, masterName[0].Value))) {
+                        continue;
+                    }
+                    frames.Create(masterPages.Current, runtime.GetAtomizedName(20), runtime.GetAtomizedName(13));
+                    while (frames.MoveNext()) {
+                        frameAttribute = SyncToNavigator(frameAttribute, frames.Current);
+                        if (frameAttribute.MoveToAttribute(runtime.GetAtomizedName(143), runtime.GetAtomizedName(24)) && string.Equals(frameAttribute.Value, placeholderClass)) {
+                            frame = frames.Current.Clone();
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+        if (frame == null) {
+            return;
+        }
+        // The caller's spPr start tag may still be open, so the first child uses the checked
+        // writer, which ends it.
+        output.WriteStartElement("a", "xfrm", "http://schemas.openxmlformats.org/drawingml/2006/main");
+        output.StartElementContentUnchecked();
+        output.WriteStartElementUnchecked("a", "off", "http://schemas.openxmlformats.org/drawingml/2006/main");
+        WriteEmuAttribute(runtime, frame, "x", 29);
+        WriteEmuAttribute(runtime, frame, "y", 31);
+        output.StartElementContentUnchecked();
+        output.WriteEndElementUnchecked("a", "off", "http://schemas.openxmlformats.org/drawingml/2006/main");
+        output.WriteStartElementUnchecked("a", "ext", "http://schemas.openxmlformats.org/drawingml/2006/main");
+        WriteEmuAttribute(runtime, frame, "cx", 32);
+        WriteEmuAttribute(runtime, frame, "cy", 33);
+        output.StartElementContentUnchecked();
+        output.WriteEndElementUnchecked("a", "ext", "http://schemas.openxmlformats.org/drawingml/2006/main");
+        output.WriteEndElement();
+        output.WriteStartElementUnchecked("a", "prstGeom", "http://schemas.openxmlformats.org/drawingml/2006/main");
+        output.WriteStartAttributeUnchecked("prst");
+        output.WriteStringUnchecked("rect");
+        output.WriteEndAttributeUnchecked();
+        output.StartElementContentUnchecked();
+        output.WriteStartElementUnchecked("a", "avLst", "http://schemas.openxmlformats.org/drawingml/2006/main");
+        output.StartElementContentUnchecked();
+        output.WriteEndElementUnchecked("a", "avLst", "http://schemas.openxmlformats.org/drawingml/2006/main");
+        output.WriteEndElementUnchecked("a", "prstGeom", "http://schemas.openxmlformats.org/drawingml/2006/main");
+    }
+
+    /// <summary>
+    /// Writes one attribute on the open element: the frame's svg length attribute at name index
+    /// lengthName, in EMU. ci turns the length into cm inside a fragment, and ch writes the EMU
+    /// from that fragment straight into the open attribute.
+    /// </summary>
+    private static void WriteEmuAttribute(XmlQueryRuntime runtime, XPathNavigator frame, string attributeName, int lengthName) {
+        XmlQueryOutput output = runtime.Output;
+        XmlQueryNodeSequence lengthNodes = XmlQueryNodeSequence.CreateOrReuse(null);
+        XPathNavigator length = SyncToNavigator(null, frame);
+        if (length.MoveToAttribute(runtime.GetAtomizedName(lengthName), runtime.GetAtomizedName(30))) {
+            lengthNodes.AddClone(length);
+        }
+        output.WriteStartAttributeUnchecked(attributeName);
+        runtime.StartRtfConstruction("file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/slides.xsl", out output);
+        ci(runtime, "", lengthNodes);
+        XmlQueryNodeSequence centimetres = XmlQueryNodeSequence.CreateOrReuse(null, runtime.EndRtfConstruction(out output));
+        ch(runtime, "cm", centimetres);
+        output.WriteEndAttributeUnchecked();
+    }
+
+    /// <summary>
+    /// Writes a lang attribute on the open a:rPr, "ll-CC" or just "ll", from the text properties of
+    /// the style named by styleName (styles.xml first, then content.xml). When that style has no
+    /// language, nothing is written. The three strings are not read.
+    /// </summary>
+    private static void WritelocaleAtt(XmlQueryRuntime runtime, XPathNavigator styleName, string unused1, string unused2, string unused3) {
+        XmlQueryOutput output = runtime.Output;
+        XPathNavigator style = FindStyle(runtime, styleName.Value, "styles.xml", "content.xml");
+        if (style == null) {
+            return;
+        }
+        XPathNavigator language = null;
+        XPathNavigator country = null;
+        ElementContentIterator textProperties = default(ElementContentIterator);
+        textProperties.Create(style, runtime.GetAtomizedName(107), runtime.GetAtomizedName(7));
+        while (textProperties.MoveNext()) {
+            language = SyncToNavigator(language, textProperties.Current);
+            if (!language.MoveToAttribute(runtime.GetAtomizedName(172), runtime.GetAtomizedName(7))) {
+                continue;
+            }
+            country = SyncToNavigator(country, textProperties.Current);
+            output.WriteStartAttributeLocalName("lang");
+            output.WriteStringUnchecked(country.MoveToAttribute(runtime.GetAtomizedName(173), runtime.GetAtomizedName(7)) ? language.Value + "-" + country.Value : language.Value);
+            output.WriteEndAttribute();
+            return;
+        }
+    }
+
+    /// <summary>
+    /// Writes the node's text into the open a:t: text as it is, text:s as text:c spaces (one by
+    /// default), text:tab as a tab, and any other element by the text of its children.
+    /// </summary>
+    private static void WriteTextValue(XmlQueryRuntime runtime, XPathNavigator node) {
+        XmlQueryOutput output = runtime.Output;
+        XPathNavigator spaceCount = null;
+        if (node.NodeType == XPathNodeType.Text || node.NodeType == XPathNodeType.SignificantWhitespace || node.NodeType == XPathNodeType.Whitespace) {
+            output.WriteString(node.Value);
+        } else if (node.NodeType != XPathNodeType.Element) {
+            return;
+        } else if (node.NamespaceURI == runtime.GetAtomizedName(35) && node.LocalName == runtime.GetAtomizedName(283)) {
+            spaceCount = SyncToNavigator(spaceCount, node);
+            output.WriteString(new string(' ', spaceCount.MoveToAttribute(runtime.GetAtomizedName(284), runtime.GetAtomizedName(35)) ? (int)XsltConvert.ToDouble(spaceCount.Value) : 1));
+        } else if (node.NamespaceURI == runtime.GetAtomizedName(35) && node.LocalName == runtime.GetAtomizedName(285)) {
+            output.WriteString("\t");
+        } else {
+            ContentIterator children = default(ContentIterator);
+            children.Create(node);
+            while (children.MoveNext()) {
+                WriteTextValue(runtime, children.Current);
+            }
+        }
+    }
 }

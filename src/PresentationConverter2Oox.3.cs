@@ -70,4 +70,56 @@ public static partial class PresentationConverter2Oox
 		}
 		return result;
 	}
+
+	/// <summary>
+	/// Writes one hyperlink Relationship for each text:a of the paragraph that links outside the
+	/// document; "#" links stay inside it. With inSpan "true" the links are taken from the
+	/// paragraph's text:span children instead. The Id, "hlink" and the generated id of the
+	/// text:a, is the one the run's a:hlinkClick uses.
+	/// </summary>
+	private static void ar(XmlQueryRuntime runtime, XPathNavigator paragraph, XPathNavigator shapeId, XPathNavigator bulletLevel, string listItemCount, string inSpan)
+	{
+		XmlQueryOutput output = runtime.Output;
+		string ns = runtime.GetAtomizedName(35);
+		List<XPathNavigator> holders = new List<XPathNavigator>();
+		holders.Add(paragraph);
+		if (string.Equals(inSpan, "true"))
+		{
+			holders = CollectChildElements(holders, runtime.GetAtomizedName(110), ns);
+		}
+
+		XPathNavigator href = null;
+		foreach (XPathNavigator link in CollectChildElements(holders, runtime.GetAtomizedName(109), ns))
+		{
+			href = SyncToNavigator(href, link);
+			if (!href.MoveToAttribute(runtime.GetAtomizedName(17), runtime.GetAtomizedName(18)) || XsltFunctions.StartsWith(href.Value, "#"))
+			{
+				continue;
+			}
+			output.WriteStartElement("", "Relationship", "http://schemas.openxmlformats.org/package/2006/relationships");
+			output.WriteNamespaceDeclarationUnchecked("office", "urn:oasis:names:tc:opendocument:xmlns:office:1.0");
+			output.WriteNamespaceDeclarationUnchecked("pzip", "urn:lanlebex:xmlns:post-processings:zip");
+			output.WriteNamespaceDeclarationUnchecked("svg", "urn:oasis:names:tc:opendocument:xmlns:svg-compatible:1.0");
+			output.WriteNamespaceDeclarationUnchecked("presentation", "urn:oasis:names:tc:opendocument:xmlns:presentation:1.0");
+			output.WriteNamespaceDeclarationUnchecked("fo", "urn:oasis:names:tc:opendocument:xmlns:xsl-fo-compatible:1.0");
+			output.WriteNamespaceDeclarationUnchecked("a", "http://schemas.openxmlformats.org/drawingml/2006/main");
+			output.WriteNamespaceDeclarationUnchecked("r", "http://schemas.openxmlformats.org/officeDocument/2006/relationships");
+			output.WriteNamespaceDeclarationUnchecked("p", "http://schemas.openxmlformats.org/presentationml/2006/main");
+			output.WriteNamespaceDeclarationUnchecked("script", "urn:oasis:names:tc:opendocument:xmlns:script:1.0");
+			output.WriteNamespaceDeclarationUnchecked("xlink", "http://www.w3.org/1999/xlink");
+			output.WriteStartAttributeUnchecked("Id");
+			output.WriteStringUnchecked("hlink" + runtime.GenerateId(link));
+			output.WriteEndAttributeUnchecked();
+			output.WriteStartAttributeUnchecked("Type");
+			output.WriteStringUnchecked("http://schemas.openxmlformats.org/officeDocument/2006/relationships/hyperlink");
+			output.WriteEndAttributeUnchecked();
+			output.WriteStartAttributeUnchecked("Target");
+			output.WriteStringUnchecked(href.Value);
+			output.WriteEndAttributeUnchecked();
+			output.WriteStartAttributeUnchecked("TargetMode");
+			output.WriteStringUnchecked("External");
+			output.WriteEndAttributeUnchecked();
+			output.WriteEndElement();
+		}
+	}
 }

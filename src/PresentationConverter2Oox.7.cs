@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Xml.XPath;
 using System.Xml.Xsl.Runtime;
 
@@ -422,5 +424,72 @@ public static partial class PresentationConverter2Oox
     private static double ki(XmlQueryRuntime runtime)
     {
         return GetDecimalFormatter(runtime, 1);
+    }
+
+    /// <summary>
+    /// Writes the first length in centimetres, unrounded: cm, mm, in, pt or pc, and a bare number
+    /// in unit ("" is cm). An empty or unreadable length writes nothing.
+    /// </summary>
+    private static void ci(XmlQueryRuntime runtime, string unit, IList<XPathNavigator> length)
+    {
+        XmlQueryOutput output = runtime.Output;
+
+        string value = length.Count == 0 ? "" : length[0].Value;
+        string number = value;
+        string numberUnit = unit.Length == 0 ? "cm" : unit;
+        foreach (string suffix in new string[] { "cm", "mm", "in", "pt", "pc" })
+        {
+            if (value.EndsWith(suffix, StringComparison.Ordinal))
+            {
+                number = value.Substring(0, value.Length - suffix.Length);
+                numberUnit = suffix;
+                break;
+            }
+        }
+        double centimetres = XsltConvert.ToDouble(number);
+        switch (numberUnit)
+        {
+            case "cm": break;
+            case "mm": centimetres = centimetres / 10d; break;
+            case "in": centimetres = centimetres * 2.54d; break;
+            case "pt": centimetres = centimetres * 2.54d / 72d; break;
+            case "pc": centimetres = centimetres * 2.54d / 6d; break;
+            default: return;
+        }
+        // An empty or non-numeric number part converts to NaN.
+        if (!double.IsNaN(centimetres))
+            output.WriteStringUnchecked(XsltConvert.ToString(centimetres));
+    }
+
+    /// <summary>
+    /// Writes the first length in EMU, round(centimetres × 360000). An empty or unreadable length
+    /// writes nothing.
+    /// </summary>
+    private static void ch(XmlQueryRuntime runtime, string unit, IList<XPathNavigator> value)
+    {
+        XmlQueryOutput output = runtime.Output;
+
+        runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl", out output);
+        ci(runtime, unit, value);
+        string centimetres = runtime.EndRtfConstruction(out output).Value;
+        if (!string.Equals(centimetres, ""))
+            output.WriteStringUnchecked(XsltConvert.ToString(XsltFunctions.Round(XsltConvert.ToDouble(centimetres) * 360000d)));
+    }
+
+    /// <summary>
+    /// Writes the first length as round(centimetres × 2835), the factor of WriteLineSpacing. An
+    /// empty or unreadable length writes 0.
+    /// </summary>
+    private static void dn(XmlQueryRuntime runtime, string unit, IList<XPathNavigator> length)
+    {
+        XmlQueryOutput output = runtime.Output;
+
+        runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl", out output);
+        ci(runtime, unit, length);
+        string centimetres = runtime.EndRtfConstruction(out output).Value;
+        if (string.Equals(centimetres, ""))
+            output.WriteStringUnchecked("0");
+        else
+            output.WriteStringUnchecked(XsltConvert.ToString(XsltFunctions.Round(XsltConvert.ToDouble(centimetres) * 2835d)));
     }
 }

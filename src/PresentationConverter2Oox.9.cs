@@ -115,4 +115,38 @@ public static partial class PresentationConverter2Oox
             }
         }
     }
+
+    /// <summary>
+    /// Writes one record "x,y,cx,cy;" in EMU from svg:x, y, width and height, or for a "Line" from
+    /// svg:x1, y1, x2 and y2. A missing or unreadable value writes no record.
+    /// </summary>
+    private static void dy(XmlQueryRuntime runtime, XPathNavigator shape, string unused, string shapeType) {
+        XmlQueryOutput output = runtime.Output;
+        XPathNavigator attribute = null;
+        XmlQueryNodeSequence lengthNodes = null;
+
+        bool line = String.Equals(shapeType, "Line");
+        int[] names = line ? new int[] { 269, 270, 271, 272 } : new int[] { 29, 31, 32, 33 };
+        double[] emus = new double[4];
+        for (int i = 0; i < 4; i++) {
+            attribute = SyncToNavigator(attribute, shape);
+            if (!attribute.MoveToAttribute(runtime.GetAtomizedName(names[i]), runtime.GetAtomizedName(30))) {
+                return;
+            }
+            lengthNodes = XmlQueryNodeSequence.CreateOrReuse(lengthNodes);
+            lengthNodes.AddClone(attribute);
+            runtime.StartRtfConstruction("file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl", out output);
+            ch(runtime, "", lengthNodes);
+            string emu = runtime.EndRtfConstruction(out output).Value;
+            if (String.Equals(emu, "")) {
+                return;
+            }
+            emus[i] = XsltConvert.ToDouble(emu);
+        }
+        // A line may run either way, so its box starts at the smaller end of each coordinate.
+        if (line) {
+            emus = new double[] { Math.Min(emus[0], emus[2]), Math.Min(emus[1], emus[3]), Math.Abs(emus[2] - emus[0]), Math.Abs(emus[3] - emus[1]) };
+        }
+        output.WriteStringUnchecked(XsltConvert.ToString(emus[0]) + "," + XsltConvert.ToString(emus[1]) + "," + XsltConvert.ToString(emus[2]) + "," + XsltConvert.ToString(emus[3]) + ";");
+    }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using System.Xml.Xsl.Runtime;
 using System.Xml.XPath;
 using System.Xml.Xsl.Runtime;
 
@@ -264,11 +265,785 @@ public static partial class PresentationConverter2Oox {
     }
 
     /// <summary>
-    /// The match="/" template: writes the archive, one entry per part.
+    /// Finds the style:style of that name in the parts ("content.xml", "styles.xml") in the order
+    /// given; the first in document order wins. Null when there is none.
+    /// </summary>
+    private static XPathNavigator FindStyle(XmlQueryRuntime runtime, string styleName, params string[] parts) {
+        DescendantIterator styles = default(DescendantIterator);
+        XPathNavigator nameAttribute = null;
+        foreach (string part in parts) {
+            XPathNavigator document = runtime.ExternalContext.GetDataSource(part, SlidesUri);
+            if (document == null) {
+                continue;
+            }
+            styles.Create(document, runtime.GetNameFilter(35), false);
+            while (styles.MoveNext()) {
+                nameAttribute = SyncToNavigator(nameAttribute, styles.Current);
+                if (nameAttribute.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(7)) && string.Equals(nameAttribute.Value, styleName)) {
+                    return styles.Current.Clone();
+                }
+            }
+        }
+        return null;
+    }
+
+    private const string SlidesUri = @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/slides.xsl";
+    private const string ZipNamespace = "urn:lanlebex:xmlns:post-processings:zip";
+    private const string PresentationNamespace = "http://schemas.openxmlformats.org/presentationml/2006/main";
+    private const string DrawingNamespace = "http://schemas.openxmlformats.org/drawingml/2006/main";
+    private const string RelationshipsNamespace = "http://schemas.openxmlformats.org/officeDocument/2006/relationships";
+    private const string PackageRelationshipsNamespace = "http://schemas.openxmlformats.org/package/2006/relationships";
+
+    /// <summary>
+    /// The match="/" template: writes the archive, one entry per part, for each master page of
+    /// styles.xml and each draw:page of content.xml.
     /// </summary>
     private static void Root(XmlQueryRuntime runtime) {
         XmlQueryOutput output = runtime.Output;
-        output.WriteStartElement("pzip", "archive", "urn:lanlebex:xmlns:post-processings:zip");
+        XPathNavigator content = runtime.ExternalContext.DefaultDataSource;
+        List<XPathNavigator> masterPages = SelectPath(runtime, runtime.ExternalContext.GetDataSource("styles.xml", SlidesUri), 64, 1, 8, 1, 6, 7);
+        output.WriteStartElement("pzip", "archive", ZipNamespace);
+        for (int master = 1; master <= masterPages.Count; master++) {
+            XPathNavigator masterPage = masterPages[master - 1];
+            XmlQueryNodeSequence masterName = AttributeSequence(runtime, masterPage, 14, 7);
+            StartEntry(output, "ppt/slideMasters/slideMaster" + master + ".xml");
+            WriteSlideMaster(runtime, masterPage, masterName);
+            output.WriteEndElement();
+            StartEntry(output, "ppt/slideLayouts/slideLayout" + (2 * master - 1) + ".xml");
+            ga(runtime, masterPage, masterName);
+            output.WriteEndElement();
+            StartEntry(output, "ppt/slideLayouts/slideLayout" + (2 * master) + ".xml");
+            gb(runtime, masterPage, masterName);
+            output.WriteEndElement();
+        }
+        int slide = 0;
+        foreach (XPathNavigator page in SelectPath(runtime, content, 257, 1, 259, 1, 260, 1, 261, 13)) {
+            slide++;
+            XmlQueryNodeSequence masterName = AttributeSequence(runtime, page, 262, 13);
+            // The slide uses the first layout of its master.
+            int layout = 1;
+            for (int master = 1; master <= masterPages.Count; master++) {
+                if (masterName.Count > 0 && string.Equals(AttributeValue(runtime, masterPages[master - 1], 14, 7), masterName[0].Value)) {
+                    layout = 2 * master - 1;
+                    break;
+                }
+            }
+            List<XPathNavigator> oleFrames = new List<XPathNavigator>();
+            CollectOleFrames(runtime, page, oleFrames);
+            List<XPathNavigator> notes = SelectPath(runtime, page, 274, 24);
+            StartEntry(output, "ppt/slides/slide" + slide + ".xml");
+            WriteSlide(runtime, page, slide, masterName);
+            output.WriteEndElement();
+            StartEntry(output, "ppt/slides/_rels/slide" + slide + ".xml.rels");
+            output.WriteStartElement("", "Relationships", PackageRelationshipsNamespace);
+            WriteRelationship(output, "rId1", "slideLayout", "../slideLayouts/slideLayout" + layout + ".xml");
+            if (notes.Count > 0) {
+                WriteRelationship(output, "rId2", "notesSlide", "../notesSlides/notesSlide" + slide + ".xml");
+            }
+            if (oleFrames.Count > 0) {
+                WriteRelationship(output, "rId3", "vmlDrawing", "../drawings/vmlDrawing" + slide + ".vml");
+            }
+            WriteShapeRelationships(runtime, page, page, 0, new Dictionary<string, int>(), new Dictionary<string, int>());
+            output.WriteEndElement();
+            output.WriteEndElement();
+            if (oleFrames.Count > 0) {
+                StartEntry(output, "ppt/drawings/vmlDrawing" + slide + ".vml");
+                output.WriteStartElement("", "xml", "");
+                output.WriteNamespaceDeclaration("v", "urn:schemas-microsoft-com:vml");
+                output.WriteNamespaceDeclaration("o", "urn:schemas-microsoft-com:office:office");
+                foreach (XPathNavigator frame in oleFrames) {
+                    WriteOleObjectShape(runtime, frame, slide, OleObjectPosition(runtime, frame));
+                }
+                output.WriteEndElement();
+                output.WriteEndElement();
+                StartEntry(output, "ppt/drawings/_rels/vmlDrawing" + slide + ".vml.rels");
+                Match__Root__(runtime, page);
+                output.WriteEndElement();
+            }
+            if (notes.Count > 0) {
+                StartEntry(output, "ppt/notesSlides/notesSlide" + slide + ".xml");
+                WriteNotes(runtime, notes[0], masterName);
+                output.WriteEndElement();
+                StartEntry(output, "ppt/notesSlides/_rels/notesSlide" + slide + ".xml.rels");
+                fk(runtime, page, TextSequence(runtime, XsltConvert.ToString((double)slide)));
+                output.WriteEndElement();
+            }
+        }
+        output.WriteEndElement();
+    }
+
+    /// <summary>
+    /// Opens one pzip:entry for the part at target; the caller closes it.
+    /// </summary>
+    private static void StartEntry(XmlQueryOutput output, string target) {
+        output.WriteStartElement("pzip", "entry", ZipNamespace);
+        output.WriteStartAttribute("pzip", "target", ZipNamespace);
+        output.WriteString(target);
+        output.WriteEndAttribute();
+    }
+
+    /// <summary>
+    /// Writes one p:sldMaster: the title and outline frames of the master page as placeholders,
+    /// its date, footer and number frames through gf, and the standard colour mapping.
+    /// </summary>
+    private static void WriteSlideMaster(XmlQueryRuntime runtime, XPathNavigator masterPage, XmlQueryNodeSequence masterName) {
+        XmlQueryOutput output = runtime.Output;
+        output.WriteStartElement("p", "sldMaster", PresentationNamespace);
+        output.WriteNamespaceDeclaration("a", DrawingNamespace);
+        output.WriteNamespaceDeclaration("r", RelationshipsNamespace);
+        output.WriteStartElement("p", "cSld", PresentationNamespace);
+        output.WriteStartElement("p", "spTree", PresentationNamespace);
+        WriteGroupHeader(output);
+        foreach (XPathNavigator frame in SelectPath(runtime, masterPage, 20, 13)) {
+            string placeholderClass = AttributeValue(runtime, frame, 143, 24);
+            if (string.Equals(placeholderClass, "title")) {
+                output.WriteStartElement("p", "sp", PresentationNamespace);
+                WriteShapeNames(output, "2", "Title Placeholder 1", "title", null);
+                output.WriteStartElement("p", "spPr", PresentationNamespace);
+                WritePlaceholderShapeProperties(runtime, "title", masterName);
+                output.WriteEndElement();
+                output.WriteStartElement("p", "txBody", PresentationNamespace);
+                WriteEmptyElement(output, "a", "bodyPr", DrawingNamespace);
+                WriteEmptyElement(output, "a", "lstStyle", DrawingNamespace);
+                go(runtime, frame, masterName);
+                output.WriteEndElement();
+                output.WriteEndElement();
+            }
+            else if (string.Equals(placeholderClass, "outline")) {
+                output.WriteStartElement("p", "sp", PresentationNamespace);
+                WriteShapeNames(output, "3", "Text Placeholder 2", "body", "1");
+                output.WriteStartElement("p", "spPr", PresentationNamespace);
+                WritePlaceholderShapeProperties(runtime, "outline", masterName);
+                output.WriteEndElement();
+                output.WriteStartElement("p", "txBody", PresentationNamespace);
+                WriteEmptyElement(output, "a", "bodyPr", DrawingNamespace);
+                gp(runtime, frame, AttributeSequence(runtime, frame, 44, 24), masterName);
+                output.WriteEndElement();
+                output.WriteEndElement();
+            }
+        }
+        gf(runtime, masterPage, masterName, 4);
+        output.WriteEndElement();
+        output.WriteEndElement();
+        output.WriteStartElement("p", "clrMap", PresentationNamespace);
+        string[] colours = { "bg1", "lt1", "tx1", "dk1", "bg2", "lt2", "tx2", "dk2", "accent1", "accent1", "accent2", "accent2", "accent3", "accent3",
+            "accent4", "accent4", "accent5", "accent5", "accent6", "accent6", "hlink", "hlink", "folHlink", "folHlink" };
+        for (int i = 0; i < colours.Length; i += 2) {
+            WriteAttribute(output, colours[i], colours[i + 1]);
+        }
+        output.WriteEndElement();
+        output.WriteEndElement();
+    }
+
+    /// <summary>
+    /// Writes one p:sld: the page's shapes, the footer of its master, the colour mapping and, when
+    /// the page has a main sequence, its timing.
+    /// </summary>
+    private static void WriteSlide(XmlQueryRuntime runtime, XPathNavigator page, int slide, XmlQueryNodeSequence masterName) {
+        XmlQueryOutput output = runtime.Output;
+        output.WriteStartElement("p", "sld", PresentationNamespace);
+        output.WriteNamespaceDeclaration("a", DrawingNamespace);
+        output.WriteNamespaceDeclaration("r", RelationshipsNamespace);
+        output.WriteStartElement("p", "cSld", PresentationNamespace);
+        output.WriteStartElement("p", "spTree", PresentationNamespace);
+        WriteGroupHeader(output);
+        WriteShapes(runtime, page, slide, 0, masterName);
+        XmlQueryNodeSequence footerName = AttributeSequence(runtime, page, 275, 24);
+        WriteFooterPlaceholder(runtime, footerName.Count > 0 ? footerName[0] : runtime.TextRtfConstruction("", SlidesUri), masterName.Count > 0 ? masterName[0] : runtime.TextRtfConstruction("", SlidesUri));
+        output.WriteEndElement();
+        output.WriteEndElement();
+        output.WriteStartElement("p", "clrMapOvr", PresentationNamespace);
+        WriteEmptyElement(output, "a", "masterClrMapping", DrawingNamespace);
+        output.WriteEndElement();
+        List<XPathNavigator> clickGroups = SelectPath(runtime, page, 286, 122, 287, 122, 286, 122);
+        if (clickGroups.Count > 0) {
+            // The time nodes around the effects: root, main sequence, one p:par per click group
+            // and per with/after group; bs writes the effects.
+            int timeNode = 0;
+            output.WriteStartElement("p", "timing", PresentationNamespace);
+            output.WriteStartElement("p", "tnLst", PresentationNamespace);
+            output.WriteStartElement("p", "par", PresentationNamespace);
+            StartTimeNode(output, ++timeNode, "tmRoot", null);
+            output.WriteStartElement("p", "seq", PresentationNamespace);
+            WriteAttribute(output, "concurrent", "1");
+            WriteAttribute(output, "nextAc", "seek");
+            StartTimeNode(output, ++timeNode, "mainSeq", null);
+            foreach (XPathNavigator clickGroup in clickGroups) {
+                output.WriteStartElement("p", "par", PresentationNamespace);
+                StartTimeNode(output, ++timeNode, null, "indefinite");
+                foreach (XPathNavigator group in SelectPath(runtime, clickGroup, 286, 122)) {
+                    output.WriteStartElement("p", "par", PresentationNamespace);
+                    StartTimeNode(output, ++timeNode, null, "0");
+                    bs(runtime, group);
+                    EndTimeNode(output);
+                    output.WriteEndElement();
+                }
+                EndTimeNode(output);
+                output.WriteEndElement();
+            }
+            EndTimeNode(output);
+            output.WriteEndElement();
+            EndTimeNode(output);
+            output.WriteEndElement();
+            output.WriteEndElement();
+            output.WriteEndElement();
+        }
+        output.WriteEndElement();
+    }
+
+    /// <summary>
+    /// Opens p:cTn (with a start delay when one is given) and its p:childTnLst.
+    /// </summary>
+    private static void StartTimeNode(XmlQueryOutput output, int id, string nodeType, string delay) {
+        output.WriteStartElement("p", "cTn", PresentationNamespace);
+        WriteAttribute(output, "id", id.ToString());
+        if (nodeType != null) {
+            WriteAttribute(output, "dur", "indefinite");
+            WriteAttribute(output, "nodeType", nodeType);
+        }
+        else {
+            WriteAttribute(output, "fill", "hold");
+            output.WriteStartElement("p", "stCondLst", PresentationNamespace);
+            output.WriteStartElement("p", "cond", PresentationNamespace);
+            WriteAttribute(output, "delay", delay);
+            output.WriteEndElement();
+            output.WriteEndElement();
+        }
+        output.WriteStartElement("p", "childTnLst", PresentationNamespace);
+    }
+
+    private static void EndTimeNode(XmlQueryOutput output) {
+        output.WriteEndElement();
+        output.WriteEndElement();
+    }
+
+    /// <summary>
+    /// Writes the shapes among the children of parent (a page or a group): the n-th child of a page
+    /// gets id n + 1, the n-th member of a group with id g gets g x 100 + n.
+    /// </summary>
+    private static void WriteShapes(XmlQueryRuntime runtime, XPathNavigator parent, int slide, int groupId, XmlQueryNodeSequence masterName) {
+        XmlQueryOutput output = runtime.Output;
+        ContentIterator children = default(ContentIterator);
+        int position = 0;
+        children.Create(parent);
+        while (children.MoveNext()) {
+            position++;
+            XPathNavigator shape = children.Current;
+            string id = XsltConvert.ToString((double)(groupId == 0 ? position + 1 : groupId * 100 + position));
+            XPathNavigator textBody = TextContainer(runtime, shape);
+            if (IsElement(runtime, shape, 50, 13)) {
+                output.WriteStartElement("p", "grpSp", PresentationNamespace);
+                output.WriteStartElement("p", "nvGrpSpPr", PresentationNamespace);
+                output.WriteStartElement("p", "cNvPr", PresentationNamespace);
+                WriteAttribute(output, "id", id);
+                WriteAttribute(output, "name", "Group " + id);
+                output.WriteEndElement();
+                WriteEmptyElement(output, "p", "cNvGrpSpPr", PresentationNamespace);
+                WriteEmptyElement(output, "p", "nvPr", PresentationNamespace);
+                output.WriteEndElement();
+                dq(runtime, shape, "");
+                WriteShapes(runtime, shape, slide, (int)XsltConvert.ToDouble(id), masterName);
+                output.WriteEndElement();
+            }
+            else if (IsOleFrame(runtime, shape)) {
+                output.WriteStartElement("p", "graphicFrame", PresentationNamespace);
+                output.WriteStartElement("p", "nvGraphicFramePr", PresentationNamespace);
+                output.WriteStartElement("p", "cNvPr", PresentationNamespace);
+                WriteAttribute(output, "id", id);
+                WriteAttribute(output, "name", "Object " + id);
+                output.WriteEndElement();
+                WriteEmptyElement(output, "p", "cNvGraphicFramePr", PresentationNamespace);
+                WriteEmptyElement(output, "p", "nvPr", PresentationNamespace);
+                output.WriteEndElement();
+                output.WriteStartElement("p", "xfrm", PresentationNamespace);
+                WriteOffsetAndExtent(runtime, shape);
+                output.WriteEndElement();
+                output.WriteStartElement("a", "graphic", DrawingNamespace);
+                output.WriteStartElement("a", "graphicData", DrawingNamespace);
+                WriteAttribute(output, "uri", "http://schemas.openxmlformats.org/presentationml/2006/ole");
+                output.WriteStartElement("p", "oleObj", PresentationNamespace);
+                // The same id as the v:shape of this frame in the page's VML drawing.
+                WriteAttribute(output, "spid", "_x0000_s" + XsltConvert.ToString(slide * 1024d + XsltConvert.ToDouble(OleObjectPosition(runtime, shape).Value)));
+                WriteAttribute(output, "name", "Object " + id);
+                output.WriteEndElement();
+                output.WriteEndElement();
+                output.WriteEndElement();
+                output.WriteEndElement();
+            }
+            else if (textBody != null) {
+                string placeholderClass = AttributeValue(runtime, shape, 143, 24);
+                output.WriteStartElement("p", "sp", PresentationNamespace);
+                if (string.Equals(placeholderClass, "title")) {
+                    WriteShapeNames(output, id, "Title " + id, "title", null);
+                }
+                else if (string.Equals(placeholderClass, "outline")) {
+                    WriteShapeNames(output, id, "Content Placeholder " + id, "body", "1");
+                }
+                else if (string.Equals(placeholderClass, "subtitle")) {
+                    WriteShapeNames(output, id, "Subtitle " + id, "subTitle", "1");
+                }
+                else {
+                    WriteShapeNames(output, id, "Shape " + id, null, null);
+                }
+                output.WriteStartElement("p", "spPr", PresentationNamespace);
+                output.WriteStartElement("a", "xfrm", DrawingNamespace);
+                WriteOffsetAndExtent(runtime, shape);
+                output.WriteEndElement();
+                output.WriteStartElement("a", "prstGeom", DrawingNamespace);
+                WriteAttribute(output, "prst", IsElement(runtime, shape, 296, 13) ? "ellipse" : "rect");
+                WriteEmptyElement(output, "a", "avLst", DrawingNamespace);
+                output.WriteEndElement();
+                XPathNavigator style = ShapeStyle(runtime, shape);
+                List<XPathNavigator> graphicProperties = SelectPath(runtime, style, 59, 7);
+                if (graphicProperties.Count > 0) {
+                    WriteShapeFill(runtime, graphicProperties[0], AttributeSequence(runtime, style, 281, 7), shape,
+                        TextSequence(runtime, XsltConvert.ToString((double)position)), groupId == 0 ? "" : "true", groupId == 0 ? "" : id);
+                }
+                output.WriteEndElement();
+                WriteTextBody(runtime, textBody, masterName);
+                output.WriteEndElement();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes p:txBody for the paragraphs and lists among the children of container: the list
+    /// levels in a:lstStyle, then one a:p per paragraph and per top-level list item.
+    /// </summary>
+    private static void WriteTextBody(XmlQueryRuntime runtime, XPathNavigator container, XmlQueryNodeSequence masterName) {
+        XmlQueryOutput output = runtime.Output;
+        output.WriteStartElement("p", "txBody", PresentationNamespace);
+        WriteEmptyElement(output, "a", "bodyPr", DrawingNamespace);
+        output.WriteStartElement("a", "lstStyle", DrawingNamespace);
+        foreach (XPathNavigator list in SelectPath(runtime, container, 46, 35)) {
+            runtime.StartRtfConstruction(SlidesUri, out output);
+            cc(runtime, list, "");
+            string depth = runtime.EndRtfConstruction(out output).Value;
+            if (!string.Equals(depth, "")) {
+                double level = XsltConvert.ToDouble(depth) + 1d;
+                output.WriteStartElement("a", "lvl" + XsltConvert.ToString(level) + "pPr", DrawingNamespace);
+                fl(runtime, AttributeSequence(runtime, list, 44, 35), level, masterName);
+                output.WriteEndElement();
+            }
+        }
+        output.WriteEndElement();
+        bool hasParagraph = false;
+        ContentIterator children = default(ContentIterator);
+        children.Create(container);
+        while (children.MoveNext()) {
+            XPathNavigator child = children.Current;
+            if (IsElement(runtime, child, 34, 35)) {
+                hasParagraph = true;
+                WriteParagraph(runtime, child, FindStyle(runtime, AttributeValue(runtime, child, 44, 35), "content.xml", "styles.xml"), null, null, masterName);
+            }
+            else if (IsElement(runtime, child, 46, 35)) {
+                XmlQueryNodeSequence listStyle = AttributeSequence(runtime, child, 44, 35);
+                foreach (XPathNavigator item in SelectPath(runtime, child, 116, 35)) {
+                    string level = ListItemLevel(runtime, item);
+                    runtime.StartRtfConstruction(SlidesUri, out output);
+                    an(runtime, child, runtime.TextRtfConstruction(level, SlidesUri));
+                    XPathNavigator style = FindStyle(runtime, runtime.EndRtfConstruction(out output).Value, "content.xml", "styles.xml");
+                    foreach (XPathNavigator paragraph in ListItemParagraphs(runtime, item, level)) {
+                        hasParagraph = true;
+                        WriteParagraph(runtime, paragraph, style, level, listStyle, masterName);
+                    }
+                }
+            }
+        }
+        if (!hasParagraph) {
+            output.WriteStartElement("a", "p", DrawingNamespace);
+            WriteEmptyElement(output, "a", "endParaRPr", DrawingNamespace);
+            output.WriteEndElement();
+        }
+        output.WriteEndElement();
+    }
+
+    /// <summary>
+    /// The nesting level of a list item as GetLevelCount writes it.
+    /// </summary>
+    private static string ListItemLevel(XmlQueryRuntime runtime, XPathNavigator item) {
+        XmlQueryOutput output;
+        runtime.StartRtfConstruction(SlidesUri, out output);
+        GetLevelCount(runtime, item, "");
+        return runtime.EndRtfConstruction(out output).Value;
+    }
+
+    /// <summary>
+    /// The paragraphs of a list item at its level: item/(list/list-item) level times/p.
+    /// </summary>
+    private static List<XPathNavigator> ListItemParagraphs(XmlQueryRuntime runtime, XPathNavigator item, string level) {
+        List<XPathNavigator> items = SelectPath(runtime, item);
+        for (double depth = XsltConvert.ToDouble(level); depth > 0; depth--) {
+            items = CollectChildElements(CollectChildElements(items, runtime.GetAtomizedName(46), runtime.GetAtomizedName(35)), runtime.GetAtomizedName(116), runtime.GetAtomizedName(35));
+        }
+        return CollectChildElements(items, runtime.GetAtomizedName(34), runtime.GetAtomizedName(35));
+    }
+
+    /// <summary>
+    /// Writes one a:p: its properties from the paragraph style (and, for a list item, its level and
+    /// bullets), then one a:r per text, span child, link or other element.
+    /// </summary>
+    private static void WriteParagraph(XmlQueryRuntime runtime, XPathNavigator paragraph, XPathNavigator style, string level, XmlQueryNodeSequence listStyle, XmlQueryNodeSequence masterName) {
+        XmlQueryOutput output = runtime.Output;
+        output.WriteStartElement("a", "p", DrawingNamespace);
+        output.WriteStartElement("a", "pPr", DrawingNamespace);
+        if (level != null) {
+            WriteAttribute(output, "lvl", level);
+        }
+        if (style != null) {
+            WriteLeftMargin(runtime, style);
+            WriteLineSpacing(runtime, style);
+            WriteSpaceBefore(runtime, style);
+            WriteSpaceAfter(runtime, style);
+        }
+        if (listStyle != null) {
+            fl(runtime, listStyle, XsltConvert.ToDouble(level) + 1d, masterName);
+        }
+        output.WriteEndElement();
+        ContentIterator children = default(ContentIterator);
+        children.Create(paragraph);
+        while (children.MoveNext()) {
+            XPathNavigator child = children.Current;
+            if (IsElement(runtime, child, 110, 35)) {
+                XPathNavigator spanStyle = FindStyle(runtime, AttributeValue(runtime, child, 44, 35), "content.xml", "styles.xml");
+                ContentIterator spanChildren = default(ContentIterator);
+                spanChildren.Create(child);
+                while (spanChildren.MoveNext()) {
+                    WriteRun(runtime, spanChildren.Current, spanStyle, IsElement(runtime, spanChildren.Current, 109, 35));
+                }
+            }
+            else {
+                WriteRun(runtime, child, null, IsElement(runtime, child, 109, 35));
+            }
+        }
+        output.WriteEndElement();
+    }
+
+    /// <summary>
+    /// Writes one a:r for node: the underline of its span style through ff, the link of a text:a
+    /// (the Id that ar writes; "#" links stay inside the document and get none), and its text.
+    /// </summary>
+    private static void WriteRun(XmlQueryRuntime runtime, XPathNavigator node, XPathNavigator style, bool link) {
+        XmlQueryOutput output = runtime.Output;
+        output.WriteStartElement("a", "r", DrawingNamespace);
+        output.WriteStartElement("a", "rPr", DrawingNamespace);
+        if (style != null) {
+            ff(runtime, style);
+        }
+        string href = AttributeValue(runtime, node, 17, 18);
+        if (link && !href.StartsWith("#", StringComparison.Ordinal)) {
+            output.WriteStartElement("a", "hlinkClick", DrawingNamespace);
+            output.WriteStartAttribute("r", "id", RelationshipsNamespace);
+            output.WriteString("hlink" + runtime.GenerateId(node));
+            output.WriteEndAttribute();
+            output.WriteEndElement();
+        }
+        output.WriteEndElement();
+        output.WriteStartElement("a", "t", DrawingNamespace);
+        WriteTextValue(runtime, node);
+        output.WriteEndElement();
+        output.WriteEndElement();
+    }
+
+    /// <summary>
+    /// Writes the relationships of the shapes among the children of parent: hyperlinks through ao,
+    /// bitmap fills, and one audio relationship per sound that hw finds on no earlier shape.
+    /// </summary>
+    private static void WriteShapeRelationships(XmlQueryRuntime runtime, XPathNavigator parent, XPathNavigator page, int groupId, Dictionary<string, int> pageKinds, Dictionary<string, int> groupKinds) {
+        XmlQueryOutput output = runtime.Output;
+        string[] kinds = { "CUSTOM", "RECT", "LINE", "FRAME", "CONNECTOR" };
+        int[] kindNames = { 49, 254, 256, 20, 268 };
+        ContentIterator children = default(ContentIterator);
+        int position = 0;
+        children.Create(parent);
+        while (children.MoveNext()) {
+            position++;
+            XPathNavigator shape = children.Current;
+            string id = XsltConvert.ToString((double)(groupId == 0 ? position + 1 : groupId * 100 + position));
+            if (IsElement(runtime, shape, 50, 13)) {
+                WriteShapeRelationships(runtime, shape, page, (int)XsltConvert.ToDouble(id), pageKinds, groupKinds);
+                continue;
+            }
+            XPathNavigator textBody = TextContainer(runtime, shape);
+            if (textBody != null) {
+                XPathNavigator shapeId = runtime.TextRtfConstruction(id, SlidesUri);
+                // A container without paragraphs of its own would have ao take its list items,
+                // which the per-item calls below link already.
+                if (SelectPath(runtime, textBody, 34, 35).Count > 0) {
+                    ao(runtime, textBody, runtime.TextRtfConstruction("0", SlidesUri), "0", page, shapeId);
+                }
+                foreach (XPathNavigator list in SelectPath(runtime, textBody, 46, 35)) {
+                    int item = 0;
+                    foreach (XPathNavigator listItem in SelectPath(runtime, list, 116, 35)) {
+                        item++;
+                        XPathNavigator level = runtime.TextRtfConstruction(ListItemLevel(runtime, listItem), SlidesUri);
+                        runtime.StartRtfConstruction(SlidesUri, out output);
+                        cf(runtime, listItem, level);
+                        if (!string.Equals(runtime.EndRtfConstruction(out output).Value, "")) {
+                            ao(runtime, listItem, level, XsltConvert.ToString((double)item), page, shapeId);
+                        }
+                    }
+                }
+                // The fill properties as WriteShapeFill picks them: the shape's own, else its
+                // parent style's.
+                XPathNavigator style = ShapeStyle(runtime, shape);
+                List<XPathNavigator> fill = SelectPath(runtime, style, 59, 7);
+                if (fill.Count > 0 && AttributeValue(runtime, fill[0], 72, 13).Length == 0 && AttributeValue(runtime, fill[0], 73, 13).Length == 0) {
+                    fill = SelectPath(runtime, FindStyle(runtime, AttributeValue(runtime, style, 281, 7), "styles.xml"), 59, 7);
+                }
+                if (fill.Count > 0 && string.Equals(AttributeValue(runtime, fill[0], 72, 13), "bitmap")) {
+                    string imageName = AttributeValue(runtime, fill[0], 74, 13);
+                    foreach (XPathNavigator image in SelectPath(runtime, runtime.ExternalContext.GetDataSource("styles.xml", SlidesUri), 64, 1, 65, 1, 267, 13)) {
+                        if (string.Equals(AttributeValue(runtime, image, 14, 13), imageName)) {
+                            WriteRelationship(output, groupId == 0 ? "bitmap" + XsltConvert.ToString((double)position) : "grpbitmap" + id, "image", "../media/" + FileName(AttributeValue(runtime, image, 17, 18)));
+                            break;
+                        }
+                    }
+                }
+            }
+            for (int kind = 0; kind < kinds.Length; kind++) {
+                if (IsElement(runtime, shape, kindNames[kind], 13)) {
+                    Dictionary<string, int> counts = groupId == 0 ? pageKinds : groupKinds;
+                    counts[kinds[kind]] = (counts.ContainsKey(kinds[kind]) ? counts[kinds[kind]] : 0) + 1;
+                    XmlQueryNodeSequence sound = null;
+                    foreach (XPathNavigator soundElement in SelectPath(runtime, shape, 42, 1, 43, 24, 120, 24)) {
+                        sound = AttributeSequence(runtime, soundElement, 17, 18);
+                        break;
+                    }
+                    if (sound != null && sound.Count > 0) {
+                        runtime.StartRtfConstruction(SlidesUri, out output);
+                        hw(runtime, sound, XsltConvert.ToString((double)counts[kinds[kind]]), SelectPath(runtime, page), kinds[kind], groupId == 0 ? "" : "GROUP");
+                        if (string.Equals(runtime.EndRtfConstruction(out output).Value, "")) {
+                            WriteRelationship(output, "sound" + id, "audio", "../media/" + FileName(sound[0].Value));
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Writes one p:notes: each text frame of the notes page as a body placeholder.
+    /// </summary>
+    private static void WriteNotes(XmlQueryRuntime runtime, XPathNavigator notes, XmlQueryNodeSequence masterName) {
+        XmlQueryOutput output = runtime.Output;
+        output.WriteStartElement("p", "notes", PresentationNamespace);
+        output.WriteNamespaceDeclaration("a", DrawingNamespace);
+        output.WriteNamespaceDeclaration("r", RelationshipsNamespace);
+        output.WriteStartElement("p", "cSld", PresentationNamespace);
+        output.WriteStartElement("p", "spTree", PresentationNamespace);
+        WriteGroupHeader(output);
+        int id = 1;
+        foreach (XPathNavigator textBox in SelectPath(runtime, notes, 20, 13, 45, 13)) {
+            id++;
+            output.WriteStartElement("p", "sp", PresentationNamespace);
+            WriteShapeNames(output, XsltConvert.ToString((double)id), "Notes Placeholder " + XsltConvert.ToString((double)id), "body", "1");
+            WriteEmptyElement(output, "p", "spPr", PresentationNamespace);
+            WriteTextBody(runtime, textBox, masterName);
+            output.WriteEndElement();
+        }
+        output.WriteEndElement();
+        output.WriteEndElement();
+        output.WriteStartElement("p", "clrMapOvr", PresentationNamespace);
+        WriteEmptyElement(output, "a", "masterClrMapping", DrawingNamespace);
+        output.WriteEndElement();
+        output.WriteEndElement();
+    }
+
+    /// <summary>
+    /// Collects the frames holding an OLE object among the children of parent and its groups.
+    /// </summary>
+    private static void CollectOleFrames(XmlQueryRuntime runtime, XPathNavigator parent, List<XPathNavigator> frames) {
+        foreach (XPathNavigator child in SelectPath(runtime, parent, 20, 13)) {
+            if (IsOleFrame(runtime, child)) {
+                frames.Add(child);
+            }
+        }
+        foreach (XPathNavigator group in SelectPath(runtime, parent, 50, 13)) {
+            CollectOleFrames(runtime, group, frames);
+        }
+    }
+
+    private static bool IsOleFrame(XmlQueryRuntime runtime, XPathNavigator shape) {
+        return IsElement(runtime, shape, 20, 13) && (SelectPath(runtime, shape, 15, 13).Count > 0 || SelectPath(runtime, shape, 16, 13).Count > 0);
+    }
+
+    /// <summary>
+    /// The number of an OLE frame in its VML id, as Match_oleObject_serialnumber gives it: its
+    /// position among its siblings plus one.
+    /// </summary>
+    private static XPathNavigator OleObjectPosition(XmlQueryRuntime runtime, XPathNavigator frame) {
+        XmlQueryOutput output;
+        XPathNavigator sibling = frame.Clone();
+        double position = 1;
+        while (sibling.MoveToPrevious()) {
+            position++;
+        }
+        XmlQueryNodeSequence id = AttributeSequence(runtime, frame, 36, 13);
+        runtime.StartRtfConstruction(SlidesUri, out output);
+        Match_oleObject_serialnumber(runtime, frame, position + 1, id.Count > 0 ? id[0] : runtime.TextRtfConstruction("", SlidesUri));
+        return runtime.EndRtfConstruction(out output);
+    }
+
+    /// <summary>
+    /// The element whose children are a shape's text: a frame's text-box, or a rectangle, ellipse
+    /// or custom shape itself. Null for other nodes.
+    /// </summary>
+    private static XPathNavigator TextContainer(XmlQueryRuntime runtime, XPathNavigator shape) {
+        if (IsElement(runtime, shape, 20, 13)) {
+            List<XPathNavigator> textBoxes = SelectPath(runtime, shape, 45, 13);
+            return textBoxes.Count > 0 ? textBoxes[0] : null;
+        }
+        return IsElement(runtime, shape, 254, 13) || IsElement(runtime, shape, 296, 13) || IsElement(runtime, shape, 49, 13) ? shape : null;
+    }
+
+    /// <summary>
+    /// The style named by a shape's draw:style-name, else its presentation:style-name.
+    /// </summary>
+    private static XPathNavigator ShapeStyle(XmlQueryRuntime runtime, XPathNavigator shape) {
+        string styleName = AttributeValue(runtime, shape, 44, 13);
+        return FindStyle(runtime, styleName.Length != 0 ? styleName : AttributeValue(runtime, shape, 44, 24), "content.xml", "styles.xml");
+    }
+
+    /// <summary>
+    /// Collects the elements at the end of a path of child steps, each a local name and a
+    /// namespace index. An empty path gives the start itself; a null start gives nothing.
+    /// </summary>
+    private static List<XPathNavigator> SelectPath(XmlQueryRuntime runtime, XPathNavigator start, params int[] steps) {
+        List<XPathNavigator> elements = new List<XPathNavigator>();
+        if (start != null) {
+            elements.Add(start);
+        }
+        for (int step = 0; step < steps.Length; step += 2) {
+            elements = CollectChildElements(elements, runtime.GetAtomizedName(steps[step]), runtime.GetAtomizedName(steps[step + 1]));
+        }
+        return elements;
+    }
+
+    private static bool IsElement(XmlQueryRuntime runtime, XPathNavigator node, int localName, int namespaceName) {
+        return node.NodeType == XPathNodeType.Element && string.Equals(node.LocalName, runtime.GetAtomizedName(localName)) && string.Equals(node.NamespaceURI, runtime.GetAtomizedName(namespaceName));
+    }
+
+    /// <summary>
+    /// The attribute's value, or "" when the element (or the element itself) is missing.
+    /// </summary>
+    private static string AttributeValue(XmlQueryRuntime runtime, XPathNavigator element, int localName, int namespaceName) {
+        XmlQueryNodeSequence attribute = AttributeSequence(runtime, element, localName, namespaceName);
+        return attribute.Count > 0 ? attribute[0].Value : "";
+    }
+
+    /// <summary>
+    /// The attribute as a sequence of its clone, empty when it is missing.
+    /// </summary>
+    private static XmlQueryNodeSequence AttributeSequence(XmlQueryRuntime runtime, XPathNavigator element, int localName, int namespaceName) {
+        XmlQueryNodeSequence attribute = XmlQueryNodeSequence.CreateOrReuse(null);
+        XPathNavigator navigator = element == null ? null : element.Clone();
+        if (navigator != null && navigator.MoveToAttribute(runtime.GetAtomizedName(localName), runtime.GetAtomizedName(namespaceName))) {
+            attribute.AddClone(navigator);
+        }
+        return attribute;
+    }
+
+    /// <summary>
+    /// A text as a one-item sequence, for the templates that take their arguments as lists.
+    /// </summary>
+    private static XmlQueryNodeSequence TextSequence(XmlQueryRuntime runtime, string text) {
+        return XmlQueryNodeSequence.CreateOrReuse(null, runtime.TextRtfConstruction(text, SlidesUri));
+    }
+
+    /// <summary>
+    /// The text after the last "/" of a link: "Pictures/a.png" gives "a.png".
+    /// </summary>
+    private static string FileName(string href) {
+        while (XsltFunctions.Contains(href, "/")) {
+            href = XsltFunctions.SubstringAfter(href, "/");
+        }
+        return href;
+    }
+
+    private static void WriteAttribute(XmlQueryOutput output, string localName, string value) {
+        output.WriteStartAttributeLocalName(localName);
+        output.WriteString(value);
+        output.WriteEndAttribute();
+    }
+
+    private static void WriteEmptyElement(XmlQueryOutput output, string prefix, string localName, string namespaceName) {
+        output.WriteStartElement(prefix, localName, namespaceName);
+        output.WriteEndElement();
+    }
+
+    private static void WriteRelationship(XmlQueryOutput output, string id, string type, string target) {
+        output.WriteStartElement("", "Relationship", PackageRelationshipsNamespace);
+        WriteAttribute(output, "Id", id);
+        WriteAttribute(output, "Type", "http://schemas.openxmlformats.org/officeDocument/2006/relationships/" + type);
+        WriteAttribute(output, "Target", target);
+        output.WriteEndElement();
+    }
+
+    /// <summary>
+    /// Writes the non-visual properties of the shape tree's own group.
+    /// </summary>
+    private static void WriteGroupHeader(XmlQueryOutput output) {
+        output.WriteStartElement("p", "nvGrpSpPr", PresentationNamespace);
+        output.WriteStartElement("p", "cNvPr", PresentationNamespace);
+        WriteAttribute(output, "id", "1");
+        WriteAttribute(output, "name", "");
+        output.WriteEndElement();
+        WriteEmptyElement(output, "p", "cNvGrpSpPr", PresentationNamespace);
+        WriteEmptyElement(output, "p", "nvPr", PresentationNamespace);
+        output.WriteEndElement();
+        WriteEmptyElement(output, "p", "grpSpPr", PresentationNamespace);
+    }
+
+    /// <summary>
+    /// Writes p:nvSpPr, with a p:ph when a placeholder type is given.
+    /// </summary>
+    private static void WriteShapeNames(XmlQueryOutput output, string id, string name, string placeholderType, string placeholderIndex) {
+        output.WriteStartElement("p", "nvSpPr", PresentationNamespace);
+        output.WriteStartElement("p", "cNvPr", PresentationNamespace);
+        WriteAttribute(output, "id", id);
+        WriteAttribute(output, "name", name);
+        output.WriteEndElement();
+        output.WriteStartElement("p", "cNvSpPr", PresentationNamespace);
+        if (placeholderType != null) {
+            output.WriteStartElement("a", "spLocks", DrawingNamespace);
+            WriteAttribute(output, "noGrp", "1");
+            output.WriteEndElement();
+        }
+        output.WriteEndElement();
+        output.WriteStartElement("p", "nvPr", PresentationNamespace);
+        if (placeholderType != null) {
+            output.WriteStartElement("p", "ph", PresentationNamespace);
+            WriteAttribute(output, "type", placeholderType);
+            if (placeholderIndex != null) {
+                WriteAttribute(output, "idx", placeholderIndex);
+            }
+            output.WriteEndElement();
+        }
+        output.WriteEndElement();
+        output.WriteEndElement();
+    }
+
+    /// <summary>
+    /// Writes a:off and a:ext in EMU from the shape's svg:x, y, width and height.
+    /// </summary>
+    private static void WriteOffsetAndExtent(XmlQueryRuntime runtime, XPathNavigator shape) {
+        XmlQueryOutput output = runtime.Output;
+        string[] offsetNames = { "x", "y", "cx", "cy" };
+        int[] lengthNames = { 29, 31, 32, 33 };
+        output.WriteStartElement("a", "off", DrawingNamespace);
+        for (int i = 0; i < 4; i++) {
+            if (i == 2) {
+                output.WriteEndElement();
+                output.WriteStartElement("a", "ext", DrawingNamespace);
+            }
+            output.WriteStartAttributeLocalName(offsetNames[i]);
+            runtime.StartRtfConstruction(SlidesUri, out output);
+            ch(runtime, "", AttributeSequence(runtime, shape, lengthNames[i], 30));
+            string emu = runtime.EndRtfConstruction(out output).Value;
+            output.WriteString(emu.Length == 0 ? "0" : emu);
+            output.WriteEndAttribute();
+        }
         output.WriteEndElement();
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Xml;
 using System.Xml.XPath;
 using System.Xml.Xsl;
@@ -310,5 +311,33 @@ public static partial class PresentationConverter2Oox {
     if (((System.String)throwAwayRtf1.Value).Equals((System.String)"")) {
       var1_saveOutput1.WriteStringUnchecked(XsltConvert.ToString(pos));
     }
+  }
+  
+  /// <summary>
+  /// Writes the first length in points (centimetres × 72 / 2.54), rounded when round is "true".
+  /// An empty or unreadable length writes 0.
+  /// </summary>
+  private static void cg(XmlQueryRuntime runtime, IList<XPathNavigator> length, XPathNavigator round) {
+    XmlQueryOutput output = runtime.Output;
+    runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl", out output);
+    ci(runtime, "", length);
+    string centimetres = runtime.EndRtfConstruction(out output).Value;
+    if (string.Equals(centimetres, "")) {
+      output.WriteStringUnchecked("0");
+      return;
+    }
+    double points = XsltConvert.ToDouble(centimetres) * 72d / 2.54d;
+    if (string.Equals(round.Value, "true")) {
+      points = XsltFunctions.Round(points);
+    }
+    output.WriteStringUnchecked(XsltConvert.ToString(points));
+  }
+  
+  /// <summary>
+  /// Writes the sibling's position, so that the caller's fragment is not empty.
+  /// </summary>
+  private static void hl(XmlQueryRuntime runtime, XPathNavigator node, double position) {
+    XmlQueryOutput output = runtime.Output;
+    output.WriteStringUnchecked(XsltConvert.ToString(position));
   }
 }

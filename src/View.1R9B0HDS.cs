@@ -382,4 +382,380 @@ public static partial class PresentationConverter2Oox
             output.WriteEndElement();
         }
     } 
+    
+    /// <summary>
+    /// Writes, as text, the PresentationML preset class for current's presentation:preset-class:
+    /// entrance "entr", exit "exit", emphasis "emph", motion-path "path", ole-action "verb" and
+    /// media-call "mediacall". Any other class, or none, writes nothing.
+    /// </summary>
+    private static void bi(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current)
+    {
+        global::System.Xml.XPath.XPathNavigator presetClassNavigator = default;
+        global::System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
+        presetClassNavigator = SyncToNavigator(presetClassNavigator, current);
+        if (presetClassNavigator.MoveToAttribute(runtime.GetAtomizedName(278), runtime.GetAtomizedName(24))) {
+            string presetClass = presetClassNavigator.Value switch {
+                "entrance" => "entr",
+                "exit" => "exit",
+                "emphasis" => "emph",
+                "motion-path" => "path",
+                "ole-action" => "verb",
+                "media-call" => "mediacall",
+                _ => null,
+            };
+            if (presetClass != null) {
+                output.WriteStringUnchecked(presetClass);
+            }
+        }
+    } 
+    
+    /// <summary>
+    /// Writes "true" when at least one child of current is a behaviour that av converts, else
+    /// "false".
+    /// </summary>
+    private static void ay(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current)
+    {
+        global::System.Xml.Xsl.Runtime.ContentIterator children = default;
+        global::System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
+        string supported = "false";
+        children.Create(current);
+        while (children.MoveNext()) {
+            if (ConvertibleBehaviour(runtime, current, children.Current, out _, out _) != null) {
+                supported = "true";
+                break;
+            }
+        }
+        output.WriteStringUnchecked(supported);
+    } 
+    
+    /// <summary>
+    /// Writes, as text, the presetID digits for presetClass (bi's result) and current's
+    /// presentation:preset-id, e.g. "22" for an entrance wipe. Any other pair writes nothing.
+    /// </summary>
+    private static void bj(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current, global::System.Xml.XPath.XPathNavigator presetClass)
+    {
+        global::System.Xml.XPath.XPathNavigator presetIdNavigator = default;
+        global::System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
+        presetIdNavigator = SyncToNavigator(presetIdNavigator, current);
+        string presetId = presetIdNavigator.MoveToAttribute(runtime.GetAtomizedName(279), runtime.GetAtomizedName(24)) ? presetIdNavigator.Value : "";
+        string digits = (presetClass.Value, presetId) switch {
+            ("entr", "ooo-entrance-appear") => "1",
+            ("entr", "ooo-entrance-fade-in") => "10",
+            ("entr", "ooo-entrance-wipe") => "22",
+            ("exit", "ooo-exit-disappear") => "1",
+            ("exit", "ooo-exit-fade-out") => "10",
+            ("emph", "ooo-emphasis-spin") => "8",
+            _ => null,
+        };
+        if (digits != null) {
+            output.WriteStringUnchecked(digits);
+        }
+    } 
+    
+    /// <summary>
+    /// Writes, as text, the presetSubtype digits: for an entrance wipe (presetClass "entr",
+    /// presetId "22") presentation:preset-sub-type from-top gives 1, from-right 2, from-bottom 4
+    /// and from-left 8. Everything else gives 0.
+    /// </summary>
+    private static void bk(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current, global::System.Xml.XPath.XPathNavigator presetClass, global::System.Xml.XPath.XPathNavigator presetId)
+    {
+        global::System.Xml.XPath.XPathNavigator subTypeNavigator = default;
+        global::System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
+        string subType = "0";
+        if (global::System.String.Equals(presetClass.Value, "entr") && global::System.String.Equals(presetId.Value, "22")) {
+            subTypeNavigator = SyncToNavigator(subTypeNavigator, current);
+            if (subTypeNavigator.MoveToAttribute(runtime.GetAtomizedName(280), runtime.GetAtomizedName(24))) {
+                subType = subTypeNavigator.Value switch {
+                    "from-top" => "1",
+                    "from-right" => "2",
+                    "from-bottom" => "4",
+                    "from-left" => "8",
+                    _ => "0",
+                };
+            }
+        }
+        output.WriteStringUnchecked(subType);
+    } 
+    
+    /// <summary>
+    /// Writes, as text, the p:iterate type for the anim:iterate-type in iterateType: by-letter
+    /// gives "lt", by-word "wd", and anything else, or an empty sequence, "el".
+    /// </summary>
+    private static void bo(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current, global::System.Collections.Generic.IList<global::System.Xml.XPath.XPathNavigator> iterateType)
+    {
+        global::System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
+        output.WriteStringUnchecked(global::System.Xml.Xsl.Runtime.XsltConvert.ToString(global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(iterateType)) switch {
+            "by-letter" => "lt",
+            "by-word" => "wd",
+            _ => "el",
+        });
+    } 
+    
+    /// <summary>
+    /// Writes, inside the open p:childTnLst, one p:set, p:animEffect or p:animRot per child of
+    /// current that ConvertibleBehaviour accepts, each with its p:cBhvr (timing, target shape and
+    /// paragraph, animated attribute). Other children write nothing.
+    /// </summary>
+    private static void av(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current)
+    {
+        global::System.Xml.Xsl.Runtime.ContentIterator children = default;
+        global::System.Xml.XPath.XPathNavigator attribute = default;
+        global::System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
+        children.Create(current);
+        while (children.MoveNext()) {
+            string spId;
+            global::System.Xml.XPath.XPathNavigator target;
+            string element = ConvertibleBehaviour(runtime, current, children.Current, out spId, out target);
+            if (element == null) {
+                continue;
+            }
+            
+            output.WriteStartElement("p", element, "http://schemas.openxmlformats.org/presentationml/2006/main");
+            if (global::System.String.Equals(element, "animEffect")) {
+                output.WriteStartAttributeUnchecked("transition");
+                attribute = SyncToNavigator(attribute, children.Current);
+                output.WriteStringUnchecked(attribute.MoveToAttribute(runtime.GetAtomizedName(294), runtime.GetAtomizedName(125)) && global::System.String.Equals(attribute.Value, "out") ? "out" : "in");
+                output.WriteEndAttributeUnchecked();
+                
+                output.WriteStartAttributeUnchecked("filter");
+                attribute = SyncToNavigator(attribute, children.Current);
+                string filter;
+                if (attribute.MoveToAttribute(runtime.GetAtomizedName(273), runtime.GetAtomizedName(125)) && global::System.String.Equals(attribute.Value, "fade")) {
+                    filter = "fade";
+                } else {
+                    // barWipe: topToBottom wipes down and any other subtype (leftToRight, the SMIL
+                    // default) right; smil:direction="reverse" turns them up and left.
+                    attribute = SyncToNavigator(attribute, children.Current);
+                    bool vertical = attribute.MoveToAttribute(runtime.GetAtomizedName(292), runtime.GetAtomizedName(125)) && global::System.String.Equals(attribute.Value, "topToBottom");
+                    attribute = SyncToNavigator(attribute, children.Current);
+                    bool reverse = attribute.MoveToAttribute(runtime.GetAtomizedName(293), runtime.GetAtomizedName(125)) && global::System.String.Equals(attribute.Value, "reverse");
+                    filter = vertical ? (reverse ? "wipe(up)" : "wipe(down)") : (reverse ? "wipe(left)" : "wipe(right)");
+                }
+                output.WriteStringUnchecked(filter);
+                output.WriteEndAttributeUnchecked();
+            } else if (global::System.String.Equals(element, "animRot")) {
+                // smil:by is in degrees, p:animRot by in 60000ths of a degree.
+                output.WriteStartAttributeUnchecked("by");
+                attribute = SyncToNavigator(attribute, children.Current);
+                output.WriteStringUnchecked(global::System.Xml.Xsl.Runtime.XsltConvert.ToString(global::System.Xml.Xsl.Runtime.XsltFunctions.Round(global::System.Xml.Xsl.Runtime.XsltConvert.ToDouble(attribute.MoveToAttribute(runtime.GetAtomizedName(295), runtime.GetAtomizedName(125)) ? attribute.Value : "") * 60000d)));
+                output.WriteEndAttributeUnchecked();
+            }
+            
+            output.StartElementContentUnchecked();
+            
+            output.WriteStartElementUnchecked("p", "cBhvr", "http://schemas.openxmlformats.org/presentationml/2006/main");
+            
+            output.StartElementContentUnchecked();
+            
+            output.WriteStartElementUnchecked("p", "cTn", "http://schemas.openxmlformats.org/presentationml/2006/main");
+            
+            output.WriteStartAttributeUnchecked("id");
+            // The same fixed id as bs writes.
+            output.WriteStringUnchecked("5");
+            output.WriteEndAttributeUnchecked();
+            
+            // "0.5s" gives 500 (rounded to whole milliseconds); "indefinite" is kept.
+            attribute = SyncToNavigator(attribute, children.Current);
+            if (attribute.MoveToAttribute(runtime.GetAtomizedName(291), runtime.GetAtomizedName(125))) {
+                output.WriteStartAttributeUnchecked("dur");
+                output.WriteStringUnchecked(global::System.String.Equals(attribute.Value, "indefinite") ? "indefinite" : global::System.Xml.Xsl.Runtime.XsltConvert.ToString(global::System.Xml.Xsl.Runtime.XsltFunctions.Round(global::System.Xml.Xsl.Runtime.XsltConvert.ToDouble(global::System.Xml.Xsl.Runtime.XsltFunctions.SubstringBefore(attribute.Value, "s")) * 1000d)));
+                output.WriteEndAttributeUnchecked();
+            }
+            
+            attribute = SyncToNavigator(attribute, children.Current);
+            if (attribute.MoveToAttribute(runtime.GetAtomizedName(72), runtime.GetAtomizedName(125))) {
+                output.WriteStartAttributeUnchecked("fill");
+                output.WriteStringUnchecked(attribute.Value);
+                output.WriteEndAttributeUnchecked();
+            }
+            
+            output.StartElementContentUnchecked();
+            
+            output.WriteStartElementUnchecked("p", "stCondLst", "http://schemas.openxmlformats.org/presentationml/2006/main");
+            
+            output.StartElementContentUnchecked();
+            
+            output.WriteStartElementUnchecked("p", "cond", "http://schemas.openxmlformats.org/presentationml/2006/main");
+            
+            // As in bs: "indefinite" and "next" give "indefinite", a positive "Ns" whole
+            // milliseconds, anything else (or no smil:begin) "0".
+            output.WriteStartAttributeUnchecked("delay");
+            attribute = SyncToNavigator(attribute, children.Current);
+            string begin = attribute.MoveToAttribute(runtime.GetAtomizedName(124), runtime.GetAtomizedName(125)) ? attribute.Value : "";
+            double beginSeconds = global::System.Xml.Xsl.Runtime.XsltConvert.ToDouble(global::System.Xml.Xsl.Runtime.XsltFunctions.SubstringBefore(begin, "s"));
+            string delay;
+            if (global::System.String.Equals(begin, "indefinite") || global::System.String.Equals(begin, "next")) {
+                delay = "indefinite";
+            } else if (beginSeconds > 0d) {
+                delay = global::System.Xml.Xsl.Runtime.XsltConvert.ToString(global::System.Xml.Xsl.Runtime.XsltFunctions.Round(beginSeconds * 1000d));
+            } else {
+                delay = "0";
+            }
+            output.WriteStringUnchecked(delay);
+            output.WriteEndAttributeUnchecked();
+            
+            output.StartElementContentUnchecked();
+            
+            output.WriteEndElementUnchecked("p", "cond", "http://schemas.openxmlformats.org/presentationml/2006/main");
+            
+            output.WriteEndElementUnchecked("p", "stCondLst", "http://schemas.openxmlformats.org/presentationml/2006/main");
+            
+            output.WriteEndElementUnchecked("p", "cTn", "http://schemas.openxmlformats.org/presentationml/2006/main");
+            
+            output.WriteStartElementUnchecked("p", "tgtEl", "http://schemas.openxmlformats.org/presentationml/2006/main");
+            
+            output.StartElementContentUnchecked();
+            
+            output.WriteStartElementUnchecked("p", "spTgt", "http://schemas.openxmlformats.org/presentationml/2006/main");
+            
+            output.WriteStartAttributeUnchecked("spid");
+            output.WriteStringUnchecked(spId);
+            output.WriteEndAttributeUnchecked();
+            
+            output.StartElementContentUnchecked();
+            
+            // bq gives the paragraph index when the target is a text:p.
+            runtime.StartRtfConstruction("file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/customAnimation.xsl", out output);
+            bq(runtime, current, target);
+            global::System.Xml.XPath.XPathNavigator paragraph = runtime.EndRtfConstruction(out output);
+            if (!(global::System.String.Equals(paragraph.Value, ""))) {
+                
+                output.WriteStartElementUnchecked("p", "txEl", "http://schemas.openxmlformats.org/presentationml/2006/main");
+                
+                output.StartElementContentUnchecked();
+                
+                output.WriteStartElementUnchecked("p", "pRg", "http://schemas.openxmlformats.org/presentationml/2006/main");
+                
+                output.WriteStartAttributeUnchecked("st");
+                output.WriteStringUnchecked(paragraph.Value);
+                output.WriteEndAttributeUnchecked();
+                
+                output.WriteStartAttributeUnchecked("end");
+                output.WriteStringUnchecked(paragraph.Value);
+                output.WriteEndAttributeUnchecked();
+                
+                output.StartElementContentUnchecked();
+                
+                output.WriteEndElementUnchecked("p", "pRg", "http://schemas.openxmlformats.org/presentationml/2006/main");
+                
+                output.WriteEndElementUnchecked("p", "txEl", "http://schemas.openxmlformats.org/presentationml/2006/main");
+            }
+            
+            output.WriteEndElementUnchecked("p", "spTgt", "http://schemas.openxmlformats.org/presentationml/2006/main");
+            
+            output.WriteEndElementUnchecked("p", "tgtEl", "http://schemas.openxmlformats.org/presentationml/2006/main");
+            
+            string attributeName = global::System.String.Equals(element, "set") ? "style.visibility" : global::System.String.Equals(element, "animRot") ? "r" : null;
+            if (attributeName != null) {
+                
+                output.WriteStartElementUnchecked("p", "attrNameLst", "http://schemas.openxmlformats.org/presentationml/2006/main");
+                
+                output.StartElementContentUnchecked();
+                
+                output.WriteStartElementUnchecked("p", "attrName", "http://schemas.openxmlformats.org/presentationml/2006/main");
+                
+                output.StartElementContentUnchecked();
+                
+                output.WriteStringUnchecked(attributeName);
+                
+                output.WriteEndElementUnchecked("p", "attrName", "http://schemas.openxmlformats.org/presentationml/2006/main");
+                
+                output.WriteEndElementUnchecked("p", "attrNameLst", "http://schemas.openxmlformats.org/presentationml/2006/main");
+            }
+            
+            output.WriteEndElementUnchecked("p", "cBhvr", "http://schemas.openxmlformats.org/presentationml/2006/main");
+            
+            if (global::System.String.Equals(element, "set")) {
+                
+                output.WriteStartElementUnchecked("p", "to", "http://schemas.openxmlformats.org/presentationml/2006/main");
+                
+                output.StartElementContentUnchecked();
+                
+                output.WriteStartElementUnchecked("p", "strVal", "http://schemas.openxmlformats.org/presentationml/2006/main");
+                
+                output.WriteStartAttributeUnchecked("val");
+                attribute = SyncToNavigator(attribute, children.Current);
+                output.WriteStringUnchecked(attribute.MoveToAttribute(runtime.GetAtomizedName(290), runtime.GetAtomizedName(125)) ? attribute.Value : "");
+                output.WriteEndAttributeUnchecked();
+                
+                output.StartElementContentUnchecked();
+                
+                output.WriteEndElementUnchecked("p", "strVal", "http://schemas.openxmlformats.org/presentationml/2006/main");
+                
+                output.WriteEndElementUnchecked("p", "to", "http://schemas.openxmlformats.org/presentationml/2006/main");
+            }
+            
+            output.WriteEndElement();
+        }
+    } 
+    
+    /// <summary>
+    /// The test that ay and av share for a behaviour child of the effect current. Returns the
+    /// PresentationML element it becomes: "set" for anim:set of visibility, "animEffect" for an
+    /// anim:transitionFilter of type fade or barWipe, "animRot" for an anim:animateTransform of
+    /// svg:type rotate. target is the child's smil:targetElement, else current's, and spId the
+    /// shape id br finds for it among the children of the page (current's fifth ancestor).
+    /// Returns null when the child is none of these or its target resolves to no shape.
+    /// </summary>
+    private static string ConvertibleBehaviour(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current, global::System.Xml.XPath.XPathNavigator child, out string spId, out global::System.Xml.XPath.XPathNavigator target)
+    {
+        global::System.Xml.XPath.XPathNavigator attribute = default;
+        global::System.Xml.XPath.XPathNavigator page = default;
+        global::System.Xml.Xsl.Runtime.ContentIterator shapes = default;
+        global::System.Xml.Xsl.Runtime.XmlQueryItemSequence position = default;
+        global::System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
+        spId = "";
+        target = null;
+        string element = null;
+        if (global::System.String.Equals(child.NamespaceURI, runtime.GetAtomizedName(122))) {
+            attribute = SyncToNavigator(attribute, child);
+            if (global::System.String.Equals(child.LocalName, runtime.GetAtomizedName(297))) {
+                if (attribute.MoveToAttribute(runtime.GetAtomizedName(289), runtime.GetAtomizedName(125)) && global::System.String.Equals(attribute.Value, "visibility")) {
+                    element = "set";
+                }
+            } else if (global::System.String.Equals(child.LocalName, runtime.GetAtomizedName(298))) {
+                if (attribute.MoveToAttribute(runtime.GetAtomizedName(273), runtime.GetAtomizedName(125)) && (global::System.String.Equals(attribute.Value, "fade") || global::System.String.Equals(attribute.Value, "barWipe"))) {
+                    element = "animEffect";
+                }
+            } else if (global::System.String.Equals(child.LocalName, runtime.GetAtomizedName(299))) {
+                if (attribute.MoveToAttribute(runtime.GetAtomizedName(273), runtime.GetAtomizedName(30)) && global::System.String.Equals(attribute.Value, "rotate")) {
+                    element = "animRot";
+                }
+            }
+        }
+        if (element == null) {
+            return null;
+        }
+        
+        target = child.Clone();
+        if (!target.MoveToAttribute(runtime.GetAtomizedName(288), runtime.GetAtomizedName(125))) {
+            target = SyncToNavigator(target, current);
+            if (!target.MoveToAttribute(runtime.GetAtomizedName(288), runtime.GetAtomizedName(125))) {
+                target = null;
+                return null;
+            }
+        }
+        
+        // br writes "k+1$" for the page child k that holds the target; the text before the first
+        // "$" is the spid.
+        page = SyncToNavigator(page, current);
+        for (int level = 0; level < 5; level++) {
+            page.MoveToParent();
+        }
+        runtime.StartRtfConstruction("file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/customAnimation.xsl", out output);
+        int k = 0;
+        shapes.Create(page);
+        while (shapes.MoveNext()) {
+            k += 1;
+            position = global::System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(position, global::System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue(global::System.Xml.Xsl.Runtime.XsltConvert.ToString(global::System.Xml.Xsl.Runtime.XsltConvert.ToDouble(k)), 1, runtime));
+            br(runtime, shapes.Current, k, target, position);
+        }
+        global::System.Xml.XPath.XPathNavigator found = runtime.EndRtfConstruction(out output);
+        spId = global::System.Xml.Xsl.Runtime.XsltFunctions.SubstringBefore(found.Value, "$");
+        if (global::System.String.Equals(spId, "")) {
+            target = null;
+            return null;
+        }
+        return element;
+    } 
 }

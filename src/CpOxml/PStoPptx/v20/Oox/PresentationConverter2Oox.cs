@@ -425,5 +425,39 @@
             return GetDecimalFormatter(runtime, 0);
         }
 
+        /// <summary>
+        /// Writes the auto-number scheme of a number format with its first prefix and suffix, for
+        /// example "a" with suffix ")" gives "alphaLcParenR". A format other than 1, a, A, i or I
+        /// gives "arabicPeriod".
+        /// </summary>
+        private static void ca(XmlQueryRuntime runtime, XPathNavigator numFormat, IList<XPathNavigator> prefix, IList<XPathNavigator> suffix) {
+            XmlQueryOutput output = runtime.Output;
+            string scheme;
+            switch (numFormat.Value) {
+                case @"1": scheme = @"arabic"; break;
+                case @"a": scheme = @"alphaLc"; break;
+                case @"A": scheme = @"alphaUc"; break;
+                case @"i": scheme = @"romanLc"; break;
+                case @"I": scheme = @"romanUc"; break;
+                default:
+                    output.WriteStringUnchecked(@"arabicPeriod");
+                    return;
+            }
+            string prefixValue = prefix.Count == 0 ? "" : prefix[0].Value;
+            string suffixValue = suffix.Count == 0 ? "" : suffix[0].Value;
+            if (string.Equals(prefixValue, @"(") && string.Equals(suffixValue, @")")) {
+                scheme += @"ParenBoth";
+            } else if (string.Equals(suffixValue, @")")) {
+                scheme += @"ParenR";
+            } else if (string.Equals(suffixValue, @".")) {
+                scheme += @"Period";
+            } else {
+                // Only arabic numbers have a scheme without punctuation; the others fall back to
+                // a period. Any other suffix is treated as none.
+                scheme += string.Equals(scheme, @"arabic") ? @"Plain" : @"Period";
+            }
+            output.WriteStringUnchecked(scheme);
+        }
+
 #pragma warning restore 162, 219, 414
     }
