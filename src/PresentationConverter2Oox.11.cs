@@ -594,112 +594,33 @@ public static partial class PresentationConverter2Oox {
     /// </summary>
     private static void gf(XmlQueryRuntime runtime, XPathNavigator context, IList<XPathNavigator> masterName, double firstId) {
         XmlQueryOutput output = runtime.Output;
-        ElementContentIterator documentStyles = default(ElementContentIterator);
-        ElementContentIterator masterStyles = default(ElementContentIterator);
-        ElementContentIterator masterPages = default(ElementContentIterator);
-        ElementContentIterator frames = default(ElementContentIterator);
-        XPathNavigator pageName = null;
-        XPathNavigator frameClass = null;
-        XPathNavigator masterPage = null;
         // Per kind: the frame class, the ph type, sz and idx, and the display name's prefix.
         string[,] placeholders = {
             { "date-time", "dt", "half", "10", "Date Placeholder " },
             { "footer", "ftr", "quarter", "11", "Footer Placeholder " },
             { "page-number", "sldNum", "quarter", "12", "Slide Number Placeholder " },
         };
-        XPathNavigator styles = runtime.ExternalContext.GetDataSource("styles.xml", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/slideMasters.xsl");
-        if (styles == null) {
-            return;
-        }
-        documentStyles.Create(styles, runtime.GetAtomizedName(64), runtime.GetAtomizedName(1));
-        while (masterPage == null && documentStyles.MoveNext()) {
-            masterStyles.Create(documentStyles.Current, runtime.GetAtomizedName(8), runtime.GetAtomizedName(1));
-            while (masterPage == null && masterStyles.MoveNext()) {
-                masterPages.Create(masterStyles.Current, runtime.GetAtomizedName(6), runtime.GetAtomizedName(7));
-                while (masterPages.MoveNext()) {
-                    pageName = SyncToNavigator(pageName, masterPages.Current);
-                    if (pageName.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(7)) && string.Equals(pageName.Value, masterName[0].Value)) {
-                        masterPage = masterPages.Current.Clone();
-                        break;
+        foreach (XPathNavigator masterPage in SelectPath(runtime, runtime.ExternalContext.GetDataSource("styles.xml", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/slideMasters.xsl"), 64, 1, 8, 1, 6, 7)) {
+            if (!string.Equals(AttributeValue(runtime, masterPage, 14, 7), masterName[0].Value)) {
+                continue;
+            }
+            double id = firstId;
+            for (int kind = 0; kind < 3; kind++) {
+                foreach (XPathNavigator frame in SelectPath(runtime, masterPage, 20, 13)) {
+                    if (!string.Equals(AttributeValue(runtime, frame, 143, 24), placeholders[kind, 0])) {
+                        continue;
                     }
+                    // As in the layouts' own placeholders, the name's number is one below the id;
+                    // the empty spPr leaves the position to the master.
+                    output.WriteStartElement("p", "sp", "http://schemas.openxmlformats.org/presentationml/2006/main");
+                    WriteShapeNames(output, XsltConvert.ToString(id), placeholders[kind, 4] + XsltConvert.ToString(id - 1d), placeholders[kind, 1], placeholders[kind, 2], placeholders[kind, 3]);
+                    WriteEmptyElement(output, "p", "spPr", "http://schemas.openxmlformats.org/presentationml/2006/main");
+                    WriteEmptyTextBody(output);
+                    output.WriteEndElement();
+                    id = id + 1d;
                 }
             }
-        }
-        if (masterPage == null) {
             return;
-        }
-        double id = firstId;
-        for (int kind = 0; kind < 3; kind++) {
-            frames.Create(masterPage, runtime.GetAtomizedName(20), runtime.GetAtomizedName(13));
-            while (frames.MoveNext()) {
-                frameClass = SyncToNavigator(frameClass, frames.Current);
-                if (!(frameClass.MoveToAttribute(runtime.GetAtomizedName(143), runtime.GetAtomizedName(24)) && string.Equals(frameClass.Value, placeholders[kind, 0]))) {
-                    continue;
-                }
-                // p:sp is opened with the checked writer and declares a, so the shape is
-                // well-formed whether or not the caller's root declares that prefix.
-                output.WriteStartElement("p", "sp", "http://schemas.openxmlformats.org/presentationml/2006/main");
-                output.WriteNamespaceDeclarationUnchecked("a", "http://schemas.openxmlformats.org/drawingml/2006/main");
-                output.StartElementContentUnchecked();
-                output.WriteStartElementUnchecked("p", "nvSpPr", "http://schemas.openxmlformats.org/presentationml/2006/main");
-                output.StartElementContentUnchecked();
-                // As in the layouts' own placeholders, the name's number is one below the id.
-                output.WriteStartElementUnchecked("p", "cNvPr", "http://schemas.openxmlformats.org/presentationml/2006/main");
-                output.WriteStartAttributeUnchecked("id");
-                output.WriteStringUnchecked(XsltConvert.ToString(id));
-                output.WriteEndAttributeUnchecked();
-                output.WriteStartAttributeUnchecked("name");
-                output.WriteStringUnchecked(placeholders[kind, 4] + XsltConvert.ToString(id - 1d));
-                output.WriteEndAttributeUnchecked();
-                output.StartElementContentUnchecked();
-                output.WriteEndElementUnchecked("p", "cNvPr", "http://schemas.openxmlformats.org/presentationml/2006/main");
-                output.WriteStartElementUnchecked("p", "cNvSpPr", "http://schemas.openxmlformats.org/presentationml/2006/main");
-                output.StartElementContentUnchecked();
-                output.WriteStartElementUnchecked("a", "spLocks", "http://schemas.openxmlformats.org/drawingml/2006/main");
-                output.WriteStartAttributeUnchecked("noGrp");
-                output.WriteStringUnchecked("1");
-                output.WriteEndAttributeUnchecked();
-                output.StartElementContentUnchecked();
-                output.WriteEndElementUnchecked("a", "spLocks", "http://schemas.openxmlformats.org/drawingml/2006/main");
-                output.WriteEndElementUnchecked("p", "cNvSpPr", "http://schemas.openxmlformats.org/presentationml/2006/main");
-                output.WriteStartElementUnchecked("p", "nvPr", "http://schemas.openxmlformats.org/presentationml/2006/main");
-                output.StartElementContentUnchecked();
-                output.WriteStartElementUnchecked("p", "ph", "http://schemas.openxmlformats.org/presentationml/2006/main");
-                output.WriteStartAttributeUnchecked("type");
-                output.WriteStringUnchecked(placeholders[kind, 1]);
-                output.WriteEndAttributeUnchecked();
-                output.WriteStartAttributeUnchecked("sz");
-                output.WriteStringUnchecked(placeholders[kind, 2]);
-                output.WriteEndAttributeUnchecked();
-                output.WriteStartAttributeUnchecked("idx");
-                output.WriteStringUnchecked(placeholders[kind, 3]);
-                output.WriteEndAttributeUnchecked();
-                output.StartElementContentUnchecked();
-                output.WriteEndElementUnchecked("p", "ph", "http://schemas.openxmlformats.org/presentationml/2006/main");
-                output.WriteEndElementUnchecked("p", "nvPr", "http://schemas.openxmlformats.org/presentationml/2006/main");
-                output.WriteEndElementUnchecked("p", "nvSpPr", "http://schemas.openxmlformats.org/presentationml/2006/main");
-                // The empty spPr leaves the position to be inherited from the master.
-                output.WriteStartElementUnchecked("p", "spPr", "http://schemas.openxmlformats.org/presentationml/2006/main");
-                output.StartElementContentUnchecked();
-                output.WriteEndElementUnchecked("p", "spPr", "http://schemas.openxmlformats.org/presentationml/2006/main");
-                output.WriteStartElementUnchecked("p", "txBody", "http://schemas.openxmlformats.org/presentationml/2006/main");
-                output.StartElementContentUnchecked();
-                output.WriteStartElementUnchecked("a", "bodyPr", "http://schemas.openxmlformats.org/drawingml/2006/main");
-                output.StartElementContentUnchecked();
-                output.WriteEndElementUnchecked("a", "bodyPr", "http://schemas.openxmlformats.org/drawingml/2006/main");
-                output.WriteStartElementUnchecked("a", "lstStyle", "http://schemas.openxmlformats.org/drawingml/2006/main");
-                output.StartElementContentUnchecked();
-                output.WriteEndElementUnchecked("a", "lstStyle", "http://schemas.openxmlformats.org/drawingml/2006/main");
-                output.WriteStartElementUnchecked("a", "p", "http://schemas.openxmlformats.org/drawingml/2006/main");
-                output.StartElementContentUnchecked();
-                output.WriteStartElementUnchecked("a", "endParaRPr", "http://schemas.openxmlformats.org/drawingml/2006/main");
-                output.StartElementContentUnchecked();
-                output.WriteEndElementUnchecked("a", "endParaRPr", "http://schemas.openxmlformats.org/drawingml/2006/main");
-                output.WriteEndElementUnchecked("a", "p", "http://schemas.openxmlformats.org/drawingml/2006/main");
-                output.WriteEndElementUnchecked("p", "txBody", "http://schemas.openxmlformats.org/presentationml/2006/main");
-                output.WriteEndElement();
-                id = id + 1d;
-            }
         }
     }
 }

@@ -298,44 +298,24 @@ public static partial class PresentationConverter2Oox
 	/// <summary>
 	/// Writes the master body's five prompt paragraphs, levels 0 to 4, when it has no list. Every
 	/// run takes its lang from the text properties of the style named styleName[0], or
-	/// masterName[0] + "-outline1" when there is no style name, in styles.xml's common styles.
+	/// masterName[0] + "-outline1" when there is no style name, in styles.xml.
 	/// </summary>
 	private static void gq(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> styleName, System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> masterName) {
-		System.Xml.Xsl.Runtime.ElementContentIterator documentStylesIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
-		System.Xml.Xsl.Runtime.ElementContentIterator stylesIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
-		System.Xml.Xsl.Runtime.ElementContentIterator styleIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
 		System.Xml.Xsl.Runtime.ElementContentIterator textPropertiesIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
-		System.Xml.XPath.XPathNavigator nameNavigator = default(System.Xml.XPath.XPathNavigator);
 		System.Xml.XPath.XPathNavigator languageNavigator = default(System.Xml.XPath.XPathNavigator);
 		System.Xml.XPath.XPathNavigator countryNavigator = default(System.Xml.XPath.XPathNavigator);
 		System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
-		System.String lookupName = ((styleName.Count > 0) ? styleName[0].Value : (masterName[0].Value + "-outline1"));
-		// As in go, only the first text properties of the first matching style are read, and both
-		// parts must be present for anything but "en-US".
+		System.Xml.XPath.XPathNavigator style = FindStyle(runtime, ((styleName.Count > 0) ? styleName[0].Value : (masterName[0].Value + "-outline1")), "styles.xml");
+		// As in go, only the first text properties of the style are read, and both parts must be
+		// present for anything but "en-US".
 		System.String localeName = "en-US";
-		bool styleFound = false;
-		System.Xml.XPath.XPathNavigator styles = runtime.ExternalContext.GetDataSource("styles.xml", @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/slideMasters.xsl");
-		if (styles != null) {
-			documentStylesIterator.Create(styles, runtime.GetAtomizedName(64), runtime.GetAtomizedName(1));
-			while (!styleFound && documentStylesIterator.MoveNext()) {
-				stylesIterator.Create(documentStylesIterator.Current, runtime.GetAtomizedName(65), runtime.GetAtomizedName(1));
-				while (!styleFound && stylesIterator.MoveNext()) {
-					styleIterator.Create(stylesIterator.Current, runtime.GetAtomizedName(60), runtime.GetAtomizedName(7));
-					while (!styleFound && styleIterator.MoveNext()) {
-						nameNavigator = SyncToNavigator(nameNavigator, styleIterator.Current);
-						if (!(nameNavigator.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(7)) && System.String.Equals(nameNavigator.Value, lookupName))) {
-							continue;
-						}
-						styleFound = true;
-						textPropertiesIterator.Create(styleIterator.Current, runtime.GetAtomizedName(107), runtime.GetAtomizedName(7));
-						if (textPropertiesIterator.MoveNext()) {
-							languageNavigator = SyncToNavigator(languageNavigator, textPropertiesIterator.Current);
-							countryNavigator = SyncToNavigator(countryNavigator, textPropertiesIterator.Current);
-							if (languageNavigator.MoveToAttribute(runtime.GetAtomizedName(172), runtime.GetAtomizedName(7)) && countryNavigator.MoveToAttribute(runtime.GetAtomizedName(173), runtime.GetAtomizedName(7))) {
-								localeName = ((languageNavigator.Value + "-") + countryNavigator.Value);
-							}
-						}
-					}
+		if (style != null) {
+			textPropertiesIterator.Create(style, runtime.GetAtomizedName(107), runtime.GetAtomizedName(7));
+			if (textPropertiesIterator.MoveNext()) {
+				languageNavigator = SyncToNavigator(languageNavigator, textPropertiesIterator.Current);
+				countryNavigator = SyncToNavigator(countryNavigator, textPropertiesIterator.Current);
+				if (languageNavigator.MoveToAttribute(runtime.GetAtomizedName(172), runtime.GetAtomizedName(7)) && countryNavigator.MoveToAttribute(runtime.GetAtomizedName(173), runtime.GetAtomizedName(7))) {
+					localeName = ((languageNavigator.Value + "-") + countryNavigator.Value);
 				}
 			}
 		}

@@ -470,85 +470,23 @@ public static partial class PresentationConverter2Oox {
     /// </summary>
     private static void WritePlaceholderShapeProperties(XmlQueryRuntime runtime, string placeholderClass, System.Collections.Generic.IList<XPathItem> masterName) {
         XmlQueryOutput output = runtime.Output;
-        XPathNavigator styles = runtime.ExternalContext.GetDataSource("styles.xml", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/slides.xsl");
-        if (styles == null) {
-            return;
-        }
-        XPathNavigator frame = null;
-        XPathNavigator pageAttribute = null;
-        XPathNavigator frameAttribute = null;
-        ElementContentIterator documentStyles = default(ElementContentIterator);
-        ElementContentIterator masterStyles = default(ElementContentIterator);
-        ElementContentIterator masterPages = default(ElementContentIterator);
-        ElementContentIterator frames = default(ElementContentIterator);
-        documentStyles.Create(styles, runtime.GetAtomizedName(64), runtime.GetAtomizedName(1));
-        while (frame == null && documentStyles.MoveNext()) {
-            masterStyles.Create(documentStyles.Current, runtime.GetAtomizedName(8), runtime.GetAtomizedName(1));
-            while (frame == null && masterStyles.MoveNext()) {
-                masterPages.Create(masterStyles.Current, runtime.GetAtomizedName(6), runtime.GetAtomizedName(7));
-                while (frame == null && masterPages.MoveNext()) {
-                    pageAttribute = SyncToNavigator(pageAttribute, masterPages.Current);
-                    if (!string.Equals(masterName[0].Value, "") && !(pageAttribute.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(7)) && string.Equals(pageAttribute.Value, masterName[0].Value))) {
-                        continue;
-                    }
-                    frames.Create(masterPages.Current, runtime.GetAtomizedName(20), runtime.GetAtomizedName(13));
-                    while (frames.MoveNext()) {
-                        frameAttribute = SyncToNavigator(frameAttribute, frames.Current);
-                        if (frameAttribute.MoveToAttribute(runtime.GetAtomizedName(143), runtime.GetAtomizedName(24)) && string.Equals(frameAttribute.Value, placeholderClass)) {
-                            frame = frames.Current.Clone();
-                            break;
-                        }
-                    }
+        foreach (XPathNavigator masterPage in SelectPath(runtime, runtime.ExternalContext.GetDataSource("styles.xml", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/slides.xsl"), 64, 1, 8, 1, 6, 7)) {
+            if (!string.Equals(masterName[0].Value, "") && !string.Equals(AttributeValue(runtime, masterPage, 14, 7), masterName[0].Value)) {
+                continue;
+            }
+            foreach (XPathNavigator frame in SelectPath(runtime, masterPage, 20, 13)) {
+                if (string.Equals(AttributeValue(runtime, frame, 143, 24), placeholderClass)) {
+                    output.WriteStartElement("a", "xfrm", "http://schemas.openxmlformats.org/drawingml/2006/main");
+                    WriteOffsetAndExtent(runtime, frame);
+                    output.WriteEndElement();
+                    output.WriteStartElement("a", "prstGeom", "http://schemas.openxmlformats.org/drawingml/2006/main");
+                    WriteAttribute(output, "prst", "rect");
+                    WriteEmptyElement(output, "a", "avLst", "http://schemas.openxmlformats.org/drawingml/2006/main");
+                    output.WriteEndElement();
+                    return;
                 }
             }
         }
-        if (frame == null) {
-            return;
-        }
-        // The caller's spPr start tag may still be open, so the first child uses the checked
-        // writer, which ends it.
-        output.WriteStartElement("a", "xfrm", "http://schemas.openxmlformats.org/drawingml/2006/main");
-        output.StartElementContentUnchecked();
-        output.WriteStartElementUnchecked("a", "off", "http://schemas.openxmlformats.org/drawingml/2006/main");
-        WriteEmuAttribute(runtime, frame, "x", 29);
-        WriteEmuAttribute(runtime, frame, "y", 31);
-        output.StartElementContentUnchecked();
-        output.WriteEndElementUnchecked("a", "off", "http://schemas.openxmlformats.org/drawingml/2006/main");
-        output.WriteStartElementUnchecked("a", "ext", "http://schemas.openxmlformats.org/drawingml/2006/main");
-        WriteEmuAttribute(runtime, frame, "cx", 32);
-        WriteEmuAttribute(runtime, frame, "cy", 33);
-        output.StartElementContentUnchecked();
-        output.WriteEndElementUnchecked("a", "ext", "http://schemas.openxmlformats.org/drawingml/2006/main");
-        output.WriteEndElement();
-        output.WriteStartElementUnchecked("a", "prstGeom", "http://schemas.openxmlformats.org/drawingml/2006/main");
-        output.WriteStartAttributeUnchecked("prst");
-        output.WriteStringUnchecked("rect");
-        output.WriteEndAttributeUnchecked();
-        output.StartElementContentUnchecked();
-        output.WriteStartElementUnchecked("a", "avLst", "http://schemas.openxmlformats.org/drawingml/2006/main");
-        output.StartElementContentUnchecked();
-        output.WriteEndElementUnchecked("a", "avLst", "http://schemas.openxmlformats.org/drawingml/2006/main");
-        output.WriteEndElementUnchecked("a", "prstGeom", "http://schemas.openxmlformats.org/drawingml/2006/main");
-    }
-
-    /// <summary>
-    /// Writes one attribute on the open element: the frame's svg length attribute at name index
-    /// lengthName, in EMU. ci turns the length into cm inside a fragment, and ch writes the EMU
-    /// from that fragment straight into the open attribute.
-    /// </summary>
-    private static void WriteEmuAttribute(XmlQueryRuntime runtime, XPathNavigator frame, string attributeName, int lengthName) {
-        XmlQueryOutput output = runtime.Output;
-        XmlQueryNodeSequence lengthNodes = XmlQueryNodeSequence.CreateOrReuse(null);
-        XPathNavigator length = SyncToNavigator(null, frame);
-        if (length.MoveToAttribute(runtime.GetAtomizedName(lengthName), runtime.GetAtomizedName(30))) {
-            lengthNodes.AddClone(length);
-        }
-        output.WriteStartAttributeUnchecked(attributeName);
-        runtime.StartRtfConstruction("file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/slides.xsl", out output);
-        ci(runtime, "", lengthNodes);
-        XmlQueryNodeSequence centimetres = XmlQueryNodeSequence.CreateOrReuse(null, runtime.EndRtfConstruction(out output));
-        ch(runtime, "cm", centimetres);
-        output.WriteEndAttributeUnchecked();
     }
 
     /// <summary>

@@ -480,103 +480,69 @@ public static partial class PresentationConverter2Oox {
   /// outwards, so the end colour comes first there. No such gradient writes nothing.
   /// </summary>
   private static void ct(XmlQueryRuntime runtime, IList<XPathNavigator> gradientName, string opacity) {
-    ElementContentIterator documentStyles = default(ElementContentIterator), officeStyles = default(ElementContentIterator), gradients = default(ElementContentIterator);
-    XPathNavigator nameNav = null, startColorNav = null, endColorNav = null, styleNav = null, angleNav = null;
     XmlQueryOutput output = runtime.Output;
     XPathNavigator lowerCaseLetters = runtime.TextRtfConstruction("abcdefghijklmnopqrstuvwxyz", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/shapes_direct.xsl");
     XPathNavigator upperCaseLetters = runtime.TextRtfConstruction("ABCDEFGHIJKLMNOPQRSTUVWXYZ", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/shapes_direct.xsl");
-    XPathNavigator stylesDocument = runtime.ExternalContext.GetDataSource("styles.xml", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/shapes_direct.xsl");
-    if (stylesDocument == null) {
-      return;
-    }
-    documentStyles.Create(stylesDocument, runtime.GetAtomizedName(64), runtime.GetAtomizedName(1));
-    while (documentStyles.MoveNext()) {
-      officeStyles.Create(documentStyles.Current, runtime.GetAtomizedName(65), runtime.GetAtomizedName(1));
-      while (officeStyles.MoveNext()) {
-        gradients.Create(officeStyles.Current, runtime.GetAtomizedName(263), runtime.GetAtomizedName(13));
-        while (gradients.MoveNext()) {
-          nameNav = SyncToNavigator(nameNav, gradients.Current);
-          if (!nameNav.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(13))) {
-            continue;
-          }
-          bool matchesName = false;
-          for (int i = 0; i < gradientName.Count; i++) {
-            if (string.Equals(nameNav.Value, gradientName[i].Value)) {
-              matchesName = true;
-              break;
-            }
-          }
-          if (!matchesName) {
-            continue;
-          }
-          startColorNav = SyncToNavigator(startColorNav, gradients.Current);
-          string startColor = XsltFunctions.Translate(XsltFunctions.SubstringAfter(!startColorNav.MoveToAttribute(runtime.GetAtomizedName(264), runtime.GetAtomizedName(13)) ? "" : startColorNav.Value, "#"), lowerCaseLetters.Value, upperCaseLetters.Value);
-          endColorNav = SyncToNavigator(endColorNav, gradients.Current);
-          string endColor = XsltFunctions.Translate(XsltFunctions.SubstringAfter(!endColorNav.MoveToAttribute(runtime.GetAtomizedName(265), runtime.GetAtomizedName(13)) ? "" : endColorNav.Value, "#"), lowerCaseLetters.Value, upperCaseLetters.Value);
-          styleNav = SyncToNavigator(styleNav, gradients.Current);
-          string style = !styleNav.MoveToAttribute(runtime.GetAtomizedName(60), runtime.GetAtomizedName(13)) ? "" : styleNav.Value;
-          bool isPath = string.Equals(style, "radial") || string.Equals(style, "ellipsoid") || string.Equals(style, "square") || string.Equals(style, "rectangular");
-          output.WriteStartElement("a", "gradFill", "http://schemas.openxmlformats.org/drawingml/2006/main");
-          output.WriteNamespaceDeclarationUnchecked("office", "urn:oasis:names:tc:opendocument:xmlns:office:1.0");
-          output.WriteNamespaceDeclarationUnchecked("meta", "urn:oasis:names:tc:opendocument:xmlns:meta:1.0");
-          output.WriteNamespaceDeclarationUnchecked("pzip", "urn:lanlebex:xmlns:post-processings:zip");
-          output.WriteNamespaceDeclarationUnchecked("p", "http://schemas.openxmlformats.org/presentationml/2006/main");
-          output.WriteStartElement("a", "gsLst", "http://schemas.openxmlformats.org/drawingml/2006/main");
-          if (isPath) {
-            WriteGradientStop(runtime, "0", endColor, opacity);
-            WriteGradientStop(runtime, "100000", startColor, opacity);
-          }
-          else if (string.Equals(style, "axial")) {
-            WriteGradientStop(runtime, "0", startColor, opacity);
-            WriteGradientStop(runtime, "50000", endColor, opacity);
-            WriteGradientStop(runtime, "100000", startColor, opacity);
-          }
-          else {
-            WriteGradientStop(runtime, "0", startColor, opacity);
-            WriteGradientStop(runtime, "100000", endColor, opacity);
-          }
-          output.WriteEndElement();
-          if (isPath) {
-            output.WriteStartElement("a", "path", "http://schemas.openxmlformats.org/drawingml/2006/main");
-            output.WriteStartAttributeUnchecked("path");
-            output.WriteStringUnchecked(string.Equals(style, "radial") || string.Equals(style, "ellipsoid") ? "circle" : "rect");
-            output.WriteEndAttributeUnchecked();
-            // The path starts from the middle of the shape.
-            output.WriteStartElement("a", "fillToRect", "http://schemas.openxmlformats.org/drawingml/2006/main");
-            output.WriteStartAttributeUnchecked("l");
-            output.WriteStringUnchecked("50000");
-            output.WriteEndAttributeUnchecked();
-            output.WriteStartAttributeUnchecked("t");
-            output.WriteStringUnchecked("50000");
-            output.WriteEndAttributeUnchecked();
-            output.WriteStartAttributeUnchecked("r");
-            output.WriteStringUnchecked("50000");
-            output.WriteEndAttributeUnchecked();
-            output.WriteStartAttributeUnchecked("b");
-            output.WriteStringUnchecked("50000");
-            output.WriteEndAttributeUnchecked();
-            output.WriteEndElement();
-            output.WriteEndElement();
-          }
-          else {
-            // ODF counts the angle counter-clockwise from a top-to-bottom gradient, in tenths of
-            // a degree unless it ends in "deg"; DrawingML counts clockwise from left-to-right in
-            // 60000ths of a degree. So "0" gives 5400000 and "900" gives 0. A missing angle is 0.
-            angleNav = SyncToNavigator(angleNav, gradients.Current);
-            string angle = !angleNav.MoveToAttribute(runtime.GetAtomizedName(266), runtime.GetAtomizedName(13)) ? "0" : angleNav.Value;
-            double degrees = XsltFunctions.Contains(angle, "deg") ? XsltConvert.ToDouble(XsltFunctions.SubstringBefore(angle, "deg")) : XsltConvert.ToDouble(angle) / 10;
-            output.WriteStartElement("a", "lin", "http://schemas.openxmlformats.org/drawingml/2006/main");
-            output.WriteStartAttributeUnchecked("ang");
-            // Kept within 0 to 360 degrees and rounded, as a:lin takes a whole non-negative angle.
-            output.WriteStringUnchecked(XsltConvert.ToString(XsltFunctions.Round(((90 - degrees) % 360 + 360) % 360 * 60000)));
-            output.WriteEndAttributeUnchecked();
-            output.WriteEndElement();
-          }
-          output.WriteEndElement();
-          // Gradient names are unique, so the first match is the one.
-          return;
-        }
+    foreach (XPathNavigator gradient in SelectPath(runtime, runtime.ExternalContext.GetDataSource("styles.xml", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/shapes_direct.xsl"), 64, 1, 65, 1, 263, 13)) {
+      if (gradientName.Count == 0 || !string.Equals(AttributeValue(runtime, gradient, 14, 13), gradientName[0].Value)) {
+        continue;
       }
+      string startColor = XsltFunctions.Translate(XsltFunctions.SubstringAfter(AttributeValue(runtime, gradient, 264, 13), "#"), lowerCaseLetters.Value, upperCaseLetters.Value);
+      string endColor = XsltFunctions.Translate(XsltFunctions.SubstringAfter(AttributeValue(runtime, gradient, 265, 13), "#"), lowerCaseLetters.Value, upperCaseLetters.Value);
+      string style = AttributeValue(runtime, gradient, 60, 13);
+      bool isPath = string.Equals(style, "radial") || string.Equals(style, "ellipsoid") || string.Equals(style, "square") || string.Equals(style, "rectangular");
+      output.WriteStartElement("a", "gradFill", "http://schemas.openxmlformats.org/drawingml/2006/main");
+      output.WriteNamespaceDeclarationUnchecked("office", "urn:oasis:names:tc:opendocument:xmlns:office:1.0");
+      output.WriteNamespaceDeclarationUnchecked("meta", "urn:oasis:names:tc:opendocument:xmlns:meta:1.0");
+      output.WriteNamespaceDeclarationUnchecked("pzip", "urn:lanlebex:xmlns:post-processings:zip");
+      output.WriteNamespaceDeclarationUnchecked("p", "http://schemas.openxmlformats.org/presentationml/2006/main");
+      output.WriteStartElement("a", "gsLst", "http://schemas.openxmlformats.org/drawingml/2006/main");
+      if (isPath) {
+        WriteGradientStop(runtime, "0", endColor, opacity);
+        WriteGradientStop(runtime, "100000", startColor, opacity);
+      }
+      else if (string.Equals(style, "axial")) {
+        WriteGradientStop(runtime, "0", startColor, opacity);
+        WriteGradientStop(runtime, "50000", endColor, opacity);
+        WriteGradientStop(runtime, "100000", startColor, opacity);
+      }
+      else {
+        WriteGradientStop(runtime, "0", startColor, opacity);
+        WriteGradientStop(runtime, "100000", endColor, opacity);
+      }
+      output.WriteEndElement();
+      if (isPath) {
+        output.WriteStartElement("a", "path", "http://schemas.openxmlformats.org/drawingml/2006/main");
+        output.WriteStartAttributeUnchecked("path");
+        output.WriteStringUnchecked(string.Equals(style, "radial") || string.Equals(style, "ellipsoid") ? "circle" : "rect");
+        output.WriteEndAttributeUnchecked();
+        // The path starts from the middle of the shape.
+        output.WriteStartElement("a", "fillToRect", "http://schemas.openxmlformats.org/drawingml/2006/main");
+        foreach (string side in new string[] { "l", "t", "r", "b" }) {
+          WriteAttribute(output, side, "50000");
+        }
+        output.WriteEndElement();
+        output.WriteEndElement();
+      }
+      else {
+        // ODF counts the angle counter-clockwise from a top-to-bottom gradient, in tenths of
+        // a degree unless it ends in "deg"; DrawingML counts clockwise from left-to-right in
+        // 60000ths of a degree. So "0" gives 5400000 and "900" gives 0. A missing angle is 0.
+        string angle = AttributeValue(runtime, gradient, 266, 13);
+        if (string.Equals(angle, "")) {
+          angle = "0";
+        }
+        double degrees = XsltFunctions.Contains(angle, "deg") ? XsltConvert.ToDouble(XsltFunctions.SubstringBefore(angle, "deg")) : XsltConvert.ToDouble(angle) / 10;
+        output.WriteStartElement("a", "lin", "http://schemas.openxmlformats.org/drawingml/2006/main");
+        output.WriteStartAttributeUnchecked("ang");
+        // Kept within 0 to 360 degrees and rounded, as a:lin takes a whole non-negative angle.
+        output.WriteStringUnchecked(XsltConvert.ToString(XsltFunctions.Round(((90 - degrees) % 360 + 360) % 360 * 60000)));
+        output.WriteEndAttributeUnchecked();
+        output.WriteEndElement();
+      }
+      output.WriteEndElement();
+      // Gradient names are unique, so the first match is the one.
+      return;
     }
   }
   /// <summary>

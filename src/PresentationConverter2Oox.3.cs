@@ -96,30 +96,7 @@ public static partial class PresentationConverter2Oox
 			{
 				continue;
 			}
-			output.WriteStartElement("", "Relationship", "http://schemas.openxmlformats.org/package/2006/relationships");
-			output.WriteNamespaceDeclarationUnchecked("office", "urn:oasis:names:tc:opendocument:xmlns:office:1.0");
-			output.WriteNamespaceDeclarationUnchecked("pzip", "urn:lanlebex:xmlns:post-processings:zip");
-			output.WriteNamespaceDeclarationUnchecked("svg", "urn:oasis:names:tc:opendocument:xmlns:svg-compatible:1.0");
-			output.WriteNamespaceDeclarationUnchecked("presentation", "urn:oasis:names:tc:opendocument:xmlns:presentation:1.0");
-			output.WriteNamespaceDeclarationUnchecked("fo", "urn:oasis:names:tc:opendocument:xmlns:xsl-fo-compatible:1.0");
-			output.WriteNamespaceDeclarationUnchecked("a", "http://schemas.openxmlformats.org/drawingml/2006/main");
-			output.WriteNamespaceDeclarationUnchecked("r", "http://schemas.openxmlformats.org/officeDocument/2006/relationships");
-			output.WriteNamespaceDeclarationUnchecked("p", "http://schemas.openxmlformats.org/presentationml/2006/main");
-			output.WriteNamespaceDeclarationUnchecked("script", "urn:oasis:names:tc:opendocument:xmlns:script:1.0");
-			output.WriteNamespaceDeclarationUnchecked("xlink", "http://www.w3.org/1999/xlink");
-			output.WriteStartAttributeUnchecked("Id");
-			output.WriteStringUnchecked("hlink" + runtime.GenerateId(link));
-			output.WriteEndAttributeUnchecked();
-			output.WriteStartAttributeUnchecked("Type");
-			output.WriteStringUnchecked("http://schemas.openxmlformats.org/officeDocument/2006/relationships/hyperlink");
-			output.WriteEndAttributeUnchecked();
-			output.WriteStartAttributeUnchecked("Target");
-			output.WriteStringUnchecked(href.Value);
-			output.WriteEndAttributeUnchecked();
-			output.WriteStartAttributeUnchecked("TargetMode");
-			output.WriteStringUnchecked("External");
-			output.WriteEndAttributeUnchecked();
-			output.WriteEndElement();
+			WriteRelationship(output, "hlink" + runtime.GenerateId(link), "hyperlink", href.Value, "External");
 		}
 	}
 }

@@ -398,7 +398,7 @@ public static partial class PresentationConverter2Oox {
             string placeholderClass = AttributeValue(runtime, frame, 143, 24);
             if (string.Equals(placeholderClass, "title")) {
                 output.WriteStartElement("p", "sp", PresentationNamespace);
-                WriteShapeNames(output, "2", "Title Placeholder 1", "title", null);
+                WriteShapeNames(output, "2", "Title Placeholder 1", "title", null, null);
                 output.WriteStartElement("p", "spPr", PresentationNamespace);
                 WritePlaceholderShapeProperties(runtime, "title", masterName);
                 output.WriteEndElement();
@@ -411,7 +411,7 @@ public static partial class PresentationConverter2Oox {
             }
             else if (string.Equals(placeholderClass, "outline")) {
                 output.WriteStartElement("p", "sp", PresentationNamespace);
-                WriteShapeNames(output, "3", "Text Placeholder 2", "body", "1");
+                WriteShapeNames(output, "3", "Text Placeholder 2", "body", null, "1");
                 output.WriteStartElement("p", "spPr", PresentationNamespace);
                 WritePlaceholderShapeProperties(runtime, "outline", masterName);
                 output.WriteEndElement();
@@ -533,28 +533,14 @@ public static partial class PresentationConverter2Oox {
             XPathNavigator textBody = TextContainer(runtime, shape);
             if (IsElement(runtime, shape, 50, 13)) {
                 output.WriteStartElement("p", "grpSp", PresentationNamespace);
-                output.WriteStartElement("p", "nvGrpSpPr", PresentationNamespace);
-                output.WriteStartElement("p", "cNvPr", PresentationNamespace);
-                WriteAttribute(output, "id", id);
-                WriteAttribute(output, "name", "Group " + id);
-                output.WriteEndElement();
-                WriteEmptyElement(output, "p", "cNvGrpSpPr", PresentationNamespace);
-                WriteEmptyElement(output, "p", "nvPr", PresentationNamespace);
-                output.WriteEndElement();
+                WriteNonVisualProperties(output, "nvGrpSpPr", "cNvGrpSpPr", id, "Group " + id);
                 dq(runtime, shape, "");
                 WriteShapes(runtime, shape, slide, (int)XsltConvert.ToDouble(id), masterName);
                 output.WriteEndElement();
             }
             else if (IsOleFrame(runtime, shape)) {
                 output.WriteStartElement("p", "graphicFrame", PresentationNamespace);
-                output.WriteStartElement("p", "nvGraphicFramePr", PresentationNamespace);
-                output.WriteStartElement("p", "cNvPr", PresentationNamespace);
-                WriteAttribute(output, "id", id);
-                WriteAttribute(output, "name", "Object " + id);
-                output.WriteEndElement();
-                WriteEmptyElement(output, "p", "cNvGraphicFramePr", PresentationNamespace);
-                WriteEmptyElement(output, "p", "nvPr", PresentationNamespace);
-                output.WriteEndElement();
+                WriteNonVisualProperties(output, "nvGraphicFramePr", "cNvGraphicFramePr", id, "Object " + id);
                 output.WriteStartElement("p", "xfrm", PresentationNamespace);
                 WriteOffsetAndExtent(runtime, shape);
                 output.WriteEndElement();
@@ -574,16 +560,16 @@ public static partial class PresentationConverter2Oox {
                 string placeholderClass = AttributeValue(runtime, shape, 143, 24);
                 output.WriteStartElement("p", "sp", PresentationNamespace);
                 if (string.Equals(placeholderClass, "title")) {
-                    WriteShapeNames(output, id, "Title " + id, "title", null);
+                    WriteShapeNames(output, id, "Title " + id, "title", null, null);
                 }
                 else if (string.Equals(placeholderClass, "outline")) {
-                    WriteShapeNames(output, id, "Content Placeholder " + id, "body", "1");
+                    WriteShapeNames(output, id, "Content Placeholder " + id, "body", null, "1");
                 }
                 else if (string.Equals(placeholderClass, "subtitle")) {
-                    WriteShapeNames(output, id, "Subtitle " + id, "subTitle", "1");
+                    WriteShapeNames(output, id, "Subtitle " + id, "subTitle", null, "1");
                 }
                 else {
-                    WriteShapeNames(output, id, "Shape " + id, null, null);
+                    WriteShapeNames(output, id, "Shape " + id, null, null, null);
                 }
                 output.WriteStartElement("p", "spPr", PresentationNamespace);
                 output.WriteStartElement("a", "xfrm", DrawingNamespace);
@@ -651,9 +637,7 @@ public static partial class PresentationConverter2Oox {
             }
         }
         if (!hasParagraph) {
-            output.WriteStartElement("a", "p", DrawingNamespace);
-            WriteEmptyElement(output, "a", "endParaRPr", DrawingNamespace);
-            output.WriteEndElement();
+            WriteEmptyParagraph(output);
         }
         output.WriteEndElement();
     }
@@ -837,7 +821,7 @@ public static partial class PresentationConverter2Oox {
         foreach (XPathNavigator textBox in SelectPath(runtime, notes, 20, 13, 45, 13)) {
             id++;
             output.WriteStartElement("p", "sp", PresentationNamespace);
-            WriteShapeNames(output, XsltConvert.ToString((double)id), "Notes Placeholder " + XsltConvert.ToString((double)id), "body", "1");
+            WriteShapeNames(output, XsltConvert.ToString((double)id), "Notes Placeholder " + XsltConvert.ToString((double)id), "body", null, "1");
             WriteEmptyElement(output, "p", "spPr", PresentationNamespace);
             WriteTextBody(runtime, textBox, masterName);
             output.WriteEndElement();
@@ -972,11 +956,18 @@ public static partial class PresentationConverter2Oox {
         output.WriteEndElement();
     }
 
-    private static void WriteRelationship(XmlQueryOutput output, string id, string type, string target) {
+    /// <summary>
+    /// Writes one Relationship of the given type; a target outside the package takes the target
+    /// mode "External".
+    /// </summary>
+    private static void WriteRelationship(XmlQueryOutput output, string id, string type, string target, string targetMode = null) {
         output.WriteStartElement("", "Relationship", PackageRelationshipsNamespace);
         WriteAttribute(output, "Id", id);
         WriteAttribute(output, "Type", "http://schemas.openxmlformats.org/officeDocument/2006/relationships/" + type);
         WriteAttribute(output, "Target", target);
+        if (targetMode != null) {
+            WriteAttribute(output, "TargetMode", targetMode);
+        }
         output.WriteEndElement();
     }
 
@@ -984,21 +975,46 @@ public static partial class PresentationConverter2Oox {
     /// Writes the non-visual properties of the shape tree's own group.
     /// </summary>
     private static void WriteGroupHeader(XmlQueryOutput output) {
-        output.WriteStartElement("p", "nvGrpSpPr", PresentationNamespace);
+        WriteNonVisualProperties(output, "nvGrpSpPr", "cNvGrpSpPr", "1", "");
+        WriteEmptyElement(output, "p", "grpSpPr", PresentationNamespace);
+    }
+
+    /// <summary>
+    /// Writes the non-visual properties of a group or a graphic frame: p:cNvPr with id and name,
+    /// the empty drawing properties and an empty p:nvPr.
+    /// </summary>
+    private static void WriteNonVisualProperties(XmlQueryOutput output, string element, string drawingElement, string id, string name) {
+        output.WriteStartElement("p", element, PresentationNamespace);
         output.WriteStartElement("p", "cNvPr", PresentationNamespace);
-        WriteAttribute(output, "id", "1");
-        WriteAttribute(output, "name", "");
+        WriteAttribute(output, "id", id);
+        WriteAttribute(output, "name", name);
         output.WriteEndElement();
-        WriteEmptyElement(output, "p", "cNvGrpSpPr", PresentationNamespace);
+        WriteEmptyElement(output, "p", drawingElement, PresentationNamespace);
         WriteEmptyElement(output, "p", "nvPr", PresentationNamespace);
         output.WriteEndElement();
-        WriteEmptyElement(output, "p", "grpSpPr", PresentationNamespace);
+    }
+
+    /// <summary>
+    /// Writes a p:txBody whose only paragraph is empty.
+    /// </summary>
+    private static void WriteEmptyTextBody(XmlQueryOutput output) {
+        output.WriteStartElement("p", "txBody", PresentationNamespace);
+        WriteEmptyElement(output, "a", "bodyPr", DrawingNamespace);
+        WriteEmptyElement(output, "a", "lstStyle", DrawingNamespace);
+        WriteEmptyParagraph(output);
+        output.WriteEndElement();
+    }
+
+    private static void WriteEmptyParagraph(XmlQueryOutput output) {
+        output.WriteStartElement("a", "p", DrawingNamespace);
+        WriteEmptyElement(output, "a", "endParaRPr", DrawingNamespace);
+        output.WriteEndElement();
     }
 
     /// <summary>
     /// Writes p:nvSpPr, with a p:ph when a placeholder type is given.
     /// </summary>
-    private static void WriteShapeNames(XmlQueryOutput output, string id, string name, string placeholderType, string placeholderIndex) {
+    private static void WriteShapeNames(XmlQueryOutput output, string id, string name, string placeholderType, string placeholderSize, string placeholderIndex) {
         output.WriteStartElement("p", "nvSpPr", PresentationNamespace);
         output.WriteStartElement("p", "cNvPr", PresentationNamespace);
         WriteAttribute(output, "id", id);
@@ -1015,6 +1031,9 @@ public static partial class PresentationConverter2Oox {
         if (placeholderType != null) {
             output.WriteStartElement("p", "ph", PresentationNamespace);
             WriteAttribute(output, "type", placeholderType);
+            if (placeholderSize != null) {
+                WriteAttribute(output, "sz", placeholderSize);
+            }
             if (placeholderIndex != null) {
                 WriteAttribute(output, "idx", placeholderIndex);
             }
