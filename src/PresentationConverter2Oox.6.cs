@@ -38,7 +38,7 @@ public static partial class PresentationConverter2Oox
         {
           if (string.Equals(blvl.Value, "3"))
           {
-            WriteLevelIndexes(runtime, output, _input, 3, true);
+            WriteLevelIndexes(runtime, output, _input, 3, false);
           }
           else
           {

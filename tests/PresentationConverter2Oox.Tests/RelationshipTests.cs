@@ -14,18 +14,21 @@ public class RelationshipTests {
     public void HyperlinksPointAtTheirRelationships() {
         XDocument archive = Converter.Slide("<draw:frame><draw:text-box>"
             + "<text:p>See <text:a xlink:href='http://example.com/a'>this</text:a> and <text:a xlink:href='#Slide 2'>that</text:a></text:p>"
-            + "<text:list><text:list-item><text:p><text:span><text:a xlink:href='http://example.com/b'>item</text:a></text:span></text:p></text:list-item></text:list>"
+            + "<text:list><text:list-item><text:p><text:span><text:a xlink:href='http://example.com/b'>item</text:a></text:span></text:p></text:list-item>"
+            + "<text:list-item><text:list><text:list-item><text:list><text:list-item><text:list><text:list-item><text:p><text:a xlink:href='http://example.com/c'>deep</text:a></text:p>"
+            + "</text:list-item></text:list></text:list-item></text:list></text:list-item></text:list></text:list-item></text:list>"
             + "</draw:text-box></draw:frame>");
         XElement body = archive.Entry("ppt/slides/slide1.xml").One("p:cSld/p:spTree/p:sp/p:txBody");
         XElement relationships = archive.Entry("ppt/slides/_rels/slide1.xml.rels");
 
         string[] ids = body.All("a:p/a:r/a:rPr/a:hlinkClick").Select(link => link.Attribute(XName.Get("id", "http://schemas.openxmlformats.org/officeDocument/2006/relationships")).Value).ToArray();
-        Assert.Equal(2, ids.Length);
+        Assert.Equal(3, ids.Length);
         Assert.Equal("http://example.com/a", relationships.Value("rel:Relationship[@Id='" + ids[0] + "']/@Target"));
         Assert.Equal("http://example.com/b", relationships.Value("rel:Relationship[@Id='" + ids[1] + "']/@Target"));
+        Assert.Equal("http://example.com/c", relationships.Value("rel:Relationship[@Id='" + ids[2] + "']/@Target"));
         Assert.Equal("External", relationships.Value("rel:Relationship[@Id='" + ids[0] + "']/@TargetMode"));
         // The "#" link stays in the document: no relationship.
-        Assert.Equal(2, relationships.All("rel:Relationship[contains(@Type, 'hyperlink')]").Count());
+        Assert.Equal(3, relationships.All("rel:Relationship[contains(@Type, 'hyperlink')]").Count());
     }
 
     [Fact]
