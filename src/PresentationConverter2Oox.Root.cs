@@ -4,7 +4,6 @@ using System.IO;
 using System.Text;
 using System.Xml.Xsl.Runtime;
 using System.Xml.XPath;
-using System.Xml.Xsl.Runtime;
 
 public static partial class PresentationConverter2Oox {
     /// <summary>
@@ -133,6 +132,7 @@ public static partial class PresentationConverter2Oox {
         (297, "set"),
         (298, "transitionFilter"),
         (299, "animateTransform"),
+        (300, "circle"),
     };
 
     /// <summary>
@@ -576,7 +576,7 @@ public static partial class PresentationConverter2Oox {
                 WriteOffsetAndExtent(runtime, shape);
                 output.WriteEndElement();
                 output.WriteStartElement("a", "prstGeom", DrawingNamespace);
-                WriteAttribute(output, "prst", IsElement(runtime, shape, 296, 13) ? "ellipse" : "rect");
+                WriteAttribute(output, "prst", IsEllipse(runtime, shape) ? "ellipse" : "rect");
                 WriteEmptyElement(output, "a", "avLst", DrawingNamespace);
                 output.WriteEndElement();
                 XPathNavigator style = ShapeStyle(runtime, shape);
@@ -870,15 +870,19 @@ public static partial class PresentationConverter2Oox {
     }
 
     /// <summary>
-    /// The element whose children are a shape's text: a frame's text-box, or a rectangle, ellipse
-    /// or custom shape itself. Null for other nodes.
+    /// The element whose children are a shape's text: a frame's text-box, or a rectangle, ellipse,
+    /// circle or custom shape itself. Null for other nodes.
     /// </summary>
     private static XPathNavigator TextContainer(XmlQueryRuntime runtime, XPathNavigator shape) {
         if (IsElement(runtime, shape, 20, 13)) {
             List<XPathNavigator> textBoxes = SelectPath(runtime, shape, 45, 13);
             return textBoxes.Count > 0 ? textBoxes[0] : null;
         }
-        return IsElement(runtime, shape, 254, 13) || IsElement(runtime, shape, 296, 13) || IsElement(runtime, shape, 49, 13) ? shape : null;
+        return IsElement(runtime, shape, 254, 13) || IsEllipse(runtime, shape) || IsElement(runtime, shape, 49, 13) ? shape : null;
+    }
+
+    private static bool IsEllipse(XmlQueryRuntime runtime, XPathNavigator shape) {
+        return IsElement(runtime, shape, 296, 13) || IsElement(runtime, shape, 300, 13);
     }
 
     /// <summary>

@@ -129,7 +129,7 @@ public class SlideTests {
     [Fact]
     public void GroupsGetTheirTransformAndMemberIds() {
         XElement group = Slide(Converter.Slide(
-            "<draw:rect/><draw:g><draw:rect svg:x='1cm' svg:y='2cm' svg:width='3cm' svg:height='4cm'/><draw:line svg:x1='5cm' svg:y1='1cm' svg:x2='2cm' svg:y2='3cm'/><draw:ellipse/></draw:g>"))
+            "<draw:rect/><draw:g><draw:rect svg:x='1cm' svg:y='2cm' svg:width='3cm' svg:height='4cm'/><draw:line svg:x1='5cm' svg:y1='1cm' svg:x2='2cm' svg:y2='3cm'/><draw:circle/></draw:g>"))
             .One("p:grpSp");
 
         Assert.Equal("3", group.Value("p:nvGrpSpPr/p:cNvPr/@id"));
