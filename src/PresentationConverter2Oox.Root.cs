@@ -388,12 +388,7 @@ public static partial class PresentationConverter2Oox {
     /// </summary>
     private static void WriteSlideMaster(XmlQueryRuntime runtime, XPathNavigator masterPage, XmlQueryNodeSequence masterName) {
         XmlQueryOutput output = runtime.Output;
-        output.WriteStartElement("p", "sldMaster", PresentationNamespace);
-        output.WriteNamespaceDeclaration("a", DrawingNamespace);
-        output.WriteNamespaceDeclaration("r", RelationshipsNamespace);
-        output.WriteStartElement("p", "cSld", PresentationNamespace);
-        output.WriteStartElement("p", "spTree", PresentationNamespace);
-        WriteGroupHeader(output);
+        StartShapeTree(output, "sldMaster");
         foreach (XPathNavigator frame in SelectPath(runtime, masterPage, 20, 13)) {
             string placeholderClass = AttributeValue(runtime, frame, 143, 24);
             if (string.Equals(placeholderClass, "title")) {
@@ -441,12 +436,7 @@ public static partial class PresentationConverter2Oox {
     /// </summary>
     private static void WriteSlide(XmlQueryRuntime runtime, XPathNavigator page, int slide, XmlQueryNodeSequence masterName) {
         XmlQueryOutput output = runtime.Output;
-        output.WriteStartElement("p", "sld", PresentationNamespace);
-        output.WriteNamespaceDeclaration("a", DrawingNamespace);
-        output.WriteNamespaceDeclaration("r", RelationshipsNamespace);
-        output.WriteStartElement("p", "cSld", PresentationNamespace);
-        output.WriteStartElement("p", "spTree", PresentationNamespace);
-        WriteGroupHeader(output);
+        StartShapeTree(output, "sld");
         WriteShapes(runtime, page, slide, 0, masterName);
         XmlQueryNodeSequence footerName = AttributeSequence(runtime, page, 275, 24);
         WriteFooterPlaceholder(runtime, footerName.Count > 0 ? footerName[0] : runtime.TextRtfConstruction("", SlidesUri), masterName.Count > 0 ? masterName[0] : runtime.TextRtfConstruction("", SlidesUri));
@@ -811,12 +801,7 @@ public static partial class PresentationConverter2Oox {
     /// </summary>
     private static void WriteNotes(XmlQueryRuntime runtime, XPathNavigator notes, XmlQueryNodeSequence masterName) {
         XmlQueryOutput output = runtime.Output;
-        output.WriteStartElement("p", "notes", PresentationNamespace);
-        output.WriteNamespaceDeclaration("a", DrawingNamespace);
-        output.WriteNamespaceDeclaration("r", RelationshipsNamespace);
-        output.WriteStartElement("p", "cSld", PresentationNamespace);
-        output.WriteStartElement("p", "spTree", PresentationNamespace);
-        WriteGroupHeader(output);
+        StartShapeTree(output, "notes");
         int id = 1;
         foreach (XPathNavigator textBox in SelectPath(runtime, notes, 20, 13, 45, 13)) {
             id++;
@@ -976,9 +961,15 @@ public static partial class PresentationConverter2Oox {
     }
 
     /// <summary>
-    /// Writes the non-visual properties of the shape tree's own group.
+    /// Opens a part's root (p:sldMaster, p:sld or p:notes), its p:cSld and p:spTree, and writes the
+    /// tree's own group properties.
     /// </summary>
-    private static void WriteGroupHeader(XmlQueryOutput output) {
+    private static void StartShapeTree(XmlQueryOutput output, string rootName) {
+        output.WriteStartElement("p", rootName, PresentationNamespace);
+        output.WriteNamespaceDeclaration("a", DrawingNamespace);
+        output.WriteNamespaceDeclaration("r", RelationshipsNamespace);
+        output.WriteStartElement("p", "cSld", PresentationNamespace);
+        output.WriteStartElement("p", "spTree", PresentationNamespace);
         WriteNonVisualProperties(output, "nvGrpSpPr", "cNvGrpSpPr", "1", "");
         WriteEmptyElement(output, "p", "grpSpPr", PresentationNamespace);
     }
