@@ -445,7 +445,22 @@ public static partial class PresentationConverter2Oox {
         output.WriteStartElement("p", "clrMapOvr", PresentationNamespace);
         WriteEmptyElement(output, "a", "masterClrMapping", DrawingNamespace);
         output.WriteEndElement();
-        List<XPathNavigator> clickGroups = SelectPath(runtime, page, 286, 122, 287, 122, 286, 122);
+        // The with/after groups of each click group for which bs writes an effect; a time node
+        // list must not be empty, so groups, click groups and timing without effects are left out.
+        List<List<XPathNavigator>> clickGroups = new List<List<XPathNavigator>>();
+        foreach (XPathNavigator clickGroup in SelectPath(runtime, page, 286, 122, 287, 122, 286, 122)) {
+            List<XPathNavigator> groups = new List<XPathNavigator>();
+            foreach (XPathNavigator group in SelectPath(runtime, clickGroup, 286, 122)) {
+                runtime.StartRtfConstruction(SlidesUri, out output);
+                bs(runtime, group);
+                if (XsltConvert.ToNode(runtime.EndRtfConstruction(out output)).HasChildren) {
+                    groups.Add(group);
+                }
+            }
+            if (groups.Count > 0) {
+                clickGroups.Add(groups);
+            }
+        }
         if (clickGroups.Count > 0) {
             // The time nodes around the effects: root, main sequence, one p:par per click group
             // and per with/after group; bs writes the effects.
@@ -458,10 +473,10 @@ public static partial class PresentationConverter2Oox {
             WriteAttribute(output, "concurrent", "1");
             WriteAttribute(output, "nextAc", "seek");
             StartTimeNode(output, ++timeNode, "mainSeq", null);
-            foreach (XPathNavigator clickGroup in clickGroups) {
+            foreach (List<XPathNavigator> groups in clickGroups) {
                 output.WriteStartElement("p", "par", PresentationNamespace);
                 StartTimeNode(output, ++timeNode, null, "indefinite");
-                foreach (XPathNavigator group in SelectPath(runtime, clickGroup, 286, 122)) {
+                foreach (XPathNavigator group in groups) {
                     output.WriteStartElement("p", "par", PresentationNamespace);
                     StartTimeNode(output, ++timeNode, null, "0");
                     bs(runtime, group);
@@ -576,7 +591,7 @@ public static partial class PresentationConverter2Oox {
                         TextSequence(runtime, XsltConvert.ToString((double)position)), groupId == 0 ? "" : "true", groupId == 0 ? "" : id);
                 }
                 output.WriteEndElement();
-                WriteTextBody(runtime, textBody, masterName);
+                WriteTextBody(runtime, textBody, masterName, true);
                 output.WriteEndElement();
             }
         }
@@ -584,9 +599,10 @@ public static partial class PresentationConverter2Oox {
 
     /// <summary>
     /// Writes p:txBody for the paragraphs and lists among the children of container: the list
-    /// levels in a:lstStyle, then one a:p per paragraph and per top-level list item.
+    /// levels in a:lstStyle, then one a:p per paragraph, those of the lists at every level.
+    /// Runs link only where links is true.
     /// </summary>
-    private static void WriteTextBody(XmlQueryRuntime runtime, XPathNavigator container, XmlQueryNodeSequence masterName) {
+    private static void WriteTextBody(XmlQueryRuntime runtime, XPathNavigator container, XmlQueryNodeSequence masterName, bool links) {
         XmlQueryOutput output = runtime.Output;
         output.WriteStartElement("p", "txBody", PresentationNamespace);
         WriteEmptyElement(output, "a", "bodyPr", DrawingNamespace);
@@ -610,26 +626,47 @@ public static partial class PresentationConverter2Oox {
             XPathNavigator child = children.Current;
             if (IsElement(runtime, child, 34, 35)) {
                 hasParagraph = true;
-                WriteParagraph(runtime, child, FindStyle(runtime, AttributeValue(runtime, child, 44, 35), "content.xml", "styles.xml"), null, null, masterName);
+                WriteParagraph(runtime, child, FindStyle(runtime, AttributeValue(runtime, child, 44, 35), "content.xml", "styles.xml"), null, null, masterName, links);
             }
             else if (IsElement(runtime, child, 46, 35)) {
-                XmlQueryNodeSequence listStyle = AttributeSequence(runtime, child, 44, 35);
-                foreach (XPathNavigator item in SelectPath(runtime, child, 116, 35)) {
-                    string level = ListItemLevel(runtime, item);
-                    runtime.StartRtfConstruction(SlidesUri, out output);
-                    an(runtime, child, runtime.TextRtfConstruction(level, SlidesUri));
-                    XPathNavigator style = FindStyle(runtime, runtime.EndRtfConstruction(out output).Value, "content.xml", "styles.xml");
-                    foreach (XPathNavigator paragraph in ListItemParagraphs(runtime, item, level)) {
-                        hasParagraph = true;
-                        WriteParagraph(runtime, paragraph, style, level, listStyle, masterName);
-                    }
-                }
+                hasParagraph |= WriteListItems(runtime, child, child, 0, masterName, links);
             }
         }
         if (!hasParagraph) {
             WriteEmptyParagraph(output);
         }
         output.WriteEndElement();
+    }
+
+    /// <summary>
+    /// Writes the paragraphs of the items of list, depth levels below the top list, in document
+    /// order: each item's paragraphs at the level GetLevelCount finds below it, and the lists
+    /// beside them one level deeper. Returns whether it wrote any.
+    /// </summary>
+    private static bool WriteListItems(XmlQueryRuntime runtime, XPathNavigator list, XPathNavigator topList, double depth, XmlQueryNodeSequence masterName, bool links) {
+        XmlQueryOutput output;
+        bool hasParagraph = false;
+        foreach (XPathNavigator item in SelectPath(runtime, list, 116, 35)) {
+            string levelCount = ListItemLevel(runtime, item);
+            string level = XsltConvert.ToString(depth + XsltConvert.ToDouble(levelCount));
+            runtime.StartRtfConstruction(SlidesUri, out output);
+            an(runtime, topList, runtime.TextRtfConstruction(level, SlidesUri));
+            XPathNavigator style = FindStyle(runtime, runtime.EndRtfConstruction(out output).Value, "content.xml", "styles.xml");
+            foreach (XPathNavigator holder in ListItemHolders(runtime, item, levelCount)) {
+                ContentIterator children = default(ContentIterator);
+                children.Create(holder);
+                while (children.MoveNext()) {
+                    if (IsElement(runtime, children.Current, 34, 35)) {
+                        hasParagraph = true;
+                        WriteParagraph(runtime, children.Current, style, level, AttributeSequence(runtime, topList, 44, 35), masterName, links);
+                    }
+                    else if (IsElement(runtime, children.Current, 46, 35)) {
+                        hasParagraph |= WriteListItems(runtime, children.Current, topList, XsltConvert.ToDouble(level) + 1d, masterName, links);
+                    }
+                }
+            }
+        }
+        return hasParagraph;
     }
 
     /// <summary>
@@ -643,21 +680,21 @@ public static partial class PresentationConverter2Oox {
     }
 
     /// <summary>
-    /// The paragraphs of a list item at its level: item/(list/list-item) level times/p.
+    /// The items that hold a list item's paragraphs at its level: item/(list/list-item) level times.
     /// </summary>
-    private static List<XPathNavigator> ListItemParagraphs(XmlQueryRuntime runtime, XPathNavigator item, string level) {
+    private static List<XPathNavigator> ListItemHolders(XmlQueryRuntime runtime, XPathNavigator item, string level) {
         List<XPathNavigator> items = SelectPath(runtime, item);
         for (double depth = XsltConvert.ToDouble(level); depth > 0; depth--) {
             items = CollectChildElements(CollectChildElements(items, runtime.GetAtomizedName(46), runtime.GetAtomizedName(35)), runtime.GetAtomizedName(116), runtime.GetAtomizedName(35));
         }
-        return CollectChildElements(items, runtime.GetAtomizedName(34), runtime.GetAtomizedName(35));
+        return items;
     }
 
     /// <summary>
     /// Writes one a:p: its properties from the paragraph style (and, for a list item, its level and
     /// bullets), then one a:r per text, span child, link or other element.
     /// </summary>
-    private static void WriteParagraph(XmlQueryRuntime runtime, XPathNavigator paragraph, XPathNavigator style, string level, XmlQueryNodeSequence listStyle, XmlQueryNodeSequence masterName) {
+    private static void WriteParagraph(XmlQueryRuntime runtime, XPathNavigator paragraph, XPathNavigator style, string level, XmlQueryNodeSequence listStyle, XmlQueryNodeSequence masterName, bool links) {
         XmlQueryOutput output = runtime.Output;
         output.WriteStartElement("a", "p", DrawingNamespace);
         output.WriteStartElement("a", "pPr", DrawingNamespace);
@@ -683,11 +720,11 @@ public static partial class PresentationConverter2Oox {
                 ContentIterator spanChildren = default(ContentIterator);
                 spanChildren.Create(child);
                 while (spanChildren.MoveNext()) {
-                    WriteRun(runtime, spanChildren.Current, spanStyle, IsElement(runtime, spanChildren.Current, 109, 35));
+                    WriteRun(runtime, spanChildren.Current, spanStyle, links && IsElement(runtime, spanChildren.Current, 109, 35));
                 }
             }
             else {
-                WriteRun(runtime, child, null, IsElement(runtime, child, 109, 35));
+                WriteRun(runtime, child, null, links && IsElement(runtime, child, 109, 35));
             }
         }
         output.WriteEndElement();
@@ -747,16 +784,7 @@ public static partial class PresentationConverter2Oox {
                     ao(runtime, textBody, runtime.TextRtfConstruction("0", SlidesUri), "0", page, shapeId);
                 }
                 foreach (XPathNavigator list in SelectPath(runtime, textBody, 46, 35)) {
-                    int item = 0;
-                    foreach (XPathNavigator listItem in SelectPath(runtime, list, 116, 35)) {
-                        item++;
-                        XPathNavigator level = runtime.TextRtfConstruction(ListItemLevel(runtime, listItem), SlidesUri);
-                        runtime.StartRtfConstruction(SlidesUri, out output);
-                        cf(runtime, listItem, level);
-                        if (!string.Equals(runtime.EndRtfConstruction(out output).Value, "")) {
-                            ao(runtime, listItem, level, XsltConvert.ToString((double)item), page, shapeId);
-                        }
-                    }
+                    WriteListItemRelationships(runtime, list, page, shapeId);
                 }
                 // The fill properties as WriteShapeFill picks them: the shape's own, else its
                 // parent style's.
@@ -797,6 +825,30 @@ public static partial class PresentationConverter2Oox {
     }
 
     /// <summary>
+    /// Links the items of list through ao where cf finds a link at their level, then the lists
+    /// beside their paragraphs, as WriteListItems writes them.
+    /// </summary>
+    private static void WriteListItemRelationships(XmlQueryRuntime runtime, XPathNavigator list, XPathNavigator page, XPathNavigator shapeId) {
+        XmlQueryOutput output;
+        int item = 0;
+        foreach (XPathNavigator listItem in SelectPath(runtime, list, 116, 35)) {
+            item++;
+            string levelCount = ListItemLevel(runtime, listItem);
+            XPathNavigator level = runtime.TextRtfConstruction(levelCount, SlidesUri);
+            runtime.StartRtfConstruction(SlidesUri, out output);
+            cf(runtime, listItem, level);
+            if (!string.Equals(runtime.EndRtfConstruction(out output).Value, "")) {
+                ao(runtime, listItem, level, XsltConvert.ToString((double)item), page, shapeId);
+            }
+            foreach (XPathNavigator holder in ListItemHolders(runtime, listItem, levelCount)) {
+                foreach (XPathNavigator nested in SelectPath(runtime, holder, 46, 35)) {
+                    WriteListItemRelationships(runtime, nested, page, shapeId);
+                }
+            }
+        }
+    }
+
+    /// <summary>
     /// Writes one p:notes: each text frame of the notes page as a body placeholder.
     /// </summary>
     private static void WriteNotes(XmlQueryRuntime runtime, XPathNavigator notes, XmlQueryNodeSequence masterName) {
@@ -808,7 +860,8 @@ public static partial class PresentationConverter2Oox {
             output.WriteStartElement("p", "sp", PresentationNamespace);
             WriteShapeNames(output, XsltConvert.ToString((double)id), "Notes Placeholder " + XsltConvert.ToString((double)id), "body", null, "1");
             WriteEmptyElement(output, "p", "spPr", PresentationNamespace);
-            WriteTextBody(runtime, textBox, masterName);
+            // The notes slide's relationships (fk) hold no links, so its runs get none.
+            WriteTextBody(runtime, textBox, masterName, false);
             output.WriteEndElement();
         }
         output.WriteEndElement();

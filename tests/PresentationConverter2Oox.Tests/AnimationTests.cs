@@ -6,10 +6,14 @@ using Xunit;
 /// Job 14: the custom animation's timing tree.
 /// </summary>
 public class AnimationTests {
-    private static XElement Timing(string effects) {
+    /// <summary>
+    /// The timing of a page whose first click group holds a with/after group of effects, then more
+    /// with/after groups; more click groups follow.
+    /// </summary>
+    private static XElement Timing(string effects, string groups = "", string clickGroups = "") {
         return Converter.Slide("<draw:frame draw:id='title'><draw:text-box><text:p>A</text:p><text:p text:id='second'>B</text:p></draw:text-box></draw:frame><draw:custom-shape draw:id='star'/>"
             + "<anim:par><anim:seq presentation:node-type='main-sequence'><anim:par smil:begin='next'><anim:par smil:begin='0s'>" + effects
-            + "</anim:par></anim:par></anim:seq></anim:par>").Entry("ppt/slides/slide1.xml").One("p:timing");
+            + "</anim:par>" + groups + "</anim:par>" + clickGroups + "</anim:seq></anim:par>").Entry("ppt/slides/slide1.xml").One("p:timing");
     }
 
     [Fact]
@@ -53,11 +57,16 @@ public class AnimationTests {
 
     [Fact]
     public void UnsupportedOrUnresolvedEffectsAreLeftOut() {
-        XElement timing = Timing(
-            "<anim:par presentation:preset-class='entrance' presentation:preset-id='ooo-entrance-fly-in'><anim:set smil:targetElement='star' smil:attributeName='visibility' smil:to='visible'/></anim:par>"
-            + "<anim:par presentation:preset-class='entrance' presentation:preset-id='ooo-entrance-appear'><anim:set smil:targetElement='nowhere' smil:attributeName='visibility' smil:to='visible'/></anim:par>"
-            + "<anim:par presentation:preset-class='entrance' presentation:preset-id='ooo-entrance-appear'><anim:animate smil:targetElement='star' smil:attributeName='x'/></anim:par>");
+        string flyIn = "<anim:par presentation:preset-class='entrance' presentation:preset-id='ooo-entrance-fly-in'><anim:set smil:targetElement='star' smil:attributeName='visibility' smil:to='visible'/></anim:par>";
+        string unresolved = "<anim:par presentation:preset-class='entrance' presentation:preset-id='ooo-entrance-appear'><anim:set smil:targetElement='nowhere' smil:attributeName='visibility' smil:to='visible'/></anim:par>";
+        string appear = "<anim:par presentation:preset-class='entrance' presentation:preset-id='ooo-entrance-appear'><anim:set smil:targetElement='star' smil:attributeName='visibility' smil:to='visible'/></anim:par>";
 
-        Assert.Empty(timing.All(".//p:cTn[@presetID]"));
+        // A page whose effects are all skipped gets no timing.
+        Assert.Null(Timing(flyIn + unresolved + "<anim:par presentation:preset-class='entrance' presentation:preset-id='ooo-entrance-appear'><anim:animate smil:targetElement='star' smil:attributeName='x'/></anim:par>"));
+        // Beside a converted effect, a with/after group and a click group left without effects get no time node.
+        XElement timing = Timing(appear, "<anim:par smil:begin='0s'>" + flyIn + "</anim:par>", "<anim:par smil:begin='next'><anim:par smil:begin='0s'>" + unresolved + "</anim:par></anim:par>");
+        Assert.Empty(timing.All(".//p:childTnLst[not(*)]"));
+        Assert.Equal("1", timing.Value(".//p:cTn[@presetID]/@presetID"));
+        Assert.Equal(new[] { "1", "2", "3", "4" }, timing.All(".//p:cTn[not(@presetID) and not(ancestor::p:cTn[@presetID])]").Select(node => node.Attribute("id").Value));
     }
 }

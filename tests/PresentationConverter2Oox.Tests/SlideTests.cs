@@ -127,6 +127,22 @@ public class SlideTests {
     }
 
     [Fact]
+    public void ListsSavedByLibreOfficeKeepTheirNestedLevelsAndLinks() {
+        XDocument archive = Converter.Slide("<draw:frame><draw:text-box><text:list text:style-name='L2'><text:list-item><text:p>Costs</text:p>"
+            + "<text:list><text:list-item><text:p>Travel <text:a xlink:href='https://acme.test/travel'>policy</text:a></text:p>"
+            + "<text:list><text:list-item><text:p>Deep <text:a xlink:href='https://acme.test/deep'>item</text:a></text:p></text:list-item></text:list>"
+            + "</text:list-item></text:list></text:list-item></text:list></draw:text-box></draw:frame>");
+        XElement[] paragraphs = Slide(archive).All("p:sp/p:txBody/a:p").ToArray();
+        XElement relationships = archive.Entry("ppt/slides/_rels/slide1.xml.rels");
+
+        Assert.Equal(new[] { "Costs", "Travel policy", "Deep item" }, paragraphs.Select(paragraph => paragraph.Value("a:r/a:t")));
+        Assert.Equal(new[] { "0", "1", "2" }, paragraphs.Select(paragraph => paragraph.Value("a:pPr/@lvl")));
+        string[] ids = paragraphs.SelectMany(paragraph => paragraph.All("a:r/a:rPr/a:hlinkClick")).Select(link => link.Attribute(XName.Get("id", "http://schemas.openxmlformats.org/officeDocument/2006/relationships")).Value).ToArray();
+        Assert.Equal(new[] { "https://acme.test/travel", "https://acme.test/deep" }, ids.Select(id => relationships.Value("rel:Relationship[@Id='" + id + "']/@Target")));
+        Assert.Equal(2, relationships.All("rel:Relationship[contains(@Type, 'hyperlink')]").Count());
+    }
+
+    [Fact]
     public void GroupsGetTheirTransformAndMemberIds() {
         XElement group = Slide(Converter.Slide(
             "<draw:rect/><draw:g><draw:rect svg:x='1cm' svg:y='2cm' svg:width='3cm' svg:height='4cm'/><draw:line svg:x1='5cm' svg:y1='1cm' svg:x2='2cm' svg:y2='3cm'/><draw:circle/></draw:g>"))
