@@ -109,12 +109,12 @@
                         if (FindBulletAttribute(runtime, element, level, 108, 98, null) != null) {
                             string relativeSize = GetBulletAttributeValue(runtime, element, level, 108, 98);
                             // A size other than exactly "100" is mapped by the two checks below.
-                            // For example, "150%" gives 150000, "10%" is raised to 25000, and
-                            // exactly "25%" writes nothing. A value without "%" becomes an empty
-                            // string, reads as NaN, fails both comparisons and writes nothing.
+                            // For example, "150%" gives 150000, "25%" gives 25000 and "10%" is
+                            // raised to 25000. A value without "%" becomes an empty string, reads
+                            // as NaN, fails both comparisons and writes nothing.
                             if (!string.Equals(XsltFunctions.SubstringBefore(relativeSize, @"%"), "100")) {
                                 relativeSize = GetBulletAttributeValue(runtime, element, level, 108, 98);
-                                if (XsltConvert.ToDouble(XsltFunctions.SubstringBefore(relativeSize, @"%")) > 25d) {
+                                if (XsltConvert.ToDouble(XsltFunctions.SubstringBefore(relativeSize, @"%")) >= 25d) {
                                     output.WriteStartElement(@"a", @"buSzPct", @"http://schemas.openxmlformats.org/drawingml/2006/main");
                                     output.WriteNamespaceDeclarationUnchecked(@"office", @"urn:oasis:names:tc:opendocument:xmlns:office:1.0");
                                     output.WriteNamespaceDeclarationUnchecked(@"pzip", @"urn:lanlebex:xmlns:post-processings:zip");
