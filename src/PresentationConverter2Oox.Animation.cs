@@ -5,7 +5,7 @@ public static partial class PresentationConverter2Oox
     /// child of that ancestor is searched separately, and a hit is written as a zero-based index.
     /// If current has fewer than five ancestors, an empty string is written.
     /// </summary>
-    private static void bq(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current, global::System.Xml.XPath.XPathNavigator spId)
+    private static void GetTargetParagraphIndex(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current, global::System.Xml.XPath.XPathNavigator spId)
     {
         global::System.Xml.XPath.XPathNavigator ancestor1 = default;
         global::System.Xml.XPath.XPathNavigator ancestor2 = default;
@@ -77,7 +77,7 @@ public static partial class PresentationConverter2Oox
     /// of current or on current's own attribute. Otherwise it writes nothing. For example, var_pos
     /// "2" gives "3$".
     /// </summary>
-    private static void br(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current, double os, global::System.Xml.XPath.XPathNavigator spId, global::System.Collections.Generic.IList<global::System.Xml.XPath.XPathItem> var_pos)
+    private static void GetTargetShapeId(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current, double os, global::System.Xml.XPath.XPathNavigator spId, global::System.Collections.Generic.IList<global::System.Xml.XPath.XPathItem> var_pos)
     {
         global::System.Xml.Xsl.Runtime.DescendantIterator descendants = default;
         global::System.Xml.XPath.XPathNavigator candidate = default;
@@ -127,7 +127,7 @@ public static partial class PresentationConverter2Oox
     /// Children whose animation is reported unsupported, or that have no preset id, are skipped and
     /// produce no output.
     /// </summary>
-    private static void bs(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current)
+    private static void WriteEffects(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current)
     {
         global::System.Xml.Xsl.Runtime.ContentIterator children = default;
         global::System.Xml.XPath.XPathNavigator fillNavigator = default;
@@ -158,20 +158,20 @@ public static partial class PresentationConverter2Oox
                 }
             }
             
-            // The preset class is computed first because bj and bk both need it as input.
+            // The preset class is computed first because GetPresetId and GetPresetSubtype both need it as input.
             runtime.StartRtfConstruction("file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/customAnimation.xsl", out output);
-            bi(runtime, children.Current);
+            GetPresetClass(runtime, children.Current);
             global::System.Xml.XPath.XPathNavigator presetClass = runtime.EndRtfConstruction(out output);
             runtime.StartRtfConstruction("file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/customAnimation.xsl", out output);
-            ay(runtime, children.Current);
+            HasConvertibleBehaviours(runtime, children.Current);
             global::System.Xml.XPath.XPathNavigator supported = runtime.EndRtfConstruction(out output);
             if (global::System.String.Equals(supported.Value, "false")) {
                 continue;
             }
             runtime.StartRtfConstruction("file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/customAnimation.xsl", out output);
-            bj(runtime, children.Current, presetClass);
+            GetPresetId(runtime, children.Current, presetClass);
             global::System.Xml.XPath.XPathNavigator presetId = runtime.EndRtfConstruction(out output);
-            // An empty preset id means bj produced nothing. Writing a p:par without presetID is
+            // An empty preset id means GetPresetId produced nothing. Writing a p:par without presetID is
             // avoided by skipping the child.
             if (global::System.String.Equals(presetId.Value, "")) {
                 continue;
@@ -207,11 +207,11 @@ public static partial class PresentationConverter2Oox
             
             output.WriteStartAttributeUnchecked("presetSubtype");
             // The attribute was opened on the current writer, but StartRtfConstruction swaps
-            // output. bk's result is captured as a fragment and its text value written through
-            // this saved reference, so any markup bk emits is flattened to text.
+            // output. GetPresetSubtype's result is captured as a fragment and its text value written through
+            // this saved reference, so any markup GetPresetSubtype emits is flattened to text.
             global::System.Xml.Xsl.Runtime.XmlQueryOutput attributeOutput = output;
             runtime.StartRtfConstruction("file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/customAnimation.xsl", out output);
-            bk(runtime, children.Current, presetClass, presetId);
+            GetPresetSubtype(runtime, children.Current, presetClass, presetId);
             global::System.Xml.XPath.XPathNavigator presetSubtype = runtime.EndRtfConstruction(out output);
             attributeOutput.WriteStringUnchecked(presetSubtype.Value);
             output.WriteEndAttributeUnchecked();
@@ -304,7 +304,7 @@ public static partial class PresentationConverter2Oox
                 
                 output.WriteStartAttributeUnchecked("type");
                 // CreateOrReuse hands back an emptied sequence. Without it, a type read for an
-                // earlier child would still be in it. If the attribute is missing, bo receives an
+                // earlier child would still be in it. If the attribute is missing, GetIterateType receives an
                 // empty sequence.
                 iterateTypes = global::System.Xml.Xsl.Runtime.XmlQueryNodeSequence.CreateOrReuse(iterateTypes);
                 iterateTypeNavigator = SyncToNavigator(iterateTypeNavigator, children.Current);
@@ -312,7 +312,7 @@ public static partial class PresentationConverter2Oox
                     iterateTypes.AddClone(iterateTypeNavigator);
                 }
                 
-                bo(runtime, children.Current, iterateTypes);
+                GetIterateType(runtime, children.Current, iterateTypes);
                 output.WriteEndAttributeUnchecked();
                 
                 // A preset id of 15 uses an absolute interval (tmAbs) and every other id a
@@ -370,9 +370,9 @@ public static partial class PresentationConverter2Oox
             }
             
             // This uses the checked WriteStartElement rather than the unchecked writers used
-            // above, because av writes arbitrary content into the child list.
+            // above, because WriteBehaviours writes arbitrary content into the child list.
             output.WriteStartElement("p", "childTnLst", "http://schemas.openxmlformats.org/presentationml/2006/main");
-            av(runtime, children.Current);
+            WriteBehaviours(runtime, children.Current);
             output.WriteEndElement();
             
             output.WriteEndElementUnchecked("p", "cTn", "http://schemas.openxmlformats.org/presentationml/2006/main");
@@ -388,7 +388,7 @@ public static partial class PresentationConverter2Oox
     /// entrance "entr", exit "exit", emphasis "emph", motion-path "path", ole-action "verb" and
     /// media-call "mediacall". Any other class, or none, writes nothing.
     /// </summary>
-    private static void bi(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current)
+    private static void GetPresetClass(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current)
     {
         global::System.Xml.XPath.XPathNavigator presetClassNavigator = default;
         global::System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
@@ -410,10 +410,10 @@ public static partial class PresentationConverter2Oox
     } 
     
     /// <summary>
-    /// Writes "true" when at least one child of current is a behaviour that av converts, else
+    /// Writes "true" when at least one child of current is a behaviour that WriteBehaviours converts, else
     /// "false".
     /// </summary>
-    private static void ay(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current)
+    private static void HasConvertibleBehaviours(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current)
     {
         global::System.Xml.Xsl.Runtime.ContentIterator children = default;
         global::System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
@@ -429,10 +429,10 @@ public static partial class PresentationConverter2Oox
     } 
     
     /// <summary>
-    /// Writes, as text, the presetID digits for presetClass (bi's result) and current's
+    /// Writes, as text, the presetID digits for presetClass (GetPresetClass's result) and current's
     /// presentation:preset-id, e.g. "22" for an entrance wipe. Any other pair writes nothing.
     /// </summary>
-    private static void bj(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current, global::System.Xml.XPath.XPathNavigator presetClass)
+    private static void GetPresetId(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current, global::System.Xml.XPath.XPathNavigator presetClass)
     {
         global::System.Xml.XPath.XPathNavigator presetIdNavigator = default;
         global::System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
@@ -457,7 +457,7 @@ public static partial class PresentationConverter2Oox
     /// presetId "22") presentation:preset-sub-type from-top gives 1, from-right 2, from-bottom 4
     /// and from-left 8. Everything else gives 0.
     /// </summary>
-    private static void bk(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current, global::System.Xml.XPath.XPathNavigator presetClass, global::System.Xml.XPath.XPathNavigator presetId)
+    private static void GetPresetSubtype(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current, global::System.Xml.XPath.XPathNavigator presetClass, global::System.Xml.XPath.XPathNavigator presetId)
     {
         global::System.Xml.XPath.XPathNavigator subTypeNavigator = default;
         global::System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
@@ -481,7 +481,7 @@ public static partial class PresentationConverter2Oox
     /// Writes, as text, the p:iterate type for the anim:iterate-type in iterateType: by-letter
     /// gives "lt", by-word "wd", and anything else, or an empty sequence, "el".
     /// </summary>
-    private static void bo(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current, global::System.Collections.Generic.IList<global::System.Xml.XPath.XPathNavigator> iterateType)
+    private static void GetIterateType(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current, global::System.Collections.Generic.IList<global::System.Xml.XPath.XPathNavigator> iterateType)
     {
         global::System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         output.WriteStringUnchecked(global::System.Xml.Xsl.Runtime.XsltConvert.ToString(global::System.Xml.Xsl.Runtime.XmlILStorageConverter.NavigatorsToItems(iterateType)) switch {
@@ -496,7 +496,7 @@ public static partial class PresentationConverter2Oox
     /// current that ConvertibleBehaviour accepts, each with its p:cBhvr (timing, target shape and
     /// paragraph, animated attribute). Other children write nothing.
     /// </summary>
-    private static void av(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current)
+    private static void WriteBehaviours(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current)
     {
         global::System.Xml.Xsl.Runtime.ContentIterator children = default;
         global::System.Xml.XPath.XPathNavigator attribute = default;
@@ -550,7 +550,7 @@ public static partial class PresentationConverter2Oox
             output.WriteStartElementUnchecked("p", "cTn", "http://schemas.openxmlformats.org/presentationml/2006/main");
             
             output.WriteStartAttributeUnchecked("id");
-            // The same fixed id as bs writes.
+            // The same fixed id as WriteEffects writes.
             output.WriteStringUnchecked("5");
             output.WriteEndAttributeUnchecked();
             
@@ -577,7 +577,7 @@ public static partial class PresentationConverter2Oox
             
             output.WriteStartElementUnchecked("p", "cond", "http://schemas.openxmlformats.org/presentationml/2006/main");
             
-            // As in bs: "indefinite" and "next" give "indefinite", a positive "Ns" whole
+            // As in WriteEffects: "indefinite" and "next" give "indefinite", a positive "Ns" whole
             // milliseconds, anything else (or no smil:begin) "0".
             output.WriteStartAttributeUnchecked("delay");
             attribute = SyncToNavigator(attribute, children.Current);
@@ -614,9 +614,9 @@ public static partial class PresentationConverter2Oox
             
             output.StartElementContentUnchecked();
             
-            // bq gives the paragraph index when the target is a text:p.
+            // GetTargetParagraphIndex gives the paragraph index when the target is a text:p.
             runtime.StartRtfConstruction("file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/customAnimation.xsl", out output);
-            bq(runtime, current, target);
+            GetTargetParagraphIndex(runtime, current, target);
             global::System.Xml.XPath.XPathNavigator paragraph = runtime.EndRtfConstruction(out output);
             if (!(global::System.String.Equals(paragraph.Value, ""))) {
                 
@@ -690,11 +690,12 @@ public static partial class PresentationConverter2Oox
     } 
     
     /// <summary>
-    /// The test that ay and av share for a behaviour child of the effect current. Returns the
+    /// The test that HasConvertibleBehaviours and WriteBehaviours share for a behaviour child of
+    /// the effect current. Returns the
     /// PresentationML element it becomes: "set" for anim:set of visibility, "animEffect" for an
     /// anim:transitionFilter of type fade or barWipe, "animRot" for an anim:animateTransform of
     /// svg:type rotate. target is the child's smil:targetElement, else current's, and spId the
-    /// shape id br finds for it among the children of the page (current's fifth ancestor).
+    /// shape id GetTargetShapeId finds for it among the children of the page (current's fifth ancestor).
     /// Returns null when the child is none of these or its target resolves to no shape.
     /// </summary>
     private static string ConvertibleBehaviour(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current, global::System.Xml.XPath.XPathNavigator child, out string spId, out global::System.Xml.XPath.XPathNavigator target)
@@ -736,7 +737,7 @@ public static partial class PresentationConverter2Oox
             }
         }
         
-        // br writes "k+1$" for the page child k that holds the target; the text before the first
+        // GetTargetShapeId writes "k+1$" for the page child k that holds the target; the text before the first
         // "$" is the spid.
         page = SyncToNavigator(page, current);
         for (int level = 0; level < 5; level++) {
@@ -748,7 +749,7 @@ public static partial class PresentationConverter2Oox
         while (shapes.MoveNext()) {
             k += 1;
             position = global::System.Xml.Xsl.Runtime.XmlQueryItemSequence.CreateOrReuse(position, global::System.Xml.Xsl.Runtime.XmlILStorageConverter.StringToAtomicValue(global::System.Xml.Xsl.Runtime.XsltConvert.ToString(global::System.Xml.Xsl.Runtime.XsltConvert.ToDouble(k)), 1, runtime));
-            br(runtime, shapes.Current, k, target, position);
+            GetTargetShapeId(runtime, shapes.Current, k, target, position);
         }
         global::System.Xml.XPath.XPathNavigator found = runtime.EndRtfConstruction(out output);
         spId = global::System.Xml.Xsl.Runtime.XsltFunctions.SubstringBefore(found.Value, "$");

@@ -17,7 +17,7 @@
         /// the bullet properties for the given level. If several elements match, a full set of
         /// properties is written for each one.
         /// </summary>
-        private static void fl(XmlQueryRuntime runtime, IList<XPathItem> listId, double level, IList<XPathItem> masterPageName) {
+        private static void WriteBulletProperties(XmlQueryRuntime runtime, IList<XPathItem> listId, double level, IList<XPathItem> masterPageName) {
             XmlQueryOutput output = runtime.Output;
             XPathNavigator content = runtime.ExternalContext.GetDataSource(@"content.xml", @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/NotesOdp2Oox.xsl");
             // When content.xml cannot be resolved, nothing is written.
@@ -134,8 +134,8 @@
                                     // The percentage times 1000 gives the buSzPct unit, so "50%"
                                     // becomes 50000. It is formatted with FormatNumberStatic
                                     // rather than plain ToString so the number text follows the
-                                    // format returned by kr.
-                                    output.WriteStringUnchecked(formatter.FormatNumberStatic(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(relativeSize, @"%")) * 1000d, kr(runtime)));
+                                    // format returned by BulletSizeFormat.
+                                    output.WriteStringUnchecked(formatter.FormatNumberStatic(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(relativeSize, @"%")) * 1000d, BulletSizeFormat(runtime)));
                                     output.WriteEndAttributeUnchecked();
                                     output.WriteEndElement();
                                 }
@@ -283,8 +283,8 @@
                                 output.WriteStartAttributeUnchecked(@"type");
                                 string numberFormat = GetListStyleAttributeValue(runtime, element, 163, level, 167, 7);
                                 // The format string is wrapped as a text fragment so it can be
-                                // passed to ca together with the collected prefixes and suffixes.
-                                // The type attribute stays open until ca returns.
+                                // passed to WriteAutonumberScheme together with the collected prefixes and suffixes.
+                                // The type attribute stays open until WriteAutonumberScheme returns.
                                 XPathNavigator numberFormatFragment = runtime.TextRtfConstruction(numberFormat, @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/NotesOdp2Oox.xsl");
                                 XmlQueryNodeSequence prefixes = default(XmlQueryNodeSequence);
                                 prefixes = XmlQueryNodeSequence.CreateOrReuse(prefixes);
@@ -292,7 +292,7 @@
                                 XmlQueryNodeSequence suffixes = default(XmlQueryNodeSequence);
                                 suffixes = XmlQueryNodeSequence.CreateOrReuse(suffixes);
                                 CollectNumberStyleAttributes(runtime, element, level, 169, 7, suffixes);
-                                ca(runtime, numberFormatFragment, prefixes, suffixes);
+                                WriteAutonumberScheme(runtime, numberFormatFragment, prefixes, suffixes);
                                 // type must be closed before startAt is started, since only one
                                 // attribute can be open at a time.
                                 output.WriteEndAttributeUnchecked();
@@ -421,7 +421,7 @@
         /// <summary>
         /// The decimal format of the bullet size (global slot 0).
         /// </summary>
-        private static double kr(XmlQueryRuntime runtime) {
+        private static double BulletSizeFormat(XmlQueryRuntime runtime) {
             return GetDecimalFormatter(runtime, 0);
         }
 
@@ -430,7 +430,7 @@
         /// example "a" with suffix ")" gives "alphaLcParenR". A format other than 1, a, A, i or I
         /// gives "arabicPeriod".
         /// </summary>
-        private static void ca(XmlQueryRuntime runtime, XPathNavigator numFormat, IList<XPathNavigator> prefix, IList<XPathNavigator> suffix) {
+        private static void WriteAutonumberScheme(XmlQueryRuntime runtime, XPathNavigator numFormat, IList<XPathNavigator> prefix, IList<XPathNavigator> suffix) {
             XmlQueryOutput output = runtime.Output;
             string scheme;
             switch (numFormat.Value) {

@@ -9,11 +9,12 @@
         /// <summary>
         /// Writes one complete p:sldLayout element to runtime.Output. It has a title, a content
         /// area and a caption area, each with prompt text, followed by a colour mapping override.
-        /// d0 and MasterName are not read here and are only passed on to gf. Every element goes
+        /// d0 and MasterName are not read here and are only passed on to
+        /// WriteMasterFooterPlaceholders. Every element goes
         /// through the same steps in order: start, namespace declarations, attributes,
         /// StartElementContentUnchecked, children, end.
         /// </summary>
-        private static void ga(XmlQueryRuntime runtime, XPathNavigator d0, IList<XPathNavigator> MasterName) {
+        private static void WriteContentWithCaptionLayout(XmlQueryRuntime runtime, XPathNavigator d0, IList<XPathNavigator> MasterName) {
             XmlQueryOutput output = runtime.Output;
             // The root is opened with the checked writer, and the matching close at the end is the
             // parameterless WriteEndElement. The other elements use Unchecked writers, which rely
@@ -670,10 +671,11 @@
             output.WriteEndElementUnchecked("a", "p", "http://schemas.openxmlformats.org/drawingml/2006/main");
             output.WriteEndElementUnchecked("p", "txBody", "http://schemas.openxmlformats.org/presentationml/2006/main");
             output.WriteEndElementUnchecked("p", "sp", "http://schemas.openxmlformats.org/presentationml/2006/main");
-            // gf runs while spTree is still open, so anything it writes becomes further children
+            // WriteMasterFooterPlaceholders runs while spTree is still open, so anything it writes
+            // becomes further children
             // of spTree, after the three placeholders. Moving this call below the next line would
             // put its output outside spTree.
-            gf(runtime, d0, MasterName, 5.0);
+            WriteMasterFooterPlaceholders(runtime, d0, MasterName, 5.0);
             // This parameterless WriteEndElement closes spTree, which was opened with the checked
             // WriteStartElement. It closes whichever element is innermost, so every child of
             // spTree must already be closed by the time it runs.

@@ -303,7 +303,7 @@ public static partial class PresentationConverter2Oox {
         output.WriteNamespaceDeclarationUnchecked("pzip", "urn:lanlebex:xmlns:post-processings:zip");
         output.WriteNamespaceDeclarationUnchecked("p", "http://schemas.openxmlformats.org/presentationml/2006/main");
         output.WriteStartAttributeUnchecked("val");
-        output.WriteStringUnchecked(runtime.XsltFunctions.FormatNumberStatic(XsltConvert.ToDouble(tranparencyinContent) * 1000, jf(runtime)));
+        output.WriteStringUnchecked(runtime.XsltFunctions.FormatNumberStatic(XsltConvert.ToDouble(tranparencyinContent) * 1000, ContentAlphaFormat(runtime)));
         output.WriteEndAttributeUnchecked();
         output.WriteEndElement();
       }
@@ -316,7 +316,7 @@ public static partial class PresentationConverter2Oox {
           output.WriteNamespaceDeclarationUnchecked("pzip", "urn:lanlebex:xmlns:post-processings:zip");
           output.WriteNamespaceDeclarationUnchecked("p", "http://schemas.openxmlformats.org/presentationml/2006/main");
           output.WriteStartAttributeUnchecked("val");
-          output.WriteStringUnchecked(runtime.XsltFunctions.FormatNumberStatic(XsltConvert.ToDouble(tranparencyinContent) * 1000, je(runtime)));
+          output.WriteStringUnchecked(runtime.XsltFunctions.FormatNumberStatic(XsltConvert.ToDouble(tranparencyinContent) * 1000, ContentAndStyleAlphaFormat(runtime)));
           output.WriteEndAttributeUnchecked();
           output.WriteEndElement();
         }
@@ -374,7 +374,7 @@ public static partial class PresentationConverter2Oox {
                             XmlQueryOutput valueOutput = output;
                             XsltLibrary formatLibrary = runtime.XsltFunctions;
                             opacityValueNav = SyncToNavigator(opacityValueNav, graphicProperties.Current);
-                            valueOutput.WriteStringUnchecked(formatLibrary.FormatNumberStatic(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(!opacityValueNav.MoveToAttribute(runtime.GetAtomizedName(71), runtime.GetAtomizedName(13)) ? "" : opacityValueNav.Value, "%")) * 1000, jd(runtime)));
+                            valueOutput.WriteStringUnchecked(formatLibrary.FormatNumberStatic(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(!opacityValueNav.MoveToAttribute(runtime.GetAtomizedName(71), runtime.GetAtomizedName(13)) ? "" : opacityValueNav.Value, "%")) * 1000, ParentStyleAlphaFormat(runtime)));
                             output.WriteEndAttributeUnchecked();
                             output.WriteEndElement();
                           }
@@ -408,7 +408,7 @@ public static partial class PresentationConverter2Oox {
                 output.WriteNamespaceDeclarationUnchecked("pzip", "urn:lanlebex:xmlns:post-processings:zip");
                 output.WriteNamespaceDeclarationUnchecked("p", "http://schemas.openxmlformats.org/presentationml/2006/main");
                 output.WriteStartAttributeUnchecked("val");
-                output.WriteStringUnchecked(runtime.XsltFunctions.FormatNumberStatic(XsltConvert.ToDouble(tranparencyinStyle) * 1000, jc(runtime)));
+                output.WriteStringUnchecked(runtime.XsltFunctions.FormatNumberStatic(XsltConvert.ToDouble(tranparencyinStyle) * 1000, StyleAlphaFormat(runtime)));
                 output.WriteEndAttributeUnchecked();
                 output.WriteEndElement();
               }
@@ -421,16 +421,16 @@ public static partial class PresentationConverter2Oox {
   /// <summary>
   /// The decimal formats of the alpha values, one global slot (2 to 5) for each branch of WriteAlpha.
   /// </summary>
-  private static double jf(XmlQueryRuntime runtime) {
+  private static double ContentAlphaFormat(XmlQueryRuntime runtime) {
     return GetDecimalFormatter(runtime, 2);
   }
-  private static double je(XmlQueryRuntime runtime) {
+  private static double ContentAndStyleAlphaFormat(XmlQueryRuntime runtime) {
     return GetDecimalFormatter(runtime, 3);
   }
-  private static double jd(XmlQueryRuntime runtime) {
+  private static double ParentStyleAlphaFormat(XmlQueryRuntime runtime) {
     return GetDecimalFormatter(runtime, 4);
   }
-  private static double jc(XmlQueryRuntime runtime) {
+  private static double StyleAlphaFormat(XmlQueryRuntime runtime) {
     return GetDecimalFormatter(runtime, 5);
   }
   /// <summary>

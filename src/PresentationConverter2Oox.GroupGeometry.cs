@@ -6,7 +6,7 @@ using System.Xml.XPath;
 public static partial class PresentationConverter2Oox
 {
 
-    private static void dr(XmlQueryRuntime runtime, XPathNavigator node, string Shapetype) {
+    private static void GetGroupMemberGeometry(XmlQueryRuntime runtime, XPathNavigator node, string Shapetype) {
         string[] imageExtensions = {
             ".png", ".emf", ".wmf", ".jfif", ".jpe", ".bmp", ".dib", ".rle", ".bmz", ".gfa", ".emz", ".wmz",
             ".pcz", ".tif", ".tiff", ".cdr", ".cgm", ".eps", ".pct", ".pict", ".wpg", ".jpeg", ".gif", ".png", ".jpg"
@@ -36,7 +36,7 @@ public static partial class PresentationConverter2Oox
                 // Object frames are passed on before any image checks, so a frame holding both an
                 // object and an image is handled once, as an object.
                 if (hasObject) {
-                    dy(runtime, children.Current, "", "");
+                    GetShapeGeometry(runtime, children.Current, "", "");
                     continue;
                 }
 
@@ -83,7 +83,7 @@ public static partial class PresentationConverter2Oox
                             }
                         }
                         if (!relativeLink) {
-                            dy(runtime, children.Current, "", "");
+                            GetShapeGeometry(runtime, children.Current, "", "");
                         }
                     }
                 } else {
@@ -98,20 +98,20 @@ public static partial class PresentationConverter2Oox
                             XPathNavigator secondAttribute = null;
                             secondAttribute = SyncToNavigator(secondAttribute, children.Current);
                             if (!secondAttribute.MoveToAttribute(runtime.GetAtomizedName(143), runtime.GetAtomizedName(24))) {
-                                dy(runtime, children.Current, "", "");
+                                GetShapeGeometry(runtime, children.Current, "", "");
                             }
                         }
                     }
                 }
             } else if (String.Equals(name, "draw:line") || String.Equals(name, "draw:connector")) {
                 // Only lines and connectors pass "Line" as the last argument.
-                dy(runtime, children.Current, "", "Line");
+                GetShapeGeometry(runtime, children.Current, "", "Line");
             } else if (String.Equals(name, "draw:rect") || String.Equals(name, "draw:ellipse") || String.Equals(name, "draw:circle") || String.Equals(name, "draw:custom-shape")) {
-                dy(runtime, children.Current, "", "");
+                GetShapeGeometry(runtime, children.Current, "", "");
             } else if (String.Equals(name, "draw:g")) {
                 // Nested groups are walked recursively with the same Shapetype. Recursion goes as
                 // deep as the groups are nested.
-                dr(runtime, children.Current, Shapetype);
+                GetGroupMemberGeometry(runtime, children.Current, Shapetype);
             }
         }
     }
@@ -120,7 +120,7 @@ public static partial class PresentationConverter2Oox
     /// Writes one record "x,y,cx,cy;" in EMU from svg:x, y, width and height, or for a "Line" from
     /// svg:x1, y1, x2 and y2. A missing or unreadable value writes no record.
     /// </summary>
-    private static void dy(XmlQueryRuntime runtime, XPathNavigator shape, string unused, string shapeType) {
+    private static void GetShapeGeometry(XmlQueryRuntime runtime, XPathNavigator shape, string unused, string shapeType) {
         XmlQueryOutput output = runtime.Output;
         XPathNavigator attribute = null;
         XmlQueryNodeSequence lengthNodes = null;
@@ -136,7 +136,7 @@ public static partial class PresentationConverter2Oox
             lengthNodes = XmlQueryNodeSequence.CreateOrReuse(lengthNodes);
             lengthNodes.AddClone(attribute);
             runtime.StartRtfConstruction("file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl", out output);
-            ch(runtime, "", lengthNodes);
+            ConvertToEmu(runtime, "", lengthNodes);
             string emu = runtime.EndRtfConstruction(out output).Value;
             if (String.Equals(emu, "")) {
                 return;

@@ -1,5 +1,5 @@
 public static partial class PresentationConverter2Oox {
-    private static void dp(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> values) {
+    private static void GetUnit(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> values) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         int cmIndex = -1;
         cmIndex++;
@@ -60,7 +60,7 @@ public static partial class PresentationConverter2Oox {
                                                     exIndex++;
                                                     if (System.Xml.Xsl.Runtime.XsltFunctions.Contains(exIndex >= values.Count ? "" : values[exIndex].Value, "ex"))
                                                         output.WriteStringUnchecked("ex"); } } } } } } } } } } } }
-    private static void dq(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator context, string innerGrp) {
+    private static void WriteGroupShapeProperties(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator context, string innerGrp) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         output.WriteStartElement("p", "grpSpPr", "http://schemas.openxmlformats.org/presentationml/2006/main");
         output.WriteNamespaceDeclarationUnchecked("office", "urn:oasis:names:tc:opendocument:xmlns:office:1.0");
@@ -70,7 +70,7 @@ public static partial class PresentationConverter2Oox {
         output.StartElementContentUnchecked();
         output.WriteStartElementUnchecked("a", "xfrm", "http://schemas.openxmlformats.org/drawingml/2006/main");
         runtime.StartRtfConstruction("file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl", out output);
-        dr(runtime, context, "");
+        GetGroupMemberGeometry(runtime, context, "");
         System.Xml.XPath.XPathNavigator geometry = runtime.EndRtfConstruction(out output);
         output.WriteStartElement("a", "off", "http://schemas.openxmlformats.org/drawingml/2006/main");
         output.WriteStartAttributeUnchecked("x");

@@ -13,7 +13,7 @@ public static partial class PresentationConverter2Oox
 {
 	private const int MaxNestingDepth = 8;
 
-	private static void ao(XmlQueryRuntime runtime, XPathNavigator context, XPathNavigator bulletLevel, string listItemCount, XPathNavigator rootNode, XPathNavigator shapeId)
+	private static void WriteHyperlinkRelationships(XmlQueryRuntime runtime, XPathNavigator context, XPathNavigator bulletLevel, string listItemCount, XPathNavigator rootNode, XPathNavigator shapeId)
 	{
 		string ns = runtime.GetAtomizedName(35);
 		string itemName = runtime.GetAtomizedName(34);
@@ -37,13 +37,13 @@ public static partial class PresentationConverter2Oox
 
 					if (CollectChildElements(single, markName, ns).Count > 0)
 					{
-						ar(runtime, item, shapeId, bulletLevel, listItemCount, "");
+						WriteParagraphHyperlinkRelationships(runtime, item, shapeId, bulletLevel, listItemCount, "");
 					}
 
 					List<XPathNavigator> holders = CollectChildElements(single, markHolderName, ns);
 					if (CollectChildElements(holders, markName, ns).Count > 0)
 					{
-						ar(runtime, item, shapeId, bulletLevel, listItemCount, "true");
+						WriteParagraphHyperlinkRelationships(runtime, item, shapeId, bulletLevel, listItemCount, "true");
 					}
 				}
 				return;
@@ -77,7 +77,7 @@ public static partial class PresentationConverter2Oox
 	/// paragraph's text:span children instead. The Id, "hlink" and the generated id of the
 	/// text:a, is the one the run's a:hlinkClick uses.
 	/// </summary>
-	private static void ar(XmlQueryRuntime runtime, XPathNavigator paragraph, XPathNavigator shapeId, XPathNavigator bulletLevel, string listItemCount, string inSpan)
+	private static void WriteParagraphHyperlinkRelationships(XmlQueryRuntime runtime, XPathNavigator paragraph, XPathNavigator shapeId, XPathNavigator bulletLevel, string listItemCount, string inSpan)
 	{
 		XmlQueryOutput output = runtime.Output;
 		string ns = runtime.GetAtomizedName(35);

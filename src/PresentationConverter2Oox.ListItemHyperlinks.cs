@@ -16,7 +16,7 @@ public static partial class PresentationConverter2Oox
   private const int SIndexName = 17;
   private const int NoNamespace = 18;
 
-  static void cf(XmlQueryRuntime runtime, XPathNavigator _input, XPathNavigator blvl) {
+  static void GetListItemHyperlink(XmlQueryRuntime runtime, XPathNavigator _input, XPathNavigator blvl) {
     XmlQueryOutput output = runtime.Output;
     if ((XsltConvert.ToDouble(blvl.Value) == 0))
     {

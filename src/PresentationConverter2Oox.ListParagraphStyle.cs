@@ -20,7 +20,7 @@
         /// they are compared ordinally. Values such as " 1", "01", "10" or an empty level match no
         /// branch, and the method then writes nothing at all, not even an empty string.
         /// </summary>
-        private static void an(XmlQueryRuntime runtime, XPathNavigator node, XPathNavigator level)
+        private static void GetListParagraphStyleName(XmlQueryRuntime runtime, XPathNavigator node, XPathNavigator level)
         {
             // Each depth has its own set of iterators and its own navigator. Depth d uses 2d+2
             // iterators: level0 uses Step0 to Step1, and level9 uses Step0 to Step19. A call

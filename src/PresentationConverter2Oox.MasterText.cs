@@ -5,7 +5,7 @@ public static partial class PresentationConverter2Oox
 	/// Writes one a:p whose single run takes its lang from the first matching master title style.
 	/// Its text comes from the context's spans, its paragraphs, or a fixed prompt, in that order.
 	/// </summary>
-	private static void go(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator context, System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> slideMasterName) {
+	private static void WriteMasterTitleParagraph(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator context, System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> slideMasterName) {
 		// Each nesting level has its own iterator because Create restarts an iterator. Sharing one
 		// between an outer and an inner loop would lose the outer position.
 		System.Xml.Xsl.Runtime.ElementContentIterator masterIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
@@ -221,9 +221,9 @@ public static partial class PresentationConverter2Oox
 	
 	/// <summary>
 	/// Writes an empty a:lstStyle, then one a:p per list item. When no box in the context holds a
-	/// list item, the rest of the output is left to gq.
+	/// list item, the rest of the output is left to WriteMasterBodyPrompts.
 	/// </summary>
-	private static void gp(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator context, System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> StyleName, System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> slideMasterName) {
+	private static void WriteMasterBodyParagraphs(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator context, System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> StyleName, System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> slideMasterName) {
 		System.Xml.Xsl.Runtime.ElementContentIterator listCheckBoxIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
 		System.Xml.Xsl.Runtime.ElementContentIterator listCheckIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
 		System.Xml.Xsl.Runtime.ElementContentIterator textBoxIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
@@ -241,7 +241,7 @@ public static partial class PresentationConverter2Oox
 			hasListStyle = listCheckIterator.MoveNext();
 		}
 		if (!hasListStyle) {
-			gq(runtime, StyleName, slideMasterName);
+			WriteMasterBodyPrompts(runtime, StyleName, slideMasterName);
 			return;
 		}
 		textBoxIterator.Create(context, runtime.GetAtomizedName(45), runtime.GetAtomizedName(13));
@@ -300,13 +300,13 @@ public static partial class PresentationConverter2Oox
 	/// run takes its lang from the text properties of the style named styleName[0], or
 	/// masterName[0] + "-outline1" when there is no style name, in styles.xml.
 	/// </summary>
-	private static void gq(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> styleName, System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> masterName) {
+	private static void WriteMasterBodyPrompts(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> styleName, System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> masterName) {
 		System.Xml.Xsl.Runtime.ElementContentIterator textPropertiesIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
 		System.Xml.XPath.XPathNavigator languageNavigator = default(System.Xml.XPath.XPathNavigator);
 		System.Xml.XPath.XPathNavigator countryNavigator = default(System.Xml.XPath.XPathNavigator);
 		System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
 		System.Xml.XPath.XPathNavigator style = FindStyle(runtime, ((styleName.Count > 0) ? styleName[0].Value : (masterName[0].Value + "-outline1")), "styles.xml");
-		// As in go, only the first text properties of the style are read, and both parts must be
+		// As in WriteMasterTitleParagraph, only the first text properties of the style are read, and both parts must be
 		// present for anything but "en-US".
 		System.String localeName = "en-US";
 		if (style != null) {

@@ -3,7 +3,7 @@ using System.Xml.Xsl.Runtime;
 
 public static partial class PresentationConverter2Oox
 {
-	private static void cc(XmlQueryRuntime runtime, XPathNavigator navigator0, string levelCount)
+	private static void GetNestedLevelCount(XmlQueryRuntime runtime, XPathNavigator navigator0, string levelCount)
 	{
 		XmlQueryOutput output = runtime.Output;
 		// Depths are tried from 1 upward and the first match wins, so a shallower matching path

@@ -4,7 +4,7 @@ public static partial class PresentationConverter2Oox {
     /// Writes the relationship list for one notes page: a link to its slide and a link to the
     /// shared notes master.
     /// </summary>
-    private static void fk(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator root, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> slideNo) {
+    private static void WriteNotesSlideRelationships(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator root, System.Collections.Generic.IList<System.Xml.XPath.XPathItem> slideNo) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
         output.WriteStartElement("", "Relationships", "http://schemas.openxmlformats.org/package/2006/relationships");
         output.WriteNamespaceDeclarationUnchecked("office", "urn:oasis:names:tc:opendocument:xmlns:office:1.0");

@@ -8,7 +8,7 @@ using System.Xml.Xsl.Runtime;
 public static partial class PresentationConverter2Oox {
   /// <summary>
   /// Writes one v:shape for an embedded object, with position and size in points and an image
-  /// reference tied to the relationship from Match_Location_.
+  /// reference tied to the relationship from WriteOleImageRelationship.
   /// </summary>
   private static void WriteOleObjectShape(XmlQueryRuntime runtime, XPathNavigator input, double pageNo, XPathNavigator pos) {
     XmlQueryOutput output = runtime.Output;
@@ -55,8 +55,8 @@ public static partial class PresentationConverter2Oox {
             var17 = var5_in;
           }
           // Each coordinate is read from an attribute of the input itself, not its child, and is
-          // passed through cg. If the attribute is missing, cg gets an empty sequence.
-          cg(var16, var5_in, runtime.TextRtfConstruction(@"true", @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl"));
+          // passed through ConvertToPoints. If the attribute is missing, ConvertToPoints gets an empty sequence.
+          ConvertToPoints(var16, var5_in, runtime.TextRtfConstruction(@"true", @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl"));
           saveOutput1.WriteStringUnchecked(runtime.EndRtfConstruction(out output).Value);
           output.WriteStringUnchecked("pt;top:");
           XmlQueryOutput saveOutput2 = output;
@@ -69,7 +69,7 @@ public static partial class PresentationConverter2Oox {
             var19.AddClone(var6);
             var19 = var6_in;
           }
-          cg(var18, var6_in, runtime.TextRtfConstruction(@"true", @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl"));
+          ConvertToPoints(var18, var6_in, runtime.TextRtfConstruction(@"true", @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl"));
           saveOutput2.WriteStringUnchecked(runtime.EndRtfConstruction(out output).Value);
           output.WriteStringUnchecked("pt;width:");
           XmlQueryOutput saveOutput3 = output;
@@ -82,7 +82,7 @@ public static partial class PresentationConverter2Oox {
             var21.AddClone(var7);
             var21 = var7_in;
           }
-          cg(var20, var7_in, runtime.TextRtfConstruction(@"true", @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl"));
+          ConvertToPoints(var20, var7_in, runtime.TextRtfConstruction(@"true", @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl"));
           saveOutput3.WriteStringUnchecked(runtime.EndRtfConstruction(out output).Value);
           output.WriteStringUnchecked("pt;height:");
           XmlQueryOutput saveOutput4 = output;
@@ -95,7 +95,7 @@ public static partial class PresentationConverter2Oox {
             var23.AddClone(var8);
             var23 = var8_in;
           }
-          cg(var22, var8_in, runtime.TextRtfConstruction(@"true", @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl"));
+          ConvertToPoints(var22, var8_in, runtime.TextRtfConstruction(@"true", @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl"));
           saveOutput4.WriteStringUnchecked(runtime.EndRtfConstruction(out output).Value);
           output.WriteStringUnchecked("pt");
           output.WriteEndAttributeUnchecked();
@@ -112,7 +112,7 @@ public static partial class PresentationConverter2Oox {
             output.WriteStringUnchecked("");
             output.WriteEndAttributeUnchecked();
             output.WriteStartAttributeUnchecked("o", "relid", "urn:schemas-microsoft-com:office:office");
-            // This must match the Id written by Match_Location_. Both take the generated id of the
+            // This must match the Id written by WriteOleImageRelationship. Both take the generated id of the
             // frame's first child, so they agree when called for the same frame.
             output.WriteStringUnchecked("OleImage" + runtime.GenerateId(var4Iterator.Current));
             output.WriteEndAttributeUnchecked();
@@ -127,9 +127,9 @@ public static partial class PresentationConverter2Oox {
   
   /// <summary>
   /// Writes the Relationships root with one image relationship for each qualifying frame. Groups
-  /// are searched through MatchPtMacro.
+  /// are searched through WriteGroupOleImageRelationships.
   /// </summary>
-  private static void Match__Root__(XmlQueryRuntime runtime, XPathNavigator input) {
+  private static void WriteOleImageRelationships(XmlQueryRuntime runtime, XPathNavigator input) {
     {
       XmlQueryOutput output = runtime.Output;
       output.WriteStartElement("", "Relationships", "http://schemas.openxmlformats.org/package/2006/relationships");
@@ -155,19 +155,19 @@ public static partial class PresentationConverter2Oox {
             // The else branch makes sure a frame holding both kinds of child still gets only one
             // relationship.
             if (var6.MoveNext()) {
-              Match_Location_(runtime, var0Iterator.Current);
+              WriteOleImageRelationship(runtime, var0Iterator.Current);
             } else {
               ElementContentIterator var7 = default(ElementContentIterator);
               var7.Create(var0Iterator.Current, runtime.GetAtomizedName(16), runtime.GetAtomizedName(13));
               if (var7.MoveNext()) {
-                Match_Location_(runtime, var0Iterator.Current);
+                WriteOleImageRelationship(runtime, var0Iterator.Current);
               }
             }
           } else {
             string groupPrefix = var0Iterator.Current.Prefix;
             string groupLocalName = var0Iterator.Current.LocalName;
             if (string.Equals(groupPrefix.Length != 0 ? string.Concat(groupPrefix, ":", groupLocalName) : groupLocalName, "draw:g")) {
-              MatchPtMacro(runtime, var0Iterator.Current);
+              WriteGroupOleImageRelationships(runtime, var0Iterator.Current);
             }
           }
         }
@@ -179,7 +179,7 @@ public static partial class PresentationConverter2Oox {
   /// <summary>
   /// Recurses into nested draw:g groups, so nesting depth is bounded only by the document.
   /// </summary>
-  private static void MatchPtMacro(XmlQueryRuntime runtime, XPathNavigator input) {
+  private static void WriteGroupOleImageRelationships(XmlQueryRuntime runtime, XPathNavigator input) {
     {
       ContentIterator var1Iterator = default(ContentIterator);
       var1Iterator.Create(input);
@@ -190,19 +190,19 @@ public static partial class PresentationConverter2Oox {
           ElementContentIterator var3 = default(ElementContentIterator);
           var3.Create(var1Iterator.Current, runtime.GetAtomizedName(15), runtime.GetAtomizedName(13));
           if (var3.MoveNext()) {
-            Match_Location_(runtime, var1Iterator.Current);
+            WriteOleImageRelationship(runtime, var1Iterator.Current);
           } else {
             ElementContentIterator var4 = default(ElementContentIterator);
             var4.Create(var1Iterator.Current, runtime.GetAtomizedName(16), runtime.GetAtomizedName(13));
             if (var4.MoveNext()) {
-              Match_Location_(runtime, var1Iterator.Current);
+              WriteOleImageRelationship(runtime, var1Iterator.Current);
             }
           }
         } else {
           string groupPrefix = var1Iterator.Current.Prefix;
           string groupLocalName = var1Iterator.Current.LocalName;
           if (string.Equals(groupPrefix.Length != 0 ? string.Concat(groupPrefix, ":", groupLocalName) : groupLocalName, "draw:g")) {
-            MatchPtMacro(runtime, var1Iterator.Current);
+            WriteGroupOleImageRelationships(runtime, var1Iterator.Current);
           }
         }
       }
@@ -213,7 +213,7 @@ public static partial class PresentationConverter2Oox {
   /// Writes a single image Relationship for the frame's first child. A frame with no children gets
   /// nothing.
   /// </summary>
-  private static void Match_Location_(XmlQueryRuntime runtime, XPathNavigator input) {
+  private static void WriteOleImageRelationship(XmlQueryRuntime runtime, XPathNavigator input) {
     XmlQueryOutput output = runtime.Output;
     int outerLoopCount = 0;
     ContentIterator var0Iterator = default(ContentIterator);
@@ -293,7 +293,7 @@ public static partial class PresentationConverter2Oox {
             XPathNavigator var9_current = null;
             var9_current = SyncToNavigator(var9_current, var3Iterator.Current);
             if (var9_current.MoveToAttribute(runtime.GetAtomizedName(36), runtime.GetAtomizedName(13)) && ((System.String)var9_current.Value).Equals((System.String)spId.Value)) {
-              hl(runtime, var3Iterator.Current, XsltConvert.ToDouble(var2_precedingSiblingNumber));
+              WriteSiblingPosition(runtime, var3Iterator.Current, XsltConvert.ToDouble(var2_precedingSiblingNumber));
             }
             if (!((System.String)runtime.EndRtfConstruction(out var1_saveOutput1).Value).Equals((System.String)"")) {
               var1_saveOutput1.WriteStringUnchecked(XsltConvert.ToString(XsltConvert.ToDouble(var4_tMP.Value) + 1));
@@ -317,10 +317,10 @@ public static partial class PresentationConverter2Oox {
   /// Writes the first length in points (centimetres × 72 / 2.54), rounded when round is "true".
   /// An empty or unreadable length writes 0.
   /// </summary>
-  private static void cg(XmlQueryRuntime runtime, IList<XPathNavigator> length, XPathNavigator round) {
+  private static void ConvertToPoints(XmlQueryRuntime runtime, IList<XPathNavigator> length, XPathNavigator round) {
     XmlQueryOutput output = runtime.Output;
     runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl", out output);
-    ci(runtime, "", length);
+    ConvertToCentimetres(runtime, "", length);
     string centimetres = runtime.EndRtfConstruction(out output).Value;
     if (string.Equals(centimetres, "")) {
       output.WriteStringUnchecked("0");
@@ -336,7 +336,7 @@ public static partial class PresentationConverter2Oox {
   /// <summary>
   /// Writes the sibling's position, so that the caller's fragment is not empty.
   /// </summary>
-  private static void hl(XmlQueryRuntime runtime, XPathNavigator node, double position) {
+  private static void WriteSiblingPosition(XmlQueryRuntime runtime, XPathNavigator node, double position) {
     XmlQueryOutput output = runtime.Output;
     output.WriteStringUnchecked(XsltConvert.ToString(position));
   }

@@ -32,8 +32,8 @@ public static partial class PresentationConverter2Oox
         if (!found)
             return;
 
-        // Two nested result-tree fragments are opened. The inner one (32) captures what ci writes
-        // and is closed at 42. The outer one captures what ch writes and is closed at 44. Each
+        // Two nested result-tree fragments are opened. The inner one (32) captures what ConvertToCentimetres writes
+        // and is closed at 42. The outer one captures what ConvertToEmu writes and is closed at 44. Each
         // EndRtfConstruction pops one level and hands back the writer beneath, so the two Start
         // and two End calls must stay paired in this order.
         runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl", out output);
@@ -49,9 +49,9 @@ public static partial class PresentationConverter2Oox
             if (navigator.MoveToAttribute(runtime.GetAtomizedName(186), runtime.GetAtomizedName(98)))
                 indentNodes.AddClone(navigator);
         }
-        ci(runtime, "", indentNodes);
+        ConvertToCentimetres(runtime, "", indentNodes);
         convertArgs = XmlQueryNodeSequence.CreateOrReuse(convertArgs, runtime.EndRtfConstruction(out output));
-        ch(runtime, "cm", convertArgs);
+        ConvertToEmu(runtime, "cm", convertArgs);
         XPathNavigator margin = runtime.EndRtfConstruction(out output);
         // An empty result writes no marL attribute at all.
         if (!string.Equals(margin.Value, ""))
@@ -119,9 +119,9 @@ public static partial class PresentationConverter2Oox
             if (navigator.MoveToAttribute(runtime.GetAtomizedName(189), runtime.GetAtomizedName(98)))
                 spaceNodes.AddClone(navigator);
         }
-        // Whatever dn writes becomes the text of val, because the attribute is open at this point.
+        // Whatever ConvertToHundredthPoints writes becomes the text of val, because the attribute is open at this point.
         // It must therefore write text only.
-        dn(runtime, "cm", spaceNodes);
+        ConvertToHundredthPoints(runtime, "cm", spaceNodes);
         output.WriteEndAttributeUnchecked();
         // The start tag of spcPts must be ended after val is closed and before the end tag is
         // written.
@@ -170,7 +170,7 @@ public static partial class PresentationConverter2Oox
             if (navigator.MoveToAttribute(runtime.GetAtomizedName(190), runtime.GetAtomizedName(98)))
                 spaceNodes.AddClone(navigator);
         }
-        dn(runtime, "cm", spaceNodes);
+        ConvertToHundredthPoints(runtime, "cm", spaceNodes);
         output.WriteEndAttributeUnchecked();
         output.StartElementContentUnchecked();
         output.WriteEndElementUnchecked("a", "spcPts", @"http://schemas.openxmlformats.org/drawingml/2006/main");
@@ -260,8 +260,8 @@ public static partial class PresentationConverter2Oox
                         }
                     }
                     // The percentage is scaled by 1000 and formatted with the picture returned by
-                    // ki. For example, "80%" becomes 80 × 1000 = 80000.
-                    percentWriter.WriteStringUnchecked(functions.FormatNumberStatic(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(valuePercent, "%")) * 1000d, ki(runtime)));
+                    // LineSpacingFormat. For example, "80%" becomes 80 × 1000 = 80000.
+                    percentWriter.WriteStringUnchecked(functions.FormatNumberStatic(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(valuePercent, "%")) * 1000d, LineSpacingFormat(runtime)));
                     output.WriteEndAttributeUnchecked();
                     output.StartElementContentUnchecked();
                     output.WriteEndElementUnchecked("a", "spcPct", @"http://schemas.openxmlformats.org/drawingml/2006/main");
@@ -286,8 +286,8 @@ public static partial class PresentationConverter2Oox
         }
         if (found)
         {
-            // The tested value comes from the first matching child only. The fragment passed to dp
-            // and ci is built from every matching child.
+            // The tested value comes from the first matching child only. The fragment passed to GetUnit
+            // and ConvertToCentimetres is built from every matching child.
             string height = "";
             iterator.Create(navRoot, runtime.GetAtomizedName(93), runtime.GetAtomizedName(7));
             while (iterator.MoveNext())
@@ -308,8 +308,8 @@ public static partial class PresentationConverter2Oox
                 if (navigator.MoveToAttribute(runtime.GetAtomizedName(191), runtime.GetAtomizedName(7)))
                     unitNodes.AddClone(navigator);
             }
-            dp(runtime, unitNodes);
-            // The text of the fragment built by dp is used as the separator. Only the part of the
+            GetUnit(runtime, unitNodes);
+            // The text of the fragment built by GetUnit is used as the separator. Only the part of the
             // attribute before it is tested. If the fragment held "cm" and the attribute were
             // "0.6cm", 0.6 would be tested. Zero, a negative number, or a separator that does not
             // occur (substring-before yields empty, which is NaN) writes no lnSpc.
@@ -335,7 +335,7 @@ public static partial class PresentationConverter2Oox
                     if (navigator.MoveToAttribute(runtime.GetAtomizedName(191), runtime.GetAtomizedName(7)))
                         pointNodes.AddClone(navigator);
                 }
-                ci(runtime, "", pointNodes);
+                ConvertToCentimetres(runtime, "", pointNodes);
                 // The outer writer saved at 280 receives the rounded number, so it lands in the
                 // val attribute opened at 279. For example, an RTF value of 0.5 gives round(0.5 ×
                 // 2835) = round(1417.5) = 1418, because XPath round takes halves upward.
@@ -383,7 +383,7 @@ public static partial class PresentationConverter2Oox
             if (navigator.MoveToAttribute(runtime.GetAtomizedName(187), runtime.GetAtomizedName(7)))
                 minUnitNodes.AddClone(navigator);
         }
-        dp(runtime, minUnitNodes);
+        GetUnit(runtime, minUnitNodes);
         // Same rule as the fixed height. The number before the fragment text must be greater than
         // zero, otherwise nothing is written.
         if (XsltConvert.ToDouble(XsltFunctions.SubstringBefore(minHeight, runtime.EndRtfConstruction(out output).Value)) > 0d)
@@ -407,7 +407,7 @@ public static partial class PresentationConverter2Oox
                 if (navigator.MoveToAttribute(runtime.GetAtomizedName(187), runtime.GetAtomizedName(7)))
                     minPointNodes.AddClone(navigator);
             }
-            ci(runtime, "", minPointNodes);
+            ConvertToCentimetres(runtime, "", minPointNodes);
             // Same conversion as the fixed height. For example, an RTF value of 0.5 gives
             // round(1417.5) = 1418, written into the val attribute still open on minPointWriter.
             minPointWriter.WriteStringUnchecked(XsltConvert.ToString(XsltFunctions.Round(XsltConvert.ToDouble(runtime.EndRtfConstruction(out output).Value) * 2835d)));
@@ -421,7 +421,7 @@ public static partial class PresentationConverter2Oox
     /// <summary>
     /// The decimal format of the line spacing percentage (global slot 1).
     /// </summary>
-    private static double ki(XmlQueryRuntime runtime)
+    private static double LineSpacingFormat(XmlQueryRuntime runtime)
     {
         return GetDecimalFormatter(runtime, 1);
     }
@@ -430,7 +430,7 @@ public static partial class PresentationConverter2Oox
     /// Writes the first length in centimetres, unrounded: cm, mm, in, pt or pc, and a bare number
     /// in unit ("" is cm). An empty or unreadable length writes nothing.
     /// </summary>
-    private static void ci(XmlQueryRuntime runtime, string unit, IList<XPathNavigator> length)
+    private static void ConvertToCentimetres(XmlQueryRuntime runtime, string unit, IList<XPathNavigator> length)
     {
         XmlQueryOutput output = runtime.Output;
 
@@ -465,12 +465,12 @@ public static partial class PresentationConverter2Oox
     /// Writes the first length in EMU, round(centimetres × 360000). An empty or unreadable length
     /// writes nothing.
     /// </summary>
-    private static void ch(XmlQueryRuntime runtime, string unit, IList<XPathNavigator> value)
+    private static void ConvertToEmu(XmlQueryRuntime runtime, string unit, IList<XPathNavigator> value)
     {
         XmlQueryOutput output = runtime.Output;
 
         runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl", out output);
-        ci(runtime, unit, value);
+        ConvertToCentimetres(runtime, unit, value);
         string centimetres = runtime.EndRtfConstruction(out output).Value;
         if (!string.Equals(centimetres, ""))
             output.WriteStringUnchecked(XsltConvert.ToString(XsltFunctions.Round(XsltConvert.ToDouble(centimetres) * 360000d)));
@@ -480,12 +480,12 @@ public static partial class PresentationConverter2Oox
     /// Writes the first length as round(centimetres × 2835), the factor of WriteLineSpacing. An
     /// empty or unreadable length writes 0.
     /// </summary>
-    private static void dn(XmlQueryRuntime runtime, string unit, IList<XPathNavigator> length)
+    private static void ConvertToHundredthPoints(XmlQueryRuntime runtime, string unit, IList<XPathNavigator> length)
     {
         XmlQueryOutput output = runtime.Output;
 
         runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl", out output);
-        ci(runtime, unit, length);
+        ConvertToCentimetres(runtime, unit, length);
         string centimetres = runtime.EndRtfConstruction(out output).Value;
         if (string.Equals(centimetres, ""))
             output.WriteStringUnchecked("0");

@@ -11,7 +11,7 @@ public static partial class PresentationConverter2Oox {
     /// and MasterName are not read here and are only forwarded to that call. The output must be at
     /// a point where a new element may start.
     /// </summary>
-    private static void gb(XmlQueryRuntime xmlQueryRuntime, XPathNavigator current, IList<XPathNavigator> MasterName) {
+    private static void WritePictureWithCaptionLayout(XmlQueryRuntime xmlQueryRuntime, XPathNavigator current, IList<XPathNavigator> MasterName) {
         // Every write in this method goes through this one XmlQueryOutput. Each unchecked end call
         // must name exactly the element opened by its matching start, because nesting is what
         // keeps the part well-formed.
@@ -567,7 +567,7 @@ public static partial class PresentationConverter2Oox {
         // the three placeholder shapes, because spTree is still open here and is closed only on
         // the next line. The shapes above already use cNvPr ids 1 through 4, and ids must be
         // unique within one layout, so no shape written after them may reuse those values.
-        gf(xmlQueryRuntime, current, MasterName, 5.0);
+        WriteMasterFooterPlaceholders(xmlQueryRuntime, current, MasterName, 5.0);
         // This untyped close pairs with the checked p:spTree start, not with anything the
         // preceding call opened. That call must therefore return with every element it started
         // already closed; otherwise this close, the cSld close and the final close would end the
@@ -592,7 +592,7 @@ public static partial class PresentationConverter2Oox {
     /// page-number frame of the master page in styles.xml named masterName[0]. The cNvPr ids count
     /// up from firstId. context is not read. The output must be inside an open p:spTree.
     /// </summary>
-    private static void gf(XmlQueryRuntime runtime, XPathNavigator context, IList<XPathNavigator> masterName, double firstId) {
+    private static void WriteMasterFooterPlaceholders(XmlQueryRuntime runtime, XPathNavigator context, IList<XPathNavigator> masterName, double firstId) {
         XmlQueryOutput output = runtime.Output;
         // Per kind: the frame class, the ph type, sz and idx, and the display name's prefix.
         string[,] placeholders = {

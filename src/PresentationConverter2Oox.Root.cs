@@ -148,9 +148,11 @@ public static partial class PresentationConverter2Oox {
     };
 
     /// <summary>
-    /// The global values: one decimal formatter each for kr, ki, jf, je, jd and jc, in slots 0 to 5.
+    /// The global values, in slots 0 to 5: one decimal formatter each for the methods of these names.
     /// </summary>
-    private static readonly string[] GlobalNames = { "kr", "ki", "jf", "je", "jd", "jc" };
+    private static readonly string[] GlobalNames = {
+        "BulletSizeFormat", "LineSpacingFormat", "ContentAlphaFormat", "ContentAndStyleAlphaFormat", "ParentStyleAlphaFormat", "StyleAlphaFormat"
+    };
 
     private static readonly byte[] staticData = WriteStaticData();
 
@@ -310,10 +312,10 @@ public static partial class PresentationConverter2Oox {
             WriteSlideMaster(runtime, masterPage, masterName);
             output.WriteEndElement();
             StartEntry(output, "ppt/slideLayouts/slideLayout" + (2 * master - 1) + ".xml");
-            ga(runtime, masterPage, masterName);
+            WriteContentWithCaptionLayout(runtime, masterPage, masterName);
             output.WriteEndElement();
             StartEntry(output, "ppt/slideLayouts/slideLayout" + (2 * master) + ".xml");
-            gb(runtime, masterPage, masterName);
+            WritePictureWithCaptionLayout(runtime, masterPage, masterName);
             output.WriteEndElement();
         }
         int slide = 0;
@@ -357,7 +359,7 @@ public static partial class PresentationConverter2Oox {
                 output.WriteEndElement();
                 output.WriteEndElement();
                 StartEntry(output, "ppt/drawings/_rels/vmlDrawing" + slide + ".vml.rels");
-                Match__Root__(runtime, page);
+                WriteOleImageRelationships(runtime, page);
                 output.WriteEndElement();
             }
             if (notes.Count > 0) {
@@ -365,7 +367,7 @@ public static partial class PresentationConverter2Oox {
                 WriteNotes(runtime, notes[0], masterName);
                 output.WriteEndElement();
                 StartEntry(output, "ppt/notesSlides/_rels/notesSlide" + slide + ".xml.rels");
-                fk(runtime, page, TextSequence(runtime, XsltConvert.ToString((double)slide)));
+                WriteNotesSlideRelationships(runtime, page, TextSequence(runtime, XsltConvert.ToString((double)slide)));
                 output.WriteEndElement();
             }
         }
@@ -384,7 +386,7 @@ public static partial class PresentationConverter2Oox {
 
     /// <summary>
     /// Writes one p:sldMaster: the title and outline frames of the master page as placeholders,
-    /// its date, footer and number frames through gf, and the standard colour mapping.
+    /// its date, footer and number frames through WriteMasterFooterPlaceholders, and the standard colour mapping.
     /// </summary>
     private static void WriteSlideMaster(XmlQueryRuntime runtime, XPathNavigator masterPage, XmlQueryNodeSequence masterName) {
         XmlQueryOutput output = runtime.Output;
@@ -400,7 +402,7 @@ public static partial class PresentationConverter2Oox {
                 output.WriteStartElement("p", "txBody", PresentationNamespace);
                 WriteEmptyElement(output, "a", "bodyPr", DrawingNamespace);
                 WriteEmptyElement(output, "a", "lstStyle", DrawingNamespace);
-                go(runtime, frame, masterName);
+                WriteMasterTitleParagraph(runtime, frame, masterName);
                 output.WriteEndElement();
                 output.WriteEndElement();
             }
@@ -412,12 +414,12 @@ public static partial class PresentationConverter2Oox {
                 output.WriteEndElement();
                 output.WriteStartElement("p", "txBody", PresentationNamespace);
                 WriteEmptyElement(output, "a", "bodyPr", DrawingNamespace);
-                gp(runtime, frame, AttributeSequence(runtime, frame, 44, 24), masterName);
+                WriteMasterBodyParagraphs(runtime, frame, AttributeSequence(runtime, frame, 44, 24), masterName);
                 output.WriteEndElement();
                 output.WriteEndElement();
             }
         }
-        gf(runtime, masterPage, masterName, 4);
+        WriteMasterFooterPlaceholders(runtime, masterPage, masterName, 4);
         output.WriteEndElement();
         output.WriteEndElement();
         output.WriteStartElement("p", "clrMap", PresentationNamespace);
@@ -445,14 +447,14 @@ public static partial class PresentationConverter2Oox {
         output.WriteStartElement("p", "clrMapOvr", PresentationNamespace);
         WriteEmptyElement(output, "a", "masterClrMapping", DrawingNamespace);
         output.WriteEndElement();
-        // The with/after groups of each click group for which bs writes an effect; a time node
+        // The with/after groups of each click group for which WriteEffects writes an effect; a time node
         // list must not be empty, so groups, click groups and timing without effects are left out.
         List<List<XPathNavigator>> clickGroups = new List<List<XPathNavigator>>();
         foreach (XPathNavigator clickGroup in SelectPath(runtime, page, 286, 122, 287, 122, 286, 122)) {
             List<XPathNavigator> groups = new List<XPathNavigator>();
             foreach (XPathNavigator group in SelectPath(runtime, clickGroup, 286, 122)) {
                 runtime.StartRtfConstruction(SlidesUri, out output);
-                bs(runtime, group);
+                WriteEffects(runtime, group);
                 if (XsltConvert.ToNode(runtime.EndRtfConstruction(out output)).HasChildren) {
                     groups.Add(group);
                 }
@@ -463,7 +465,7 @@ public static partial class PresentationConverter2Oox {
         }
         if (clickGroups.Count > 0) {
             // The time nodes around the effects: root, main sequence, one p:par per click group
-            // and per with/after group; bs writes the effects.
+            // and per with/after group; WriteEffects writes the effects.
             int timeNode = 0;
             output.WriteStartElement("p", "timing", PresentationNamespace);
             output.WriteStartElement("p", "tnLst", PresentationNamespace);
@@ -479,7 +481,7 @@ public static partial class PresentationConverter2Oox {
                 foreach (XPathNavigator group in groups) {
                     output.WriteStartElement("p", "par", PresentationNamespace);
                     StartTimeNode(output, ++timeNode, null, "0");
-                    bs(runtime, group);
+                    WriteEffects(runtime, group);
                     EndTimeNode(output);
                     output.WriteEndElement();
                 }
@@ -539,7 +541,7 @@ public static partial class PresentationConverter2Oox {
             if (IsElement(runtime, shape, 50, 13)) {
                 output.WriteStartElement("p", "grpSp", PresentationNamespace);
                 WriteNonVisualProperties(output, "nvGrpSpPr", "cNvGrpSpPr", id, "Group " + id);
-                dq(runtime, shape, "");
+                WriteGroupShapeProperties(runtime, shape, "");
                 WriteShapes(runtime, shape, slide, (int)XsltConvert.ToDouble(id), masterName);
                 output.WriteEndElement();
             }
@@ -609,12 +611,12 @@ public static partial class PresentationConverter2Oox {
         output.WriteStartElement("a", "lstStyle", DrawingNamespace);
         foreach (XPathNavigator list in SelectPath(runtime, container, 46, 35)) {
             runtime.StartRtfConstruction(SlidesUri, out output);
-            cc(runtime, list, "");
+            GetNestedLevelCount(runtime, list, "");
             string depth = runtime.EndRtfConstruction(out output).Value;
             if (!string.Equals(depth, "")) {
                 double level = XsltConvert.ToDouble(depth) + 1d;
                 output.WriteStartElement("a", "lvl" + XsltConvert.ToString(level) + "pPr", DrawingNamespace);
-                fl(runtime, AttributeSequence(runtime, list, 44, 35), level, masterName);
+                WriteBulletProperties(runtime, AttributeSequence(runtime, list, 44, 35), level, masterName);
                 output.WriteEndElement();
             }
         }
@@ -650,7 +652,7 @@ public static partial class PresentationConverter2Oox {
             string levelCount = ListItemLevel(runtime, item);
             string level = XsltConvert.ToString(depth + XsltConvert.ToDouble(levelCount));
             runtime.StartRtfConstruction(SlidesUri, out output);
-            an(runtime, topList, runtime.TextRtfConstruction(level, SlidesUri));
+            GetListParagraphStyleName(runtime, topList, runtime.TextRtfConstruction(level, SlidesUri));
             XPathNavigator style = FindStyle(runtime, runtime.EndRtfConstruction(out output).Value, "content.xml", "styles.xml");
             foreach (XPathNavigator holder in ListItemHolders(runtime, item, levelCount)) {
                 ContentIterator children = default(ContentIterator);
@@ -708,7 +710,7 @@ public static partial class PresentationConverter2Oox {
             WriteSpaceAfter(runtime, style);
         }
         if (listStyle != null) {
-            fl(runtime, listStyle, XsltConvert.ToDouble(level) + 1d, masterName);
+            WriteBulletProperties(runtime, listStyle, XsltConvert.ToDouble(level) + 1d, masterName);
         }
         output.WriteEndElement();
         ContentIterator children = default(ContentIterator);
@@ -731,15 +733,16 @@ public static partial class PresentationConverter2Oox {
     }
 
     /// <summary>
-    /// Writes one a:r for node: the underline of its span style through ff, the link of a text:a
-    /// (the Id that ar writes; "#" links stay inside the document and get none), and its text.
+    /// Writes one a:r for node: the underline of its span style through WriteUnderline, the link
+    /// of a text:a (the Id that WriteParagraphHyperlinkRelationships writes; "#" links stay inside
+    /// the document and get none), and its text.
     /// </summary>
     private static void WriteRun(XmlQueryRuntime runtime, XPathNavigator node, XPathNavigator style, bool link) {
         XmlQueryOutput output = runtime.Output;
         output.WriteStartElement("a", "r", DrawingNamespace);
         output.WriteStartElement("a", "rPr", DrawingNamespace);
         if (style != null) {
-            ff(runtime, style);
+            WriteUnderline(runtime, style);
         }
         string href = AttributeValue(runtime, node, 17, 18);
         if (link && !href.StartsWith("#", StringComparison.Ordinal)) {
@@ -757,8 +760,9 @@ public static partial class PresentationConverter2Oox {
     }
 
     /// <summary>
-    /// Writes the relationships of the shapes among the children of parent: hyperlinks through ao,
-    /// bitmap fills, and one audio relationship per sound that hw finds on no earlier shape.
+    /// Writes the relationships of the shapes among the children of parent: hyperlinks through
+    /// WriteHyperlinkRelationships, bitmap fills, and one audio relationship per sound that
+    /// FindEarlierSound finds on no earlier shape.
     /// </summary>
     private static void WriteShapeRelationships(XmlQueryRuntime runtime, XPathNavigator parent, XPathNavigator page, int groupId, Dictionary<string, int> pageKinds, Dictionary<string, int> groupKinds) {
         XmlQueryOutput output = runtime.Output;
@@ -778,10 +782,10 @@ public static partial class PresentationConverter2Oox {
             XPathNavigator textBody = TextContainer(runtime, shape);
             if (textBody != null) {
                 XPathNavigator shapeId = runtime.TextRtfConstruction(id, SlidesUri);
-                // A container without paragraphs of its own would have ao take its list items,
+                // A container without paragraphs of its own would have WriteHyperlinkRelationships take its list items,
                 // which the per-item calls below link already.
                 if (SelectPath(runtime, textBody, 34, 35).Count > 0) {
-                    ao(runtime, textBody, runtime.TextRtfConstruction("0", SlidesUri), "0", page, shapeId);
+                    WriteHyperlinkRelationships(runtime, textBody, runtime.TextRtfConstruction("0", SlidesUri), "0", page, shapeId);
                 }
                 foreach (XPathNavigator list in SelectPath(runtime, textBody, 46, 35)) {
                     WriteListItemRelationships(runtime, list, page, shapeId);
@@ -814,7 +818,7 @@ public static partial class PresentationConverter2Oox {
                     }
                     if (sound != null && sound.Count > 0) {
                         runtime.StartRtfConstruction(SlidesUri, out output);
-                        hw(runtime, sound, XsltConvert.ToString((double)counts[kinds[kind]]), SelectPath(runtime, page), kinds[kind], groupId == 0 ? "" : "GROUP");
+                        FindEarlierSound(runtime, sound, XsltConvert.ToString((double)counts[kinds[kind]]), SelectPath(runtime, page), kinds[kind], groupId == 0 ? "" : "GROUP");
                         if (string.Equals(runtime.EndRtfConstruction(out output).Value, "")) {
                             WriteRelationship(output, "sound" + id, "audio", "../media/" + FileName(sound[0].Value));
                         }
@@ -825,8 +829,8 @@ public static partial class PresentationConverter2Oox {
     }
 
     /// <summary>
-    /// Links the items of list through ao where cf finds a link at their level, then the lists
-    /// beside their paragraphs, as WriteListItems writes them.
+    /// Links the items of list through WriteHyperlinkRelationships where GetListItemHyperlink finds
+    /// a link at their level, then the lists beside their paragraphs, as WriteListItems writes them.
     /// </summary>
     private static void WriteListItemRelationships(XmlQueryRuntime runtime, XPathNavigator list, XPathNavigator page, XPathNavigator shapeId) {
         XmlQueryOutput output;
@@ -836,9 +840,9 @@ public static partial class PresentationConverter2Oox {
             string levelCount = ListItemLevel(runtime, listItem);
             XPathNavigator level = runtime.TextRtfConstruction(levelCount, SlidesUri);
             runtime.StartRtfConstruction(SlidesUri, out output);
-            cf(runtime, listItem, level);
+            GetListItemHyperlink(runtime, listItem, level);
             if (!string.Equals(runtime.EndRtfConstruction(out output).Value, "")) {
-                ao(runtime, listItem, level, XsltConvert.ToString((double)item), page, shapeId);
+                WriteHyperlinkRelationships(runtime, listItem, level, XsltConvert.ToString((double)item), page, shapeId);
             }
             foreach (XPathNavigator holder in ListItemHolders(runtime, listItem, levelCount)) {
                 foreach (XPathNavigator nested in SelectPath(runtime, holder, 46, 35)) {
@@ -860,7 +864,7 @@ public static partial class PresentationConverter2Oox {
             output.WriteStartElement("p", "sp", PresentationNamespace);
             WriteShapeNames(output, XsltConvert.ToString((double)id), "Notes Placeholder " + XsltConvert.ToString((double)id), "body", null, "1");
             WriteEmptyElement(output, "p", "spPr", PresentationNamespace);
-            // The notes slide's relationships (fk) hold no links, so its runs get none.
+            // The notes slide's relationships (WriteNotesSlideRelationships) hold no links, so its runs get none.
             WriteTextBody(runtime, textBox, masterName, false);
             output.WriteEndElement();
         }
@@ -1106,7 +1110,7 @@ public static partial class PresentationConverter2Oox {
             }
             output.WriteStartAttributeLocalName(offsetNames[i]);
             runtime.StartRtfConstruction(SlidesUri, out output);
-            ch(runtime, "", AttributeSequence(runtime, shape, lengthNames[i], 30));
+            ConvertToEmu(runtime, "", AttributeSequence(runtime, shape, lengthNames[i], 30));
             string emu = runtime.EndRtfConstruction(out output).Value;
             output.WriteString(emu.Length == 0 ? "0" : emu);
             output.WriteEndAttribute();

@@ -17,7 +17,7 @@ public static partial class PresentationConverter2Oox {
     /// kinds are scanned. Both are matched by exact, case-sensitive string comparison, so a null or
     /// unrecognised ShapeType writes nothing for that page.
     /// </summary>
-    private static void hw(XmlQueryRuntime runtime, IList<XPathNavigator> FilePath, string ShapePosition, IList<XPathNavigator> Page, string ShapeType, string isCalledFromGroup) {
+    private static void FindEarlierSound(XmlQueryRuntime runtime, IList<XPathNavigator> FilePath, string ShapePosition, IList<XPathNavigator> Page, string ShapeType, string isCalledFromGroup) {
         // These iterators are declared once and restarted with Create for every pass. Each
         // variable is only ever used at one nesting depth. Reusing one of them at a different
         // depth would restart an outer walk part way through.

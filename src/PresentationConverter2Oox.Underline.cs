@@ -18,7 +18,7 @@
         /// gives "dbl", and a wave whose type contains "double" gives "wavyDbl" whatever its width.
         /// If no rule matches, no "u" attribute is written.
         /// </summary>
-        private static void ff(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator context) {
+        private static void WriteUnderline(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator context) {
             System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
             string underline = null;
             // This is an exact match on the type alone, so style and width are ignored.

@@ -73,7 +73,7 @@ public class RelationshipTests {
         XElement relationships = archive.Entry("ppt/notesSlides/_rels/notesSlide1.xml.rels");
         Assert.Equal("body", notes.Value("p:cSld/p:spTree/p:sp/p:nvSpPr/p:nvPr/p:ph/@type"));
         Assert.Equal(new[] { "Say hello", "then this", "Mention the ", "notes link" }, notes.All("p:cSld/p:spTree/p:sp/p:txBody/a:p/a:r/a:t").Select(text => text.Value));
-        // fk links only the slide and the notes master, so the notes text links nothing.
+        // WriteNotesSlideRelationships links only the slide and the notes master, so the notes text links nothing.
         Assert.All(notes.Descendants().Attributes(XName.Get("id", "http://schemas.openxmlformats.org/officeDocument/2006/relationships")), id => Assert.NotNull(relationships.One("rel:Relationship[@Id='" + id.Value + "']")));
         Assert.Equal("../slides/slide1.xml", relationships.Value("rel:Relationship[@Id='rId2']/@Target"));
         Assert.Equal("../notesSlides/notesSlide1.xml", archive.Entry("ppt/slides/_rels/slide1.xml.rels").Value("rel:Relationship[@Id='rId2']/@Target"));
