@@ -3,7 +3,7 @@ using System.Xml.Linq;
 using Xunit;
 
 /// <summary>
-/// Job 14: the custom animation's timing tree.
+/// The custom animation's timing tree.
 /// </summary>
 public class AnimationTests {
     /// <summary>

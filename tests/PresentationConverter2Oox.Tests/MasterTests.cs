@@ -3,7 +3,7 @@ using System.Xml.Linq;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 3: the archive's entries, the slide masters' text and the layouts' placeholders.
+/// The archive's entries, the slide masters' text and the layouts' placeholders.
 /// </summary>
 public class MasterTests {
     [Fact]

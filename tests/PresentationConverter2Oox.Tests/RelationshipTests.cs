@@ -3,7 +3,7 @@ using System.Xml.Linq;
 using Xunit;
 
 /// <summary>
-/// Jobs 9, 11, 12 and 13: hyperlinks, OLE objects, sounds and notes, with their relationships.
+/// Hyperlinks, OLE objects, sounds and notes, with their relationships.
 /// </summary>
 public class RelationshipTests {
     private static string Sound(string shape, string file) {

@@ -3,7 +3,7 @@ using System.Xml.Linq;
 using Xunit;
 
 /// <summary>
-/// Jobs 4 to 8 and 10: the slide's footer, fills, paragraphs, underline, lists and groups.
+/// The slide's footer, fills, paragraphs, underline, lists and groups.
 /// </summary>
 public class SlideTests {
     private const string FooterFrame = "<draw:frame presentation:class='footer' svg:x='2cm' svg:y='18cm' svg:width='8cm' svg:height='1cm'><draw:text-box><text:p><text:span text:style-name='MT1'><presentation:footer/></text:span></text:p></draw:text-box></draw:frame>";
