@@ -1,11 +1,11 @@
 public static partial class PresentationConverter2Oox
 {    
     /// <summary>
-    /// Writes, as plain text, where the shape spId sits under the fifth ancestor of current. Each
-    /// child of that ancestor is searched separately, and a hit is written as a zero-based index.
-    /// If current has fewer than five ancestors, an empty string is written.
+    /// Writes, as plain text, where the paragraph targetId sits under the fifth ancestor of
+    /// current. Each child of that ancestor is searched separately, and a hit is written as a
+    /// zero-based index. If current has fewer than five ancestors, an empty string is written.
     /// </summary>
-    private static void GetTargetParagraphIndex(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current, global::System.Xml.XPath.XPathNavigator spId)
+    private static void GetTargetParagraphIndex(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current, global::System.Xml.XPath.XPathNavigator targetId)
     {
         global::System.Xml.XPath.XPathNavigator ancestor1 = default;
         global::System.Xml.XPath.XPathNavigator ancestor2 = default;
@@ -46,7 +46,7 @@ public static partial class PresentationConverter2Oox
                                     position += 1;
                                     candidate = SyncToNavigator(candidate, descendants.Current);
                                     if (candidate.MoveToAttribute(runtime.GetAtomizedName(36), runtime.GetAtomizedName(35))) {
-                                        if (global::System.String.Equals(candidate.Value, spId.Value)) {
+                                        if (global::System.String.Equals(candidate.Value, targetId.Value)) {
                                             output.WriteStringUnchecked(global::System.Xml.Xsl.Runtime.XsltConvert.ToString(global::System.Xml.Xsl.Runtime.XsltConvert.ToDouble(position)));
                                         }
                                     }
@@ -73,19 +73,19 @@ public static partial class PresentationConverter2Oox
     } 
     
     /// <summary>
-    /// Writes var_pos + 1 followed by "$" when spId is found, either among the filtered descendants
-    /// of current or on current's own attribute. Otherwise it writes nothing. For example, var_pos
-    /// "2" gives "3$".
+    /// Writes position + 1 followed by "$" when targetId is found, either among the filtered
+    /// descendants of current or on current's own attribute. Otherwise it writes nothing. For
+    /// example, position "2" gives "3$".
     /// </summary>
-    private static void GetTargetShapeId(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current, double os, global::System.Xml.XPath.XPathNavigator spId, global::System.Collections.Generic.IList<global::System.Xml.XPath.XPathItem> var_pos)
+    private static void GetTargetShapeId(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current, double childNumber, global::System.Xml.XPath.XPathNavigator targetId, global::System.Collections.Generic.IList<global::System.Xml.XPath.XPathItem> position)
     {
         global::System.Xml.Xsl.Runtime.DescendantIterator descendants = default;
         global::System.Xml.XPath.XPathNavigator candidate = default;
         global::System.Xml.XPath.XPathNavigator target = default;
         global::System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
-        // var_pos is turned into text once, so it can be read back as a number in either branch.
+        // position is turned into text once, so it can be read back as a number in either branch.
         // If it is empty or not numeric, the result is "NaN$".
-        global::System.Xml.XPath.XPathNavigator positionText = runtime.TextRtfConstruction(global::System.Xml.Xsl.Runtime.XsltConvert.ToString(var_pos), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/customAnimation.xsl");
+        global::System.Xml.XPath.XPathNavigator positionText = runtime.TextRtfConstruction(global::System.Xml.Xsl.Runtime.XsltConvert.ToString(position), "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/customAnimation.xsl");
         runtime.StartRtfConstruction("file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/customAnimation.xsl", out output);
         int index = 0;
         descendants.Create(current, runtime.GetNameFilter(6), false);
@@ -93,7 +93,7 @@ public static partial class PresentationConverter2Oox
             index += 1;
             candidate = SyncToNavigator(candidate, descendants.Current);
             if (candidate.MoveToAttribute(runtime.GetAtomizedName(36), runtime.GetAtomizedName(35))) {
-                if (global::System.String.Equals(candidate.Value, spId.Value)) {
+                if (global::System.String.Equals(candidate.Value, targetId.Value)) {
                     output.WriteStringUnchecked(global::System.Xml.Xsl.Runtime.XsltConvert.ToString(global::System.Xml.Xsl.Runtime.XsltConvert.ToDouble(index)));
                 }
             }
@@ -104,15 +104,15 @@ public static partial class PresentationConverter2Oox
         if (!(global::System.String.Equals(found.Value, ""))) {
             output.WriteStringUnchecked(global::System.String.Concat(global::System.Xml.Xsl.Runtime.XsltConvert.ToString(global::System.Xml.Xsl.Runtime.XsltConvert.ToDouble(positionText.Value) + 1d), "$"));
         } else if (global::System.String.Equals(found.Value, "")) {
-            // Fallback when no descendant matched: it compares spId with a different attribute,
-            // the one on current itself.
+            // Fallback when no descendant matched: it compares targetId with a different
+            // attribute, the one on current itself.
             runtime.StartRtfConstruction("file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/customAnimation.xsl", out output);
             target = SyncToNavigator(target, current);
             if (target.MoveToAttribute(runtime.GetAtomizedName(36), runtime.GetAtomizedName(13))) {
-                if (global::System.String.Equals(target.Value, spId.Value)) {
-                    // os serves only as a marker. A double always converts to non-empty text, so
-                    // any match here leads to output.
-                    output.WriteStringUnchecked(global::System.Xml.Xsl.Runtime.XsltConvert.ToString(os));
+                if (global::System.String.Equals(target.Value, targetId.Value)) {
+                    // childNumber serves only as a marker. A double always converts to non-empty
+                    // text, so any match here leads to output.
+                    output.WriteStringUnchecked(global::System.Xml.Xsl.Runtime.XsltConvert.ToString(childNumber));
                 }
             }
             global::System.Xml.XPath.XPathNavigator targetFound = runtime.EndRtfConstruction(out output);
