@@ -38,9 +38,9 @@ public static partial class PresentationConverter2Oox
                                 // and adjusted before anything reaches the outer fragment.
                                 runtime.StartRtfConstruction("file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/customAnimation.xsl", out output);
                                 int position = 0;
-                                // position counts every descendant that passes name filter 6, not
-                                // only the matching ones. It is therefore a rank among all such
-                                // nodes in document order.
+                                // position counts every text:p descendant, not only the matching
+                                // ones. It is therefore a rank among all such nodes in document
+                                // order.
                                 descendants.Create(children.Current, runtime.GetNameFilter(6), false);
                                 while (descendants.MoveNext()) {
                                     position += 1;
