@@ -13,9 +13,9 @@
     {
         /// <summary>
         /// Writes one text value to runtime.Output, chosen by the digit in level. For level "d" it
-        /// walks 2d+2 child-element steps below node. The steps are name 116, then d pairs of names
-        /// 46 and 116, then name 34, all in namespace 35. The first element reached by the last
-        /// step that carries attribute 44 in namespace 35 supplies the value. If no element has it,
+        /// walks 2d+2 child-element steps below node. The steps are text:list-item, then d pairs of
+        /// text:list and text:list-item, then text:p. The first element reached by the last step
+        /// that carries the attribute text:style-name supplies the value. If no element has it,
         /// an empty string is written. Only the exact strings "0" through "9" are recognised, and
         /// they are compared ordinally. Values such as " 1", "01", "10" or an empty level match no
         /// branch, and the method then writes nothing at all, not even an empty string.
@@ -50,15 +50,15 @@
             // same XmlQueryOutput.
             XmlQueryOutput output = runtime.Output;
             // Each branch is a separate, fully unrolled copy of the same walk, differing only in
-            // how many 46/116 pairs it contains. A change to a step name, the namespace or the
-            // attribute has to be made in all ten branches, or the depths will disagree with each
-            // other.
+            // how many text:list/text:list-item pairs it contains. A change to a step name, the
+            // namespace or the attribute has to be made in all ten branches, or the depths will
+            // disagree with each other.
             if (String.Equals(level.Value, "0"))
             {
                 XmlQueryOutput target = output;
-                // Step0 enumerates only the direct child elements of node that are named 116 in
-                // namespace 35. Text, attributes and children with other names are not visited. At
-                // depth 0 there is no 46 step, so the walk is just 116 and then 34.
+                // Step0 enumerates only the direct text:list-item children of node. Text,
+                // attributes and children with other names are not visited. At depth 0 there is
+                // no text:list step, so the walk is just text:list-item and then text:p.
                 level0Step0.Create(node, runtime.GetAtomizedName(116), runtime.GetAtomizedName(35));
 
                 // value stays "" unless an attribute is found. A missing attribute and an
@@ -88,7 +88,7 @@
                         level0Node = SyncToNavigator(level0Node, level0Step1.Current);
                         // When the attribute is absent, MoveToAttribute returns false and leaves
                         // the navigator where it was. The loop then simply moves on to the next
-                        // name-34 element.
+                        // text:p element.
                         if (level0Node.MoveToAttribute(runtime.GetAtomizedName(44), runtime.GetAtomizedName(35))) {
                             // The attribute's string value is read while the navigator is
                             // positioned on the attribute.
@@ -105,8 +105,8 @@
             else if (String.Equals(level.Value, "1"))
             {
                 XmlQueryOutput target = output;
-                // Four steps for level "1": 116, 46, 116, then 34. The attribute is read on the
-                // name-34 elements found four element levels below node.
+                // Four steps for level "1": text:list-item, text:list, text:list-item, then text:p.
+                // The attribute is read on the text:p elements found four levels below node.
                 level1Step0.Create(node, runtime.GetAtomizedName(116), runtime.GetAtomizedName(35));
 
                 string value = "";
@@ -114,9 +114,9 @@
                 while (!found && level1Step0.MoveNext()) {
                     level1Step1.Create(level1Step0.Current, runtime.GetAtomizedName(46), runtime.GetAtomizedName(35));
                     while (!found && level1Step1.MoveNext()) {
-                        // The 116 step repeats after each 46 step. The walk therefore alternates
-                        // between the two names at every level, and only the final step switches
-                        // to name 34.
+                        // The text:list-item step repeats after each text:list step. The walk
+                        // therefore alternates between the two names at every level, and only the
+                        // final step switches to text:p.
                         level1Step2.Create(level1Step1.Current, runtime.GetAtomizedName(116), runtime.GetAtomizedName(35));
                         while (!found && level1Step2.MoveNext()) {
                             level1Step3.Create(level1Step2.Current, runtime.GetAtomizedName(34), runtime.GetAtomizedName(35));
@@ -140,7 +140,8 @@
             else if (String.Equals(level.Value, "2"))
             {
                 XmlQueryOutput target = output;
-                // Six steps for level "2": 116, 46, 116, 46, 116, then 34.
+                // Six steps for level "2": text:list-item, then two text:list/text:list-item
+                // pairs, then text:p.
                 level2Step0.Create(node, runtime.GetAtomizedName(116), runtime.GetAtomizedName(35));
 
                 string value = "";
@@ -173,8 +174,9 @@
             else if (String.Equals(level.Value, "3"))
             {
                 XmlQueryOutput target = output;
-                // Eight steps for level "3": 116, then three 46/116 pairs, then 34. The elements
-                // that can carry the attribute sit eight element levels below node.
+                // Eight steps for level "3": text:list-item, then three text:list/text:list-item
+                // pairs, then text:p. The elements that can carry the attribute sit eight element
+                // levels below node.
                 level3Step0.Create(node, runtime.GetAtomizedName(116), runtime.GetAtomizedName(35));
 
                 string value = "";
@@ -213,7 +215,8 @@
             else if (String.Equals(level.Value, "4"))
             {
                 XmlQueryOutput target = output;
-                // Ten steps for level "4": 116, then four 46/116 pairs, then 34.
+                // Ten steps for level "4": text:list-item, then four text:list/text:list-item
+                // pairs, then text:p.
                 level4Step0.Create(node, runtime.GetAtomizedName(116), runtime.GetAtomizedName(35));
 
                 string value = "";
@@ -258,7 +261,8 @@
             else if (String.Equals(level.Value, "5"))
             {
                 XmlQueryOutput target = output;
-                // Twelve steps for level "5": 116, then five 46/116 pairs, then 34.
+                // Twelve steps for level "5": text:list-item, then five text:list/text:list-item
+                // pairs, then text:p.
                 level5Step0.Create(node, runtime.GetAtomizedName(116), runtime.GetAtomizedName(35));
 
                 string value = "";
@@ -309,7 +313,8 @@
             else if (String.Equals(level.Value, "6"))
             {
                 XmlQueryOutput target = output;
-                // Fourteen steps for level "6": 116, then six 46/116 pairs, then 34.
+                // Fourteen steps for level "6": text:list-item, then six text:list/text:list-item
+                // pairs, then text:p.
                 level6Step0.Create(node, runtime.GetAtomizedName(116), runtime.GetAtomizedName(35));
 
                 string value = "";
@@ -366,7 +371,8 @@
             else if (String.Equals(level.Value, "7"))
             {
                 XmlQueryOutput target = output;
-                // Sixteen steps for level "7": 116, then seven 46/116 pairs, then 34.
+                // Sixteen steps for level "7": text:list-item, then seven text:list/text:list-item
+                // pairs, then text:p.
                 level7Step0.Create(node, runtime.GetAtomizedName(116), runtime.GetAtomizedName(35));
 
                 string value = "";
@@ -429,7 +435,8 @@
             else if (String.Equals(level.Value, "8"))
             {
                 XmlQueryOutput target = output;
-                // Eighteen steps for level "8": 116, then eight 46/116 pairs, then 34.
+                // Eighteen steps for level "8": text:list-item, then eight text:list/text:list-item
+                // pairs, then text:p.
                 level8Step0.Create(node, runtime.GetAtomizedName(116), runtime.GetAtomizedName(35));
 
                 string value = "";
@@ -498,8 +505,9 @@
             else if (String.Equals(level.Value, "9"))
             {
                 XmlQueryOutput target = output;
-                // Twenty steps for level "9", the deepest walk here: 116, then nine 46/116 pairs,
-                // then 34. There is no branch for any level beyond "9".
+                // Twenty steps for level "9", the deepest walk here: text:list-item, then nine
+                // text:list/text:list-item pairs, then text:p. There is no branch for any level
+                // beyond "9".
                 level9Step0.Create(node, runtime.GetAtomizedName(116), runtime.GetAtomizedName(35));
 
                 string value = "";
