@@ -9,12 +9,12 @@
         /// <summary>
         /// Writes one complete p:sldLayout element to runtime.Output. It has a title, a content
         /// area and a caption area, each with prompt text, followed by a colour mapping override.
-        /// d0 and MasterName are not read here and are only passed on to
+        /// masterPage and masterName are not read here and are only passed on to
         /// WriteMasterFooterPlaceholders. Every element goes
         /// through the same steps in order: start, namespace declarations, attributes,
         /// StartElementContentUnchecked, children, end.
         /// </summary>
-        private static void WriteContentWithCaptionLayout(XmlQueryRuntime runtime, XPathNavigator d0, IList<XPathNavigator> MasterName) {
+        private static void WriteContentWithCaptionLayout(XmlQueryRuntime runtime, XPathNavigator masterPage, IList<XPathNavigator> masterName) {
             XmlQueryOutput output = runtime.Output;
             // The root is opened with the checked writer, and the matching close at the end is the
             // parameterless WriteEndElement. The other elements use Unchecked writers, which rely
@@ -675,7 +675,7 @@
             // becomes further children
             // of spTree, after the three placeholders. Moving this call below the next line would
             // put its output outside spTree.
-            WriteMasterFooterPlaceholders(runtime, d0, MasterName, 5.0);
+            WriteMasterFooterPlaceholders(runtime, masterPage, masterName, 5.0);
             // This parameterless WriteEndElement closes spTree, which was opened with the checked
             // WriteStartElement. It closes whichever element is innermost, so every child of
             // spTree must already be closed by the time it runs.
