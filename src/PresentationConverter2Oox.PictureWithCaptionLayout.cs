@@ -8,14 +8,14 @@ public static partial class PresentationConverter2Oox {
     /// <summary>
     /// Writes one complete p:sldLayout element for the picture-with-caption layout into the
     /// runtime's output. The whole tree is fixed except for the single call near the end. current
-    /// and MasterName are not read here and are only forwarded to that call. The output must be at
+    /// and masterName are not read here and are only forwarded to that call. The output must be at
     /// a point where a new element may start.
     /// </summary>
-    private static void WritePictureWithCaptionLayout(XmlQueryRuntime xmlQueryRuntime, XPathNavigator current, IList<XPathNavigator> MasterName) {
+    private static void WritePictureWithCaptionLayout(XmlQueryRuntime runtime, XPathNavigator current, IList<XPathNavigator> masterName) {
         // Every write in this method goes through this one XmlQueryOutput. Each unchecked end call
         // must name exactly the element opened by its matching start, because nesting is what
         // keeps the part well-formed.
-        XmlQueryOutput output = xmlQueryRuntime.Output;
+        XmlQueryOutput output = runtime.Output;
         // The root is started with the checked WriteStartElement and closed by the untyped
         // WriteEndElement at the end of the method.
         output.WriteStartElement("p", "sldLayout", "http://schemas.openxmlformats.org/presentationml/2006/main");
@@ -567,7 +567,7 @@ public static partial class PresentationConverter2Oox {
         // the three placeholder shapes, because spTree is still open here and is closed only on
         // the next line. The shapes above already use cNvPr ids 1 through 4, and ids must be
         // unique within one layout, so no shape written after them may reuse those values.
-        WriteMasterFooterPlaceholders(xmlQueryRuntime, current, MasterName, 5.0);
+        WriteMasterFooterPlaceholders(runtime, current, masterName, 5.0);
         // This untyped close pairs with the checked p:spTree start, not with anything the
         // preceding call opened. That call must therefore return with every element it started
         // already closed; otherwise this close, the cSld close and the final close would end the
