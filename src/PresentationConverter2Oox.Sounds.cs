@@ -10,10 +10,10 @@ public static partial class PresentationConverter2Oox {
 
     /// <summary>
     /// Writes the literal "1" to the output once for each matched element. An element matches when
-    /// one of its third-level descendants has attribute 17 (namespace 18) and that attribute's
+    /// one of its third-level descendants has an xlink:href attribute and that attribute's
     /// value contains the first FilePath value. Every page in Page is handled in turn, and the
     /// marks from all pages go into the same output. isCalledFromGroup picks between the page's
-    /// direct children and the children of its name-50 elements. ShapeType picks which element
+    /// direct children and the children of its draw:g elements. ShapeType picks which element
     /// kinds are scanned. Both are matched by exact, case-sensitive string comparison, so a null or
     /// unrecognised ShapeType writes nothing for that page.
     /// </summary>
@@ -42,8 +42,8 @@ public static partial class PresentationConverter2Oox {
             if (!string.Equals(isCalledFromGroup, "GROUP")) {
                 if (string.Equals(ShapeType, "CUSTOM")) {
                     // Declared inside the page loop, so numbering restarts at 1 on every page.
-                    // Every name-49 child counts toward the position, whether or not it later
-                    // matches.
+                    // Every draw:custom-shape child counts toward the position, whether or not it
+                    // later matches.
                     int position = 0;
                     shapes.Create(page, runtime.GetAtomizedName(49), runtime.GetAtomizedName(13));
                     while (shapes.MoveNext()) {
@@ -58,9 +58,9 @@ public static partial class PresentationConverter2Oox {
                             // Reset for every element, so one element adds at most one "1" however
                             // many of its descendants match.
                             bool found = false;
-                            // Each level looks only at direct children: name 42 (namespace 1),
-                            // then 43 (namespace 24), then 120 (namespace 24). An element missing
-                            // any level is skipped without output.
+                            // Each level looks only at direct children: office:event-listeners,
+                            // then presentation:event-listener, then presentation:sound. An element
+                            // missing any level is skipped without output.
                             firstLevel.Create(shapes.Current, runtime.GetAtomizedName(42), runtime.GetAtomizedName(1));
                             // The !found guard in all three loop conditions is required, not just
                             // faster. found is overwritten on every probe, so without the guard a
@@ -97,8 +97,8 @@ public static partial class PresentationConverter2Oox {
                         }
                     }
                 }
-                // Scans only name-49 children, and unlike CUSTOM it checks every one of them with
-                // no position limit.
+                // Scans only draw:custom-shape children, and unlike CUSTOM it checks every one of
+                // them with no position limit.
                 if (string.Equals(ShapeType, "RECT")) {
                     shapes.Create(page, runtime.GetAtomizedName(49), runtime.GetAtomizedName(13));
                     while (shapes.MoveNext()) {
@@ -121,8 +121,8 @@ public static partial class PresentationConverter2Oox {
                         }
                     }
                 }
-                // Scans two kinds, name 49 and then name 254, in separate passes, so a page
-                // holding both kinds gets marks from both.
+                // Scans two kinds, draw:custom-shape and then draw:rect, in separate passes, so a
+                // page holding both kinds gets marks from both.
                 if (string.Equals(ShapeType, "LINE")) {
                     shapes.Create(page, runtime.GetAtomizedName(49), runtime.GetAtomizedName(13));
                     while (shapes.MoveNext()) {
@@ -167,7 +167,8 @@ public static partial class PresentationConverter2Oox {
                         }
                     }
                 }
-                // Scans names 49, 254 and 256 in three separate passes, each over the whole page.
+                // Scans draw:custom-shape, draw:rect and draw:line in three separate passes, each
+                // over the whole page.
                 if (string.Equals(ShapeType, "FRAME")) {
                     shapes.Create(page, runtime.GetAtomizedName(49), runtime.GetAtomizedName(13));
                     while (shapes.MoveNext()) {
@@ -189,7 +190,7 @@ public static partial class PresentationConverter2Oox {
                             output.WriteStringUnchecked("1");
                         }
                     }
-                    // Second FRAME pass, over name-254 children.
+                    // Second FRAME pass, over draw:rect children.
                     shapes.Create(page, runtime.GetAtomizedName(254), runtime.GetAtomizedName(13));
                     while (shapes.MoveNext()) {
                         bool found = false;
@@ -210,7 +211,7 @@ public static partial class PresentationConverter2Oox {
                             output.WriteStringUnchecked("1");
                         }
                     }
-                    // Third FRAME pass, over name-256 children.
+                    // Third FRAME pass, over draw:line children.
                     shapes.Create(page, runtime.GetAtomizedName(256), runtime.GetAtomizedName(13));
                     while (shapes.MoveNext()) {
                         bool found = false;
@@ -232,7 +233,8 @@ public static partial class PresentationConverter2Oox {
                         }
                     }
                 }
-                // The widest set of kinds: 49, 254, 256 and 20, each scanned in its own pass.
+                // The widest set of kinds: draw:custom-shape, draw:rect, draw:line and draw:frame,
+                // each scanned in its own pass.
                 if (string.Equals(ShapeType, "CONNECTOR")) {
                     shapes.Create(page, runtime.GetAtomizedName(49), runtime.GetAtomizedName(13));
                     while (shapes.MoveNext()) {
@@ -294,8 +296,8 @@ public static partial class PresentationConverter2Oox {
                             output.WriteStringUnchecked("1");
                         }
                     }
-                    // Name 20 is scanned only for CONNECTOR, in both the page branch and the group
-                    // branch.
+                    // draw:frame is scanned only for CONNECTOR, in both the page branch and the
+                    // group branch.
                     shapes.Create(page, runtime.GetAtomizedName(20), runtime.GetAtomizedName(13));
                     while (shapes.MoveNext()) {
                         bool found = false;
@@ -318,8 +320,8 @@ public static partial class PresentationConverter2Oox {
                     }
                 }
             }
-            // Reaches only name-50 elements that are direct children of the page, and only their
-            // direct children. Contents of a name-50 element nested inside another are not
+            // Reaches only draw:g elements that are direct children of the page, and only their
+            // direct children. Contents of a draw:g element nested inside another are not
             // visited. Elements lying directly on the page are not scanned in this branch.
             if (string.Equals(isCalledFromGroup, "GROUP")) {
                 if (string.Equals(ShapeType, "CUSTOM")) {
@@ -366,8 +368,8 @@ public static partial class PresentationConverter2Oox {
                 if ((string.Equals(ShapeType, "CUSTOM") && string.Equals(ShapePosition, "1"))) {
                     output.WriteStringUnchecked("0");
                 }
-                // Checks every name-49 child of every group with no position limit, like RECT in
-                // the page branch.
+                // Checks every draw:custom-shape child of every group with no position limit,
+                // like RECT in the page branch.
                 if (string.Equals(ShapeType, "RECT")) {
                     groups.Create(page, runtime.GetAtomizedName(50), runtime.GetAtomizedName(13));
                     while (groups.MoveNext()) {
@@ -446,8 +448,8 @@ public static partial class PresentationConverter2Oox {
                         }
                     }
                 }
-                // Three passes over all groups, for names 49, 254 and 256. Each pass restarts the
-                // group walk.
+                // Three passes over all groups, for draw:custom-shape, draw:rect and draw:line.
+                // Each pass restarts the group walk.
                 if (string.Equals(ShapeType, "FRAME")) {
                     groups.Create(page, runtime.GetAtomizedName(50), runtime.GetAtomizedName(13));
                     while (groups.MoveNext()) {
@@ -472,7 +474,7 @@ public static partial class PresentationConverter2Oox {
                             }
                         }
                     }
-                    // Second FRAME pass over the groups, for name-254 children.
+                    // Second FRAME pass over the groups, for draw:rect children.
                     groups.Create(page, runtime.GetAtomizedName(50), runtime.GetAtomizedName(13));
                     while (groups.MoveNext()) {
                         shapes.Create(groups.Current, runtime.GetAtomizedName(254), runtime.GetAtomizedName(13));
@@ -496,7 +498,7 @@ public static partial class PresentationConverter2Oox {
                             }
                         }
                     }
-                    // Third FRAME pass over the groups, for name-256 children.
+                    // Third FRAME pass over the groups, for draw:line children.
                     groups.Create(page, runtime.GetAtomizedName(50), runtime.GetAtomizedName(13));
                     while (groups.MoveNext()) {
                         shapes.Create(groups.Current, runtime.GetAtomizedName(256), runtime.GetAtomizedName(13));
@@ -521,8 +523,8 @@ public static partial class PresentationConverter2Oox {
                         }
                     }
                 }
-                // Four passes over all groups, for names 49, 254, 256 and 20. This matches the set
-                // used for CONNECTOR in the page branch.
+                // Four passes over all groups, for draw:custom-shape, draw:rect, draw:line and
+                // draw:frame. This matches the set used for CONNECTOR in the page branch.
                 if (string.Equals(ShapeType, "CONNECTOR")) {
                     groups.Create(page, runtime.GetAtomizedName(50), runtime.GetAtomizedName(13));
                     while (groups.MoveNext()) {
@@ -547,7 +549,7 @@ public static partial class PresentationConverter2Oox {
                             }
                         }
                     }
-                    // Second CONNECTOR pass, for name-254 children of each group.
+                    // Second CONNECTOR pass, for draw:rect children of each group.
                     groups.Create(page, runtime.GetAtomizedName(50), runtime.GetAtomizedName(13));
                     while (groups.MoveNext()) {
                         shapes.Create(groups.Current, runtime.GetAtomizedName(254), runtime.GetAtomizedName(13));
@@ -571,7 +573,7 @@ public static partial class PresentationConverter2Oox {
                             }
                         }
                     }
-                    // Third CONNECTOR pass, for name-256 children of each group.
+                    // Third CONNECTOR pass, for draw:line children of each group.
                     groups.Create(page, runtime.GetAtomizedName(50), runtime.GetAtomizedName(13));
                     while (groups.MoveNext()) {
                         shapes.Create(groups.Current, runtime.GetAtomizedName(256), runtime.GetAtomizedName(13));
@@ -595,7 +597,7 @@ public static partial class PresentationConverter2Oox {
                             }
                         }
                     }
-                    // Fourth CONNECTOR pass, for name-20 children of each group.
+                    // Fourth CONNECTOR pass, for draw:frame children of each group.
                     groups.Create(page, runtime.GetAtomizedName(50), runtime.GetAtomizedName(13));
                     while (groups.MoveNext()) {
                         shapes.Create(groups.Current, runtime.GetAtomizedName(20), runtime.GetAtomizedName(13));
