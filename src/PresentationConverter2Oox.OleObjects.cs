@@ -14,19 +14,19 @@ public static partial class PresentationConverter2Oox {
     XmlQueryOutput output = runtime.Output;
     int outerLoopCount = 0;
     {
-      ContentIterator var4Iterator = default(ContentIterator);
-      XmlQueryNodeSequence var5_in = null;
-      XPathNavigator var5 = null;
-      XmlQueryNodeSequence var6_in = null;
-      XPathNavigator var6 = null;
-      XmlQueryNodeSequence var7_in = null;
-      XPathNavigator var7 = null;
-      XmlQueryNodeSequence var8_in = null;
-      XPathNavigator var8 = null;
+      ContentIterator children = default(ContentIterator);
+      XmlQueryNodeSequence xSequence = null;
+      XPathNavigator xAttribute = null;
+      XmlQueryNodeSequence ySequence = null;
+      XPathNavigator yAttribute = null;
+      XmlQueryNodeSequence widthSequence = null;
+      XPathNavigator widthAttribute = null;
+      XmlQueryNodeSequence heightSequence = null;
+      XPathNavigator heightAttribute = null;
       
-      var4Iterator.Create(input);
+      children.Create(input);
       // Only the first child is used. If the input has no children, no shape is written at all.
-      while (var4Iterator.MoveNext()) {
+      while (children.MoveNext()) {
         outerLoopCount++;
         if (outerLoopCount > 1) break;
         if (outerLoopCount == 1) {
@@ -47,55 +47,55 @@ public static partial class PresentationConverter2Oox {
           // must stay in this order.
           runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/odf2oox.xsl", out output);
           XmlQueryRuntime var16 = runtime;
-          var5_in = XmlQueryNodeSequence.CreateOrReuse(var5_in);
-          XmlQueryNodeSequence var17 = var5_in;
-          var5 = SyncToNavigator(var5, input);
-          if (var5.MoveToAttribute(runtime.GetAtomizedName(29), runtime.GetAtomizedName(30))) {
-            var17.AddClone(var5);
-            var17 = var5_in;
+          xSequence = XmlQueryNodeSequence.CreateOrReuse(xSequence);
+          XmlQueryNodeSequence var17 = xSequence;
+          xAttribute = SyncToNavigator(xAttribute, input);
+          if (xAttribute.MoveToAttribute(runtime.GetAtomizedName(29), runtime.GetAtomizedName(30))) {
+            var17.AddClone(xAttribute);
+            var17 = xSequence;
           }
           // Each coordinate is read from an attribute of the input itself, not its child, and is
           // passed through ConvertToPoints. If the attribute is missing, ConvertToPoints gets an empty sequence.
-          ConvertToPoints(var16, var5_in, runtime.TextRtfConstruction(@"true", @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl"));
+          ConvertToPoints(var16, xSequence, runtime.TextRtfConstruction(@"true", @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl"));
           saveOutput1.WriteStringUnchecked(runtime.EndRtfConstruction(out output).Value);
           output.WriteStringUnchecked("pt;top:");
           XmlQueryOutput saveOutput2 = output;
           runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/odf2oox.xsl", out output);
           XmlQueryRuntime var18 = runtime;
-          var6_in = XmlQueryNodeSequence.CreateOrReuse(var6_in);
-          XmlQueryNodeSequence var19 = var6_in;
-          var6 = SyncToNavigator(var6, input);
-          if (var6.MoveToAttribute(runtime.GetAtomizedName(31), runtime.GetAtomizedName(30))) {
-            var19.AddClone(var6);
-            var19 = var6_in;
+          ySequence = XmlQueryNodeSequence.CreateOrReuse(ySequence);
+          XmlQueryNodeSequence var19 = ySequence;
+          yAttribute = SyncToNavigator(yAttribute, input);
+          if (yAttribute.MoveToAttribute(runtime.GetAtomizedName(31), runtime.GetAtomizedName(30))) {
+            var19.AddClone(yAttribute);
+            var19 = ySequence;
           }
-          ConvertToPoints(var18, var6_in, runtime.TextRtfConstruction(@"true", @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl"));
+          ConvertToPoints(var18, ySequence, runtime.TextRtfConstruction(@"true", @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl"));
           saveOutput2.WriteStringUnchecked(runtime.EndRtfConstruction(out output).Value);
           output.WriteStringUnchecked("pt;width:");
           XmlQueryOutput saveOutput3 = output;
           runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/odf2oox.xsl", out output);
           XmlQueryRuntime var20 = runtime;
-          var7_in = XmlQueryNodeSequence.CreateOrReuse(var7_in);
-          XmlQueryNodeSequence var21 = var7_in;
-          var7 = SyncToNavigator(var7, input);
-          if (var7.MoveToAttribute(runtime.GetAtomizedName(32), runtime.GetAtomizedName(30))) {
-            var21.AddClone(var7);
-            var21 = var7_in;
+          widthSequence = XmlQueryNodeSequence.CreateOrReuse(widthSequence);
+          XmlQueryNodeSequence var21 = widthSequence;
+          widthAttribute = SyncToNavigator(widthAttribute, input);
+          if (widthAttribute.MoveToAttribute(runtime.GetAtomizedName(32), runtime.GetAtomizedName(30))) {
+            var21.AddClone(widthAttribute);
+            var21 = widthSequence;
           }
-          ConvertToPoints(var20, var7_in, runtime.TextRtfConstruction(@"true", @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl"));
+          ConvertToPoints(var20, widthSequence, runtime.TextRtfConstruction(@"true", @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl"));
           saveOutput3.WriteStringUnchecked(runtime.EndRtfConstruction(out output).Value);
           output.WriteStringUnchecked("pt;height:");
           XmlQueryOutput saveOutput4 = output;
           runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/odf2oox.xsl", out output);
           XmlQueryRuntime var22 = runtime;
-          var8_in = XmlQueryNodeSequence.CreateOrReuse(var8_in);
-          XmlQueryNodeSequence var23 = var8_in;
-          var8 = SyncToNavigator(var8, input);
-          if (var8.MoveToAttribute(runtime.GetAtomizedName(33), runtime.GetAtomizedName(30))) {
-            var23.AddClone(var8);
-            var23 = var8_in;
+          heightSequence = XmlQueryNodeSequence.CreateOrReuse(heightSequence);
+          XmlQueryNodeSequence var23 = heightSequence;
+          heightAttribute = SyncToNavigator(heightAttribute, input);
+          if (heightAttribute.MoveToAttribute(runtime.GetAtomizedName(33), runtime.GetAtomizedName(30))) {
+            var23.AddClone(heightAttribute);
+            var23 = heightSequence;
           }
-          ConvertToPoints(var22, var8_in, runtime.TextRtfConstruction(@"true", @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl"));
+          ConvertToPoints(var22, heightSequence, runtime.TextRtfConstruction(@"true", @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl"));
           saveOutput4.WriteStringUnchecked(runtime.EndRtfConstruction(out output).Value);
           output.WriteStringUnchecked("pt");
           output.WriteEndAttributeUnchecked();
@@ -114,7 +114,7 @@ public static partial class PresentationConverter2Oox {
             output.WriteStartAttributeUnchecked("o", "relid", "urn:schemas-microsoft-com:office:office");
             // This must match the Id written by WriteOleImageRelationship. Both take the generated id of the
             // frame's first child, so they agree when called for the same frame.
-            output.WriteStringUnchecked("OleImage" + runtime.GenerateId(var4Iterator.Current));
+            output.WriteStringUnchecked("OleImage" + runtime.GenerateId(children.Current));
             output.WriteEndAttributeUnchecked();
             output.StartElementContentUnchecked();
             output.WriteEndElementUnchecked("v", "imagedata", "urn:schemas-microsoft-com:vml");
@@ -140,34 +140,34 @@ public static partial class PresentationConverter2Oox {
       output.WriteNamespaceDeclaration("v", "urn:schemas-microsoft-com:vml");
       output.WriteNamespaceDeclaration("o", "urn:schemas-microsoft-com:office:office");
       int outerLoopCount = 0;
-      ContentIterator var0Iterator = default(ContentIterator);
+      ContentIterator children = default(ContentIterator);
       {
-        var0Iterator.Create(input);
-        while (var0Iterator.MoveNext()) {
+        children.Create(input);
+        while (children.MoveNext()) {
           outerLoopCount++;
-          string prefix = var0Iterator.Current.Prefix;
-          string localName = var0Iterator.Current.LocalName;
+          string prefix = children.Current.Prefix;
+          string localName = children.Current.LocalName;
           // Names are matched as the literal prefixed string, so the same namespace bound to
           // another prefix is not recognised.
           if (string.Equals(prefix.Length != 0 ? string.Concat(prefix, ":", localName) : localName, "draw:frame")) {
-            ElementContentIterator var6 = default(ElementContentIterator);
-            var6.Create(var0Iterator.Current, runtime.GetAtomizedName(15), runtime.GetAtomizedName(13));
+            ElementContentIterator objects = default(ElementContentIterator);
+            objects.Create(children.Current, runtime.GetAtomizedName(15), runtime.GetAtomizedName(13));
             // The else branch makes sure a frame holding both kinds of child still gets only one
             // relationship.
-            if (var6.MoveNext()) {
-              WriteOleImageRelationship(runtime, var0Iterator.Current);
+            if (objects.MoveNext()) {
+              WriteOleImageRelationship(runtime, children.Current);
             } else {
-              ElementContentIterator var7 = default(ElementContentIterator);
-              var7.Create(var0Iterator.Current, runtime.GetAtomizedName(16), runtime.GetAtomizedName(13));
-              if (var7.MoveNext()) {
-                WriteOleImageRelationship(runtime, var0Iterator.Current);
+              ElementContentIterator oleObjects = default(ElementContentIterator);
+              oleObjects.Create(children.Current, runtime.GetAtomizedName(16), runtime.GetAtomizedName(13));
+              if (oleObjects.MoveNext()) {
+                WriteOleImageRelationship(runtime, children.Current);
               }
             }
           } else {
-            string groupPrefix = var0Iterator.Current.Prefix;
-            string groupLocalName = var0Iterator.Current.LocalName;
+            string groupPrefix = children.Current.Prefix;
+            string groupLocalName = children.Current.LocalName;
             if (string.Equals(groupPrefix.Length != 0 ? string.Concat(groupPrefix, ":", groupLocalName) : groupLocalName, "draw:g")) {
-              WriteGroupOleImageRelationships(runtime, var0Iterator.Current);
+              WriteGroupOleImageRelationships(runtime, children.Current);
             }
           }
         }
@@ -181,28 +181,28 @@ public static partial class PresentationConverter2Oox {
   /// </summary>
   private static void WriteGroupOleImageRelationships(XmlQueryRuntime runtime, XPathNavigator input) {
     {
-      ContentIterator var1Iterator = default(ContentIterator);
-      var1Iterator.Create(input);
-      while (var1Iterator.MoveNext()) {
-        string prefix = var1Iterator.Current.Prefix;
-        string localName = var1Iterator.Current.LocalName;
+      ContentIterator children = default(ContentIterator);
+      children.Create(input);
+      while (children.MoveNext()) {
+        string prefix = children.Current.Prefix;
+        string localName = children.Current.LocalName;
         if (string.Equals(prefix.Length != 0 ? string.Concat(prefix, ":", localName) : localName, "draw:frame")) {
-          ElementContentIterator var3 = default(ElementContentIterator);
-          var3.Create(var1Iterator.Current, runtime.GetAtomizedName(15), runtime.GetAtomizedName(13));
-          if (var3.MoveNext()) {
-            WriteOleImageRelationship(runtime, var1Iterator.Current);
+          ElementContentIterator objects = default(ElementContentIterator);
+          objects.Create(children.Current, runtime.GetAtomizedName(15), runtime.GetAtomizedName(13));
+          if (objects.MoveNext()) {
+            WriteOleImageRelationship(runtime, children.Current);
           } else {
-            ElementContentIterator var4 = default(ElementContentIterator);
-            var4.Create(var1Iterator.Current, runtime.GetAtomizedName(16), runtime.GetAtomizedName(13));
-            if (var4.MoveNext()) {
-              WriteOleImageRelationship(runtime, var1Iterator.Current);
+            ElementContentIterator oleObjects = default(ElementContentIterator);
+            oleObjects.Create(children.Current, runtime.GetAtomizedName(16), runtime.GetAtomizedName(13));
+            if (oleObjects.MoveNext()) {
+              WriteOleImageRelationship(runtime, children.Current);
             }
           }
         } else {
-          string groupPrefix = var1Iterator.Current.Prefix;
-          string groupLocalName = var1Iterator.Current.LocalName;
+          string groupPrefix = children.Current.Prefix;
+          string groupLocalName = children.Current.LocalName;
           if (string.Equals(groupPrefix.Length != 0 ? string.Concat(groupPrefix, ":", groupLocalName) : groupLocalName, "draw:g")) {
-            WriteGroupOleImageRelationships(runtime, var1Iterator.Current);
+            WriteGroupOleImageRelationships(runtime, children.Current);
           }
         }
       }
@@ -216,10 +216,10 @@ public static partial class PresentationConverter2Oox {
   private static void WriteOleImageRelationship(XmlQueryRuntime runtime, XPathNavigator input) {
     XmlQueryOutput output = runtime.Output;
     int outerLoopCount = 0;
-    ContentIterator var0Iterator = default(ContentIterator);
+    ContentIterator children = default(ContentIterator);
     {
-      var0Iterator.Create(input);
-      while (var0Iterator.MoveNext()) {
+      children.Create(input);
+      while (children.MoveNext()) {
         outerLoopCount++;
         if (outerLoopCount > 1) break;
         if (outerLoopCount == 1) {
@@ -234,12 +234,12 @@ public static partial class PresentationConverter2Oox {
           output.WriteStringUnchecked("http://schemas.openxmlformats.org/officeDocument/2006/relationships/image");
           output.WriteEndAttributeUnchecked();
           output.WriteStartAttributeUnchecked("Id");
-          output.WriteStringUnchecked("OleImage" + runtime.GenerateId(var0Iterator.Current));
+          output.WriteStringUnchecked("OleImage" + runtime.GenerateId(children.Current));
           output.WriteEndAttributeUnchecked();
           output.WriteStartAttributeUnchecked("Target");
           // The target name holds the same generated id as the Id, so each frame's image gets its
           // own file name.
-          output.WriteStringUnchecked("../media/" + "oleObjectImage_" + runtime.GenerateId(var0Iterator.Current) + ".png");
+          output.WriteStringUnchecked("../media/" + "oleObjectImage_" + runtime.GenerateId(children.Current) + ".png");
           output.WriteEndAttributeUnchecked();
           output.WriteEndElement();
         }
@@ -254,49 +254,49 @@ public static partial class PresentationConverter2Oox {
   /// gives "4".
   /// </summary>
   private static void Match_oleObject_serialnumber(XmlQueryRuntime runtime, XPathNavigator input, double pos, XPathNavigator spId) {
-    XPathNavigator var0_current = null;
-    XmlQueryOutput var1_saveOutput1 = runtime.Output;
-    runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/shapes_direct.xsl", out var1_saveOutput1);
-    var0_current = SyncToNavigator(var0_current, input);
-    if (var0_current.MoveToParent()) {
+    XPathNavigator parent = null;
+    XmlQueryOutput output = runtime.Output;
+    runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/shapes_direct.xsl", out output);
+    parent = SyncToNavigator(parent, input);
+    if (parent.MoveToParent()) {
       {
-        int var2_precedingSiblingNumber = 0;
-        ContentIterator var3Iterator = default(ContentIterator);
-        var3Iterator.Create(var0_current);
-        while (var3Iterator.MoveNext()) {
-          var2_precedingSiblingNumber++;
-          System.Xml.XPath.XPathNavigator var4_tMP = runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(var2_precedingSiblingNumber)), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/shapes_direct.xsl");
-          runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/shapes_direct.xsl", out var1_saveOutput1);
+        int siblingNumber = 0;
+        ContentIterator siblings = default(ContentIterator);
+        siblings.Create(parent);
+        while (siblings.MoveNext()) {
+          siblingNumber++;
+          System.Xml.XPath.XPathNavigator siblingNumberText = runtime.TextRtfConstruction(XsltConvert.ToString(XsltConvert.ToDouble(siblingNumber)), @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/shapes_direct.xsl");
+          runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/shapes_direct.xsl", out output);
           {
-            int var5_precedingNumber = 0;
-            DescendantIterator var6Iterator = default(DescendantIterator);
-            XPathNavigator var7_current = null;
-            var6Iterator.Create(var3Iterator.Current, runtime.GetNameFilter(6), false);
-            while (var6Iterator.MoveNext()) {
-              var5_precedingNumber++;
-              var7_current = SyncToNavigator(var7_current, var6Iterator.Current);
-              if (var7_current.MoveToAttribute(runtime.GetAtomizedName(36), runtime.GetAtomizedName(35)) && ((System.String)var7_current.Value).Equals((System.String)spId.Value)) {
-                var1_saveOutput1.WriteStringUnchecked(XsltConvert.ToString(XsltConvert.ToDouble(var5_precedingNumber)));
+            int paragraphNumber = 0;
+            DescendantIterator paragraphs = default(DescendantIterator);
+            XPathNavigator paragraphId = null;
+            paragraphs.Create(siblings.Current, runtime.GetNameFilter(6), false);
+            while (paragraphs.MoveNext()) {
+              paragraphNumber++;
+              paragraphId = SyncToNavigator(paragraphId, paragraphs.Current);
+              if (paragraphId.MoveToAttribute(runtime.GetAtomizedName(36), runtime.GetAtomizedName(35)) && ((System.String)paragraphId.Value).Equals((System.String)spId.Value)) {
+                output.WriteStringUnchecked(XsltConvert.ToString(XsltConvert.ToDouble(paragraphNumber)));
               }
             }
           }
-          XPathNavigator var8_throwAwayRtf = runtime.EndRtfConstruction(out var1_saveOutput1);
+          XPathNavigator paragraphNumbers = runtime.EndRtfConstruction(out output);
           // Only whether the inner result is empty matters here; the descendant index written into
           // it is thrown away.
-          if (!((System.String)var8_throwAwayRtf.Value).Equals((System.String)"")) {
+          if (!((System.String)paragraphNumbers.Value).Equals((System.String)"")) {
             // Every matching sibling appends its own number, so the result is a single number only
             // when exactly one sibling matches.
-            var1_saveOutput1.WriteStringUnchecked(XsltConvert.ToString(XsltConvert.ToDouble(var4_tMP.Value) + 1));
+            output.WriteStringUnchecked(XsltConvert.ToString(XsltConvert.ToDouble(siblingNumberText.Value) + 1));
           }
-          else if (((System.String)var8_throwAwayRtf.Value).Equals((System.String)"")) {
-            runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/shapes_direct.xsl", out var1_saveOutput1);
-            XPathNavigator var9_current = null;
-            var9_current = SyncToNavigator(var9_current, var3Iterator.Current);
-            if (var9_current.MoveToAttribute(runtime.GetAtomizedName(36), runtime.GetAtomizedName(13)) && ((System.String)var9_current.Value).Equals((System.String)spId.Value)) {
-              WriteSiblingPosition(runtime, var3Iterator.Current, XsltConvert.ToDouble(var2_precedingSiblingNumber));
+          else if (((System.String)paragraphNumbers.Value).Equals((System.String)"")) {
+            runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/shapes_direct.xsl", out output);
+            XPathNavigator siblingId = null;
+            siblingId = SyncToNavigator(siblingId, siblings.Current);
+            if (siblingId.MoveToAttribute(runtime.GetAtomizedName(36), runtime.GetAtomizedName(13)) && ((System.String)siblingId.Value).Equals((System.String)spId.Value)) {
+              WriteSiblingPosition(runtime, siblings.Current, XsltConvert.ToDouble(siblingNumber));
             }
-            if (!((System.String)runtime.EndRtfConstruction(out var1_saveOutput1).Value).Equals((System.String)"")) {
-              var1_saveOutput1.WriteStringUnchecked(XsltConvert.ToString(XsltConvert.ToDouble(var4_tMP.Value) + 1));
+            if (!((System.String)runtime.EndRtfConstruction(out output).Value).Equals((System.String)"")) {
+              output.WriteStringUnchecked(XsltConvert.ToString(XsltConvert.ToDouble(siblingNumberText.Value) + 1));
             }
           }
         }
@@ -304,12 +304,12 @@ public static partial class PresentationConverter2Oox {
     }
     // Ending this construction puts the output back to the writer in use before line 224, so the
     // chosen text goes to the real output.
-    XPathNavigator throwAwayRtf1 = runtime.EndRtfConstruction(out var1_saveOutput1);
-    if (!((System.String)throwAwayRtf1.Value).Equals((System.String)"")) {
-      var1_saveOutput1.WriteStringUnchecked(throwAwayRtf1.Value);
+    XPathNavigator serialNumber = runtime.EndRtfConstruction(out output);
+    if (!((System.String)serialNumber.Value).Equals((System.String)"")) {
+      output.WriteStringUnchecked(serialNumber.Value);
     }
-    if (((System.String)throwAwayRtf1.Value).Equals((System.String)"")) {
-      var1_saveOutput1.WriteStringUnchecked(XsltConvert.ToString(pos));
+    if (((System.String)serialNumber.Value).Equals((System.String)"")) {
+      output.WriteStringUnchecked(XsltConvert.ToString(pos));
     }
   }
   
