@@ -275,7 +275,7 @@ public static partial class PresentationConverter2Oox {
             while (paragraphs.MoveNext()) {
               paragraphNumber++;
               paragraphId = SyncToNavigator(paragraphId, paragraphs.Current);
-              if (paragraphId.MoveToAttribute(runtime.GetAtomizedName(36), runtime.GetAtomizedName(35)) && ((System.String)paragraphId.Value).Equals((System.String)spId.Value)) {
+              if (paragraphId.MoveToAttribute(runtime.GetAtomizedName(36), runtime.GetAtomizedName(35)) && paragraphId.Value.Equals(spId.Value)) {
                 output.WriteStringUnchecked(XsltConvert.ToString(XsltConvert.ToDouble(paragraphNumber)));
               }
             }
@@ -283,19 +283,19 @@ public static partial class PresentationConverter2Oox {
           XPathNavigator paragraphNumbers = runtime.EndRtfConstruction(out output);
           // Only whether the inner result is empty matters here; the descendant index written into
           // it is thrown away.
-          if (!((System.String)paragraphNumbers.Value).Equals((System.String)"")) {
+          if (!paragraphNumbers.Value.Equals("")) {
             // Every matching sibling appends its own number, so the result is a single number only
             // when exactly one sibling matches.
             output.WriteStringUnchecked(XsltConvert.ToString(XsltConvert.ToDouble(siblingNumberText.Value) + 1));
           }
-          else if (((System.String)paragraphNumbers.Value).Equals((System.String)"")) {
+          else if (paragraphNumbers.Value.Equals("")) {
             runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/shapes_direct.xsl", out output);
             XPathNavigator siblingId = null;
             siblingId = SyncToNavigator(siblingId, siblings.Current);
-            if (siblingId.MoveToAttribute(runtime.GetAtomizedName(36), runtime.GetAtomizedName(13)) && ((System.String)siblingId.Value).Equals((System.String)spId.Value)) {
+            if (siblingId.MoveToAttribute(runtime.GetAtomizedName(36), runtime.GetAtomizedName(13)) && siblingId.Value.Equals(spId.Value)) {
               WriteSiblingPosition(runtime, siblings.Current, XsltConvert.ToDouble(siblingNumber));
             }
-            if (!((System.String)runtime.EndRtfConstruction(out output).Value).Equals((System.String)"")) {
+            if (!runtime.EndRtfConstruction(out output).Value.Equals("")) {
               output.WriteStringUnchecked(XsltConvert.ToString(XsltConvert.ToDouble(siblingNumberText.Value) + 1));
             }
           }
@@ -305,10 +305,10 @@ public static partial class PresentationConverter2Oox {
     // Ending this construction puts the output back to the writer in use before line 224, so the
     // chosen text goes to the real output.
     XPathNavigator serialNumber = runtime.EndRtfConstruction(out output);
-    if (!((System.String)serialNumber.Value).Equals((System.String)"")) {
+    if (!serialNumber.Value.Equals("")) {
       output.WriteStringUnchecked(serialNumber.Value);
     }
-    if (((System.String)serialNumber.Value).Equals((System.String)"")) {
+    if (serialNumber.Value.Equals("")) {
       output.WriteStringUnchecked(XsltConvert.ToString(pos));
     }
   }
