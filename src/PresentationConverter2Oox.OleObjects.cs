@@ -46,56 +46,44 @@ public static partial class PresentationConverter2Oox {
           // written to the saved writer, and EndRtfConstruction hands output back, so these steps
           // must stay in this order.
           runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/odf2oox.xsl", out output);
-          XmlQueryRuntime var16 = runtime;
           xSequence = XmlQueryNodeSequence.CreateOrReuse(xSequence);
-          XmlQueryNodeSequence var17 = xSequence;
           xAttribute = SyncToNavigator(xAttribute, input);
           if (xAttribute.MoveToAttribute(runtime.GetAtomizedName(29), runtime.GetAtomizedName(30))) {
-            var17.AddClone(xAttribute);
-            var17 = xSequence;
+            xSequence.AddClone(xAttribute);
           }
           // Each coordinate is read from an attribute of the input itself, not its child, and is
           // passed through ConvertToPoints. If the attribute is missing, ConvertToPoints gets an empty sequence.
-          ConvertToPoints(var16, xSequence, runtime.TextRtfConstruction(@"true", @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl"));
+          ConvertToPoints(runtime, xSequence, runtime.TextRtfConstruction(@"true", @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl"));
           saveOutput1.WriteStringUnchecked(runtime.EndRtfConstruction(out output).Value);
           output.WriteStringUnchecked("pt;top:");
           XmlQueryOutput saveOutput2 = output;
           runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/odf2oox.xsl", out output);
-          XmlQueryRuntime var18 = runtime;
           ySequence = XmlQueryNodeSequence.CreateOrReuse(ySequence);
-          XmlQueryNodeSequence var19 = ySequence;
           yAttribute = SyncToNavigator(yAttribute, input);
           if (yAttribute.MoveToAttribute(runtime.GetAtomizedName(31), runtime.GetAtomizedName(30))) {
-            var19.AddClone(yAttribute);
-            var19 = ySequence;
+            ySequence.AddClone(yAttribute);
           }
-          ConvertToPoints(var18, ySequence, runtime.TextRtfConstruction(@"true", @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl"));
+          ConvertToPoints(runtime, ySequence, runtime.TextRtfConstruction(@"true", @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl"));
           saveOutput2.WriteStringUnchecked(runtime.EndRtfConstruction(out output).Value);
           output.WriteStringUnchecked("pt;width:");
           XmlQueryOutput saveOutput3 = output;
           runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/odf2oox.xsl", out output);
-          XmlQueryRuntime var20 = runtime;
           widthSequence = XmlQueryNodeSequence.CreateOrReuse(widthSequence);
-          XmlQueryNodeSequence var21 = widthSequence;
           widthAttribute = SyncToNavigator(widthAttribute, input);
           if (widthAttribute.MoveToAttribute(runtime.GetAtomizedName(32), runtime.GetAtomizedName(30))) {
-            var21.AddClone(widthAttribute);
-            var21 = widthSequence;
+            widthSequence.AddClone(widthAttribute);
           }
-          ConvertToPoints(var20, widthSequence, runtime.TextRtfConstruction(@"true", @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl"));
+          ConvertToPoints(runtime, widthSequence, runtime.TextRtfConstruction(@"true", @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl"));
           saveOutput3.WriteStringUnchecked(runtime.EndRtfConstruction(out output).Value);
           output.WriteStringUnchecked("pt;height:");
           XmlQueryOutput saveOutput4 = output;
           runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/odf2oox.xsl", out output);
-          XmlQueryRuntime var22 = runtime;
           heightSequence = XmlQueryNodeSequence.CreateOrReuse(heightSequence);
-          XmlQueryNodeSequence var23 = heightSequence;
           heightAttribute = SyncToNavigator(heightAttribute, input);
           if (heightAttribute.MoveToAttribute(runtime.GetAtomizedName(33), runtime.GetAtomizedName(30))) {
-            var23.AddClone(heightAttribute);
-            var23 = heightSequence;
+            heightSequence.AddClone(heightAttribute);
           }
-          ConvertToPoints(var22, heightSequence, runtime.TextRtfConstruction(@"true", @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl"));
+          ConvertToPoints(runtime, heightSequence, runtime.TextRtfConstruction(@"true", @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl"));
           saveOutput4.WriteStringUnchecked(runtime.EndRtfConstruction(out output).Value);
           output.WriteStringUnchecked("pt");
           output.WriteEndAttributeUnchecked();
@@ -139,12 +127,10 @@ public static partial class PresentationConverter2Oox {
       output.WriteNamespaceDeclaration("xlink", "http://www.w3.org/1999/xlink");
       output.WriteNamespaceDeclaration("v", "urn:schemas-microsoft-com:vml");
       output.WriteNamespaceDeclaration("o", "urn:schemas-microsoft-com:office:office");
-      int outerLoopCount = 0;
       ContentIterator children = default(ContentIterator);
       {
         children.Create(input);
         while (children.MoveNext()) {
-          outerLoopCount++;
           string prefix = children.Current.Prefix;
           string localName = children.Current.LocalName;
           // Names are matched as the literal prefixed string, so the same namespace bound to
@@ -254,10 +240,9 @@ public static partial class PresentationConverter2Oox {
   /// gives "4".
   /// </summary>
   private static void Match_oleObject_serialnumber(XmlQueryRuntime runtime, XPathNavigator input, double pos, XPathNavigator spId) {
-    XPathNavigator parent = null;
     XmlQueryOutput output = runtime.Output;
     runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/shapes_direct.xsl", out output);
-    parent = SyncToNavigator(parent, input);
+    XPathNavigator parent = SyncToNavigator(null, input);
     if (parent.MoveToParent()) {
       {
         int siblingNumber = 0;
@@ -290,8 +275,7 @@ public static partial class PresentationConverter2Oox {
           }
           else if (paragraphNumbers.Value.Equals("")) {
             runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/shapes_direct.xsl", out output);
-            XPathNavigator siblingId = null;
-            siblingId = SyncToNavigator(siblingId, siblings.Current);
+            XPathNavigator siblingId = SyncToNavigator(null, siblings.Current);
             if (siblingId.MoveToAttribute(runtime.GetAtomizedName(36), runtime.GetAtomizedName(13)) && siblingId.Value.Equals(spId.Value)) {
               WriteSiblingPosition(runtime, siblings.Current, XsltConvert.ToDouble(siblingNumber));
             }
