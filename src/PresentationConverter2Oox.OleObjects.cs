@@ -286,8 +286,8 @@ public static partial class PresentationConverter2Oox {
         }
       }
     }
-    // Ending this construction puts the output back to the writer in use before line 224, so the
-    // chosen text goes to the real output.
+    // Ending this construction puts the output back to the writer in use when the method began,
+    // so the chosen text goes to the real output.
     XPathNavigator serialNumber = runtime.EndRtfConstruction(out output);
     if (!serialNumber.Value.Equals("")) {
       output.WriteStringUnchecked(serialNumber.Value);
