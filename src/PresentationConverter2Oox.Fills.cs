@@ -15,7 +15,6 @@ public static partial class PresentationConverter2Oox {
     XPathNavigator styleOpacityNav = null;
     ElementContentIterator graphicProperties = default(ElementContentIterator);
     XmlQueryItemSequence emptyStyle = null;
-    XmlQueryOutput output = runtime.Output;
     opacityNav = SyncToNavigator(opacityNav, contextNode);
     // Keeps the text before "%", so "40%" becomes "40". A missing attribute, or a value with no
     // "%", gives "", which WriteAlpha treats as no transparency on the shape.
@@ -157,44 +156,34 @@ public static partial class PresentationConverter2Oox {
     }
     gradientCheck = SyncToNavigator(gradientCheck, contextNode);
     if (gradientCheck.MoveToAttribute(runtime.GetAtomizedName(72), runtime.GetAtomizedName(13)) && string.Equals(gradientCheck.Value, "gradient")) {
-      XmlQueryRuntime gradientRuntime = runtime;
       // Holds the gradient name attribute if present and otherwise stays empty. The sequence is
       // passed on either way.
       gradientNames = XmlQueryNodeSequence.CreateOrReuse(gradientNames);
-      XmlQueryNodeSequence gradientNameTarget = gradientNames;
       gradientNameNav = SyncToNavigator(gradientNameNav, contextNode);
       if (gradientNameNav.MoveToAttribute(runtime.GetAtomizedName(76), runtime.GetAtomizedName(13))) {
-        gradientNameTarget.AddClone(gradientNameNav);
-        gradientNameTarget = gradientNames;
+        gradientNames.AddClone(gradientNameNav);
       }
-      XmlQueryNodeSequence gradientNameList = gradientNames;
       gradientOpacityNav = SyncToNavigator(gradientOpacityNav, contextNode);
       // Gradient transparency is read from contextNode itself. The transparency arguments of this
       // method are not used on this path.
-      ct(gradientRuntime, gradientNameList, XsltFunctions.SubstringBefore(!gradientOpacityNav.MoveToAttribute(runtime.GetAtomizedName(71), runtime.GetAtomizedName(13)) ? "" : gradientOpacityNav.Value, "%"));
+      ct(runtime, gradientNames, XsltFunctions.SubstringBefore(!gradientOpacityNav.MoveToAttribute(runtime.GetAtomizedName(71), runtime.GetAtomizedName(13)) ? "" : gradientOpacityNav.Value, "%"));
       return;
     }
     bitmapCheck = SyncToNavigator(bitmapCheck, contextNode);
     // Only grpFlag exactly "true" selects the group path below. "", "True" or any other value
     // takes this one.
     if (bitmapCheck.MoveToAttribute(runtime.GetAtomizedName(72), runtime.GetAtomizedName(13)) && string.Equals(bitmapCheck.Value, "bitmap") && !string.Equals(grpFlag, "true")) {
-      XmlQueryRuntime bitmapRuntime = runtime;
-      XPathNavigator bitmapNode = contextNode;
       imageNames = XmlQueryNodeSequence.CreateOrReuse(imageNames);
-      XmlQueryNodeSequence imageNameTarget = imageNames;
       imageNameNav = SyncToNavigator(imageNameNav, contextNode);
       if (imageNameNav.MoveToAttribute(runtime.GetAtomizedName(74), runtime.GetAtomizedName(13))) {
-        imageNameTarget.AddClone(imageNameNav);
-        imageNameTarget = imageNames;
+        imageNames.AddClone(imageNameNav);
       }
-      XmlQueryNodeSequence imageNameList = imageNames;
       // The id is "bitmap" followed by the string value of shapeCount, e.g. "bitmap3" for a
       // shapeCount holding 3.
       string bitmapId = "bitmap" + XsltConvert.ToString(shapeCount);
       bitmapOpacityNav = SyncToNavigator(bitmapOpacityNav, contextNode);
       string bitmapTransparency = XsltFunctions.SubstringBefore(!bitmapOpacityNav.MoveToAttribute(runtime.GetAtomizedName(71), runtime.GetAtomizedName(13)) ? "" : bitmapOpacityNav.Value, "%");
       repeatValues = XmlQueryNodeSequence.CreateOrReuse(repeatValues);
-      XmlQueryNodeSequence repeatTarget = repeatValues;
       // Collects the repeat attribute from every properties element of contextNode's style
       // (contextNode among them), so the list may hold zero, one or several values.
       XPathNavigator bitmapStyle = contextNode.Clone();
@@ -206,32 +195,25 @@ public static partial class PresentationConverter2Oox {
         }
         repeatNav = SyncToNavigator(repeatNav, bitmapProperties.Current);
         if (repeatNav.MoveToAttribute(runtime.GetAtomizedName(75), runtime.GetAtomizedName(7))) {
-          repeatTarget.AddClone(repeatNav);
-          repeatTarget = repeatValues;
+          repeatValues.AddClone(repeatNav);
         }
       }
-      cr(bitmapRuntime, bitmapNode, imageNameList, bitmapId, bitmapTransparency, repeatValues);
+      cr(runtime, contextNode, imageNames, bitmapId, bitmapTransparency, repeatValues);
       return;
     }
     groupBitmapCheck = SyncToNavigator(groupBitmapCheck, contextNode);
     if (groupBitmapCheck.MoveToAttribute(runtime.GetAtomizedName(72), runtime.GetAtomizedName(13)) && string.Equals(groupBitmapCheck.Value, "bitmap") && string.Equals(grpFlag, "true")) {
-      XmlQueryRuntime groupRuntime = runtime;
-      XPathNavigator groupNode = contextNode;
       groupImageNames = XmlQueryNodeSequence.CreateOrReuse(groupImageNames);
-      XmlQueryNodeSequence groupImageNameTarget = groupImageNames;
       groupImageNameNav = SyncToNavigator(groupImageNameNav, contextNode);
       if (groupImageNameNav.MoveToAttribute(runtime.GetAtomizedName(74), runtime.GetAtomizedName(13))) {
-        groupImageNameTarget.AddClone(groupImageNameNav);
-        groupImageNameTarget = groupImageNames;
+        groupImageNames.AddClone(groupImageNameNav);
       }
-      XmlQueryNodeSequence groupImageNameList = groupImageNames;
       // Group bitmaps are keyed by UniqueId rather than shapeCount, so UniqueId "12" gives
       // "grpbitmap12".
       string groupBitmapId = "grpbitmap" + UniqueId;
       groupOpacityNav = SyncToNavigator(groupOpacityNav, contextNode);
       string groupTransparency = XsltFunctions.SubstringBefore(!groupOpacityNav.MoveToAttribute(runtime.GetAtomizedName(71), runtime.GetAtomizedName(13)) ? "" : groupOpacityNav.Value, "%");
       groupRepeatValues = XmlQueryNodeSequence.CreateOrReuse(groupRepeatValues);
-      XmlQueryNodeSequence groupRepeatTarget = groupRepeatValues;
       XPathNavigator groupBitmapStyle = contextNode.Clone();
       groupBitmapStyle.MoveToParent();
       groupBitmapProperties.Create(groupBitmapStyle, runtime.GetAtomizedName(59), runtime.GetAtomizedName(7));
@@ -241,11 +223,10 @@ public static partial class PresentationConverter2Oox {
         }
         groupRepeatNav = SyncToNavigator(groupRepeatNav, groupBitmapProperties.Current);
         if (groupRepeatNav.MoveToAttribute(runtime.GetAtomizedName(75), runtime.GetAtomizedName(7))) {
-          groupRepeatTarget.AddClone(groupRepeatNav);
-          groupRepeatTarget = groupRepeatValues;
+          groupRepeatValues.AddClone(groupRepeatNav);
         }
       }
-      cr(groupRuntime, groupNode, groupImageNameList, groupBitmapId, groupTransparency, groupRepeatValues);
+      cr(runtime, contextNode, groupImageNames, groupBitmapId, groupTransparency, groupRepeatValues);
       return;
     }
     // Reached with a colour but no recognised fill kind. This is how a shape carrying only a
@@ -332,18 +313,15 @@ public static partial class PresentationConverter2Oox {
                 while (officeStyles.MoveNext()) {
                   styles.Create(officeStyles.Current, runtime.GetAtomizedName(60), runtime.GetAtomizedName(7));
                   while (styles.MoveNext()) {
-                    XsltLibrary library = runtime.XsltFunctions;
                     double equalityOperator = 0;
                     styleNames = XmlQueryNodeSequence.CreateOrReuse(styleNames);
-                    XmlQueryNodeSequence styleNameTarget = styleNames;
                     styleNameNav = SyncToNavigator(styleNameNav, styles.Current);
                     if (styleNameNav.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(7))) {
-                      styleNameTarget.AddClone(styleNameNav);
-                      styleNameTarget = styleNames;
+                      styleNames.AddClone(styleNameNav);
                     }
                     // A style without a name leaves styleNames empty. An XPath comparison with an
                     // empty node set is false, so such a style is skipped.
-                    if (library.EqualityOperator(equalityOperator, styleNames, parentStyle)) {
+                    if (runtime.XsltFunctions.EqualityOperator(equalityOperator, styleNames, parentStyle)) {
                       graphicProperties.Create(styles.Current, runtime.GetAtomizedName(59), runtime.GetAtomizedName(7));
                       while (graphicProperties.MoveNext()) {
                         opacityCheckNav = SyncToNavigator(opacityCheckNav, graphicProperties.Current);
@@ -371,10 +349,8 @@ public static partial class PresentationConverter2Oox {
                             output.WriteNamespaceDeclarationUnchecked("pzip", "urn:lanlebex:xmlns:post-processings:zip");
                             output.WriteNamespaceDeclarationUnchecked("p", "http://schemas.openxmlformats.org/presentationml/2006/main");
                             output.WriteStartAttributeUnchecked("val");
-                            XmlQueryOutput valueOutput = output;
-                            XsltLibrary formatLibrary = runtime.XsltFunctions;
                             opacityValueNav = SyncToNavigator(opacityValueNav, graphicProperties.Current);
-                            valueOutput.WriteStringUnchecked(formatLibrary.FormatNumberStatic(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(!opacityValueNav.MoveToAttribute(runtime.GetAtomizedName(71), runtime.GetAtomizedName(13)) ? "" : opacityValueNav.Value, "%")) * 1000, ParentStyleAlphaFormat(runtime)));
+                            output.WriteStringUnchecked(runtime.XsltFunctions.FormatNumberStatic(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(!opacityValueNav.MoveToAttribute(runtime.GetAtomizedName(71), runtime.GetAtomizedName(13)) ? "" : opacityValueNav.Value, "%")) * 1000, ParentStyleAlphaFormat(runtime)));
                             output.WriteEndAttributeUnchecked();
                             output.WriteEndElement();
                           }
