@@ -189,10 +189,7 @@ public static partial class PresentationConverter2Oox {
       XPathNavigator bitmapStyle = contextNode.Clone();
       bitmapStyle.MoveToParent();
       bitmapProperties.Create(bitmapStyle, runtime.GetAtomizedName(59), runtime.GetAtomizedName(7));
-      while (true) {
-        if (!bitmapProperties.MoveNext()) {
-          break;
-        }
+      while (bitmapProperties.MoveNext()) {
         repeatNav = SyncToNavigator(repeatNav, bitmapProperties.Current);
         if (repeatNav.MoveToAttribute(runtime.GetAtomizedName(75), runtime.GetAtomizedName(7))) {
           repeatValues.AddClone(repeatNav);
@@ -217,10 +214,7 @@ public static partial class PresentationConverter2Oox {
       XPathNavigator groupBitmapStyle = contextNode.Clone();
       groupBitmapStyle.MoveToParent();
       groupBitmapProperties.Create(groupBitmapStyle, runtime.GetAtomizedName(59), runtime.GetAtomizedName(7));
-      while (true) {
-        if (!groupBitmapProperties.MoveNext()) {
-          break;
-        }
+      while (groupBitmapProperties.MoveNext()) {
         groupRepeatNav = SyncToNavigator(groupRepeatNav, groupBitmapProperties.Current);
         if (groupRepeatNav.MoveToAttribute(runtime.GetAtomizedName(75), runtime.GetAtomizedName(7))) {
           groupRepeatValues.AddClone(groupRepeatNav);
