@@ -27,7 +27,6 @@
                 XPathNavigator styleName = default(XPathNavigator);
                 elements.Create(content, runtime.GetNameFilter(13), false);
                 while (elements.MoveNext()) {
-                    XsltLibrary xsltLibrary = runtime.XsltFunctions;
                     double equalOperator = 0d;
                     // The sequence is reset on every element, so a name collected from an earlier
                     // element cannot make a later one match.
@@ -38,7 +37,7 @@
                     }
                     // An element without the name attribute leaves styleNames empty; the
                     // comparison is then false and the element is skipped.
-                    if (xsltLibrary.EqualityOperator(equalOperator, styleNames, listId)) {
+                    if (runtime.XsltFunctions.EqualityOperator(equalOperator, styleNames, listId)) {
                         XPathNavigator element = elements.Current;
 
                         // The colour, size, font and bullet-type elements are written in this
@@ -129,13 +128,12 @@
                                     // on buSzPct's start tag. A child written before this line
                                     // would break that.
                                     output.WriteStartAttributeUnchecked(@"val");
-                                    XsltLibrary formatter = runtime.XsltFunctions;
                                     relativeSize = GetBulletAttributeValue(runtime, element, level, 108, 98);
                                     // The percentage times 1000 gives the buSzPct unit, so "50%"
                                     // becomes 50000. It is formatted with FormatNumberStatic
                                     // rather than plain ToString so the number text follows the
                                     // format returned by BulletSizeFormat.
-                                    output.WriteStringUnchecked(formatter.FormatNumberStatic(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(relativeSize, @"%")) * 1000d, BulletSizeFormat(runtime)));
+                                    output.WriteStringUnchecked(runtime.XsltFunctions.FormatNumberStatic(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(relativeSize, @"%")) * 1000d, BulletSizeFormat(runtime)));
                                     output.WriteEndAttributeUnchecked();
                                     output.WriteEndElement();
                                 }
@@ -286,11 +284,9 @@
                                 // passed to WriteAutonumberScheme together with the collected prefixes and suffixes.
                                 // The type attribute stays open until WriteAutonumberScheme returns.
                                 XPathNavigator numberFormatFragment = runtime.TextRtfConstruction(numberFormat, @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/NotesOdp2Oox.xsl");
-                                XmlQueryNodeSequence prefixes = default(XmlQueryNodeSequence);
-                                prefixes = XmlQueryNodeSequence.CreateOrReuse(prefixes);
+                                XmlQueryNodeSequence prefixes = new XmlQueryNodeSequence();
                                 CollectNumberStyleAttributes(runtime, element, level, 168, 7, prefixes);
-                                XmlQueryNodeSequence suffixes = default(XmlQueryNodeSequence);
-                                suffixes = XmlQueryNodeSequence.CreateOrReuse(suffixes);
+                                XmlQueryNodeSequence suffixes = new XmlQueryNodeSequence();
                                 CollectNumberStyleAttributes(runtime, element, level, 169, 7, suffixes);
                                 WriteAutonumberScheme(runtime, numberFormatFragment, prefixes, suffixes);
                                 // type must be closed before startAt is started, since only one
