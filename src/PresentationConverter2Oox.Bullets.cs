@@ -177,9 +177,9 @@
                             }
                         }
 
-                        int bulletCount = 0;
+                        int propertiesCount = 0;
                         ElementContentIterator fontStyles = default(ElementContentIterator);
-                        ElementContentIterator fontBullets = default(ElementContentIterator);
+                        ElementContentIterator fontProperties = default(ElementContentIterator);
                         XPathNavigator fontLevel = default(XPathNavigator);
                         XPathNavigator fontName = default(XPathNavigator);
                         fontStyles.Create(element, runtime.GetAtomizedName(160), runtime.GetAtomizedName(35));
@@ -191,16 +191,16 @@
                             if (!fontLevel.MoveToAttribute(runtime.GetAtomizedName(161), runtime.GetAtomizedName(35)) || XsltConvert.ToDouble(fontLevel.Value) != level) {
                                 continue;
                             }
-                            fontBullets.Create(fontStyles.Current, runtime.GetAtomizedName(107), runtime.GetAtomizedName(7));
-                            while (fontBullets.MoveNext()) {
-                                bulletCount++;
-                                // Only the first bullet child of the first list-level style at
-                                // this level is used, so at most one buFont is written even if
-                                // several bullets or styles match.
-                                if (bulletCount > 1) {
+                            fontProperties.Create(fontStyles.Current, runtime.GetAtomizedName(107), runtime.GetAtomizedName(7));
+                            while (fontProperties.MoveNext()) {
+                                propertiesCount++;
+                                // Only the first text-properties child of the first list-level
+                                // style at this level is used, so at most one buFont is written
+                                // even if several such children or styles match.
+                                if (propertiesCount > 1) {
                                     break;
                                 }
-                                fontName = SyncToNavigator(fontName, fontBullets.Current);
+                                fontName = SyncToNavigator(fontName, fontProperties.Current);
                                 if (fontName.MoveToAttribute(runtime.GetAtomizedName(165), runtime.GetAtomizedName(98))) {
                                     output.WriteStartElement(@"a", @"buFont", @"http://schemas.openxmlformats.org/drawingml/2006/main");
                                     output.WriteNamespaceDeclarationUnchecked(@"office", @"urn:oasis:names:tc:opendocument:xmlns:office:1.0");
@@ -218,9 +218,9 @@
                                     output.WriteEndElement();
                                 }
                             }
-                            // Stops the outer loop as well once a second bullet has been seen, so
+                            // Stops the outer loop as well once a second child has been seen, so
                             // later styles at the same level cannot add another buFont.
-                            if (bulletCount > 1) {
+                            if (propertiesCount > 1) {
                                 break;
                             }
                         }
@@ -319,13 +319,13 @@
         }
 
         /// <summary>
-        /// Returns the first attribute, in document order, found on a bullet child of a list-level
-        /// style whose level equals level. If requiredValue is null, any value is accepted;
-        /// otherwise the value must match exactly. Returns null when nothing matches.
+        /// Returns the first attribute, in document order, found on a text-properties child of a
+        /// bullet list-level style whose level equals level. If requiredValue is null, any value
+        /// is accepted; otherwise the value must match exactly. Returns null when nothing matches.
         /// </summary>
         private static XPathNavigator FindBulletAttribute(XmlQueryRuntime runtime, XPathNavigator element, double level, int attributeName, int attributeNamespace, string requiredValue) {
             ElementContentIterator listStyles = default(ElementContentIterator);
-            ElementContentIterator bullets = default(ElementContentIterator);
+            ElementContentIterator textProperties = default(ElementContentIterator);
             XPathNavigator levelAttribute = default(XPathNavigator);
             XPathNavigator attribute = default(XPathNavigator);
             listStyles.Create(element, runtime.GetAtomizedName(160), runtime.GetAtomizedName(35));
@@ -335,9 +335,9 @@
                 if (!levelAttribute.MoveToAttribute(runtime.GetAtomizedName(161), runtime.GetAtomizedName(35)) || XsltConvert.ToDouble(levelAttribute.Value) != level) {
                     continue;
                 }
-                bullets.Create(listStyles.Current, runtime.GetAtomizedName(107), runtime.GetAtomizedName(7));
-                while (bullets.MoveNext()) {
-                    attribute = SyncToNavigator(attribute, bullets.Current);
+                textProperties.Create(listStyles.Current, runtime.GetAtomizedName(107), runtime.GetAtomizedName(7));
+                while (textProperties.MoveNext()) {
+                    attribute = SyncToNavigator(attribute, textProperties.Current);
                     if (attribute.MoveToAttribute(runtime.GetAtomizedName(attributeName), runtime.GetAtomizedName(attributeNamespace))
                         && (requiredValue == null || string.Equals(attribute.Value, requiredValue))) {
                         return attribute;
@@ -358,8 +358,8 @@
 
         /// <summary>
         /// Unlike FindBulletAttribute, this reads the attribute on the style element itself, not on
-        /// a bullet child. When accept rejects a value, the search moves on to the next style at
-        /// the same level instead of stopping, so a later style can still satisfy the predicate.
+        /// its text properties. When accept rejects a value, the search moves on to the next style
+        /// at the same level instead of stopping, so a later style can still satisfy the predicate.
         /// </summary>
         private static XPathNavigator FindListStyleAttribute(XmlQueryRuntime runtime, XPathNavigator element, int styleName, double level, int attributeName, int attributeNamespace, Predicate<string> accept) {
             ElementContentIterator listStyles = default(ElementContentIterator);
