@@ -7,56 +7,56 @@ using System.Collections.Generic;
 using System.CodeDom.Compiler;
 public static partial class PresentationConverter2Oox
 {
-  private const int SmPartName = 34;
-  private const int DefaultNamespace = 35;
-  private const int GroupName = 110;
-  private const int PiName = 109;
-  private const int SpName = 46;
-  private const int TlLvParaName = 116;
-  private const int SIndexName = 17;
-  private const int NoNamespace = 18;
+  private const int ParagraphName = 34;
+  private const int TextNamespace = 35;
+  private const int SpanName = 110;
+  private const int LinkName = 109;
+  private const int ListName = 46;
+  private const int ListItemName = 116;
+  private const int HrefName = 17;
+  private const int XlinkNamespace = 18;
 
-  static void GetListItemHyperlink(XmlQueryRuntime runtime, XPathNavigator _input, XPathNavigator blvl) {
+  static void GetListItemHyperlink(XmlQueryRuntime runtime, XPathNavigator listItem, XPathNavigator level) {
     XmlQueryOutput output = runtime.Output;
-    if ((XsltConvert.ToDouble(blvl.Value) == 0))
+    if ((XsltConvert.ToDouble(level.Value) == 0))
     {
-      WriteLevelIndexes(runtime, output, _input, 0, false);
+      WriteLevelHrefs(runtime, output, listItem, 0, false);
     }
     else
     {
-      if (string.Equals(blvl.Value, "1"))
+      if (string.Equals(level.Value, "1"))
       {
-        WriteLevelIndexes(runtime, output, _input, 1, false);
+        WriteLevelHrefs(runtime, output, listItem, 1, false);
       }
       else
       {
-        if (string.Equals(blvl.Value, "2"))
+        if (string.Equals(level.Value, "2"))
         {
-          WriteLevelIndexes(runtime, output, _input, 2, false);
+          WriteLevelHrefs(runtime, output, listItem, 2, false);
         }
         else
         {
-          if (string.Equals(blvl.Value, "3"))
+          if (string.Equals(level.Value, "3"))
           {
-            WriteLevelIndexes(runtime, output, _input, 3, false);
+            WriteLevelHrefs(runtime, output, listItem, 3, false);
           }
           else
           {
-            if (string.Equals(blvl.Value, "4"))
+            if (string.Equals(level.Value, "4"))
             {
-              WriteLevelIndexes(runtime, output, _input, 4, false);
+              WriteLevelHrefs(runtime, output, listItem, 4, false);
             }
             else
             {
-              if (string.Equals(blvl.Value, "5"))
+              if (string.Equals(level.Value, "5"))
               {
-                WriteLevelIndexes(runtime, output, _input, 5, false);
+                WriteLevelHrefs(runtime, output, listItem, 5, false);
               }
               else
               {
-                if (string.Equals(blvl.Value, "6"))
+                if (string.Equals(level.Value, "6"))
                 {
-                  WriteLevelIndexes(runtime, output, _input, 6, false);
+                  WriteLevelHrefs(runtime, output, listItem, 6, false);
                 }
               }
             }
@@ -66,44 +66,43 @@ public static partial class PresentationConverter2Oox
     }
   }
 
-  // Writes the index of the grouped shape first, then the one of the plain shape, each only when present.
-  private static void WriteLevelIndexes(XmlQueryRuntime runtime, XmlQueryOutput output, XPathNavigator context, int depth, bool valueStartsWithPara)
+  // Writes the href of a text:a in a text:span first, then of one right in the text:p, each if present.
+  private static void WriteLevelHrefs(XmlQueryRuntime runtime, XmlQueryOutput output, XPathNavigator context, int depth, bool valueStartsWithListItem)
   {
-    WriteShapeIndex(runtime, output, context, BuildShapePath(depth, false, true), BuildShapePath(depth, valueStartsWithPara, true));
-    WriteShapeIndex(runtime, output, context, BuildShapePath(depth, false, false), BuildShapePath(depth, valueStartsWithPara, false));
+    WriteLinkHref(runtime, output, context, BuildLinkPath(depth, false, true), BuildLinkPath(depth, valueStartsWithListItem, true));
+    WriteLinkHref(runtime, output, context, BuildLinkPath(depth, false, false), BuildLinkPath(depth, valueStartsWithListItem, false));
   }
 
-  private static int[] BuildShapePath(int depth, bool startsWithPara, bool inGroup)
+  private static int[] BuildLinkPath(int depth, bool startsWithListItem, bool inSpan)
   {
     List<int> path = new List<int>();
-    if (startsWithPara)
-      path.Add(TlLvParaName);
+    if (startsWithListItem)
+      path.Add(ListItemName);
     for (int i = 0; i < depth; i++)
     {
-      path.Add(SpName);
-      path.Add(TlLvParaName);
+      path.Add(ListName);
+      path.Add(ListItemName);
     }
-    path.Add(SmPartName);
-    if (inGroup)
-      path.Add(GroupName);
-    path.Add(PiName);
+    path.Add(ParagraphName);
+    if (inSpan)
+      path.Add(SpanName);
+    path.Add(LinkName);
     return path.ToArray();
   }
 
-  private static void WriteShapeIndex(XmlQueryRuntime runtime, XmlQueryOutput output, XPathNavigator context, int[] testPath, int[] valuePath)
+  private static void WriteLinkHref(XmlQueryRuntime runtime, XmlQueryOutput output, XPathNavigator context, int[] testPath, int[] valuePath)
   {
     if (!HasElementPath(runtime, context, testPath, 0))
       return;
-    XmlQueryOutput _outputForvalueOf = output;
     XPathNavigator attribute = null;
-    string value = FindIndexAttribute(runtime, context, valuePath, 0, ref attribute) ? attribute.Value : "";
-    _outputForvalueOf.WriteStringUnchecked(value);
+    string value = FindHrefAttribute(runtime, context, valuePath, 0, ref attribute) ? attribute.Value : "";
+    output.WriteStringUnchecked(value);
   }
 
   private static bool HasElementPath(XmlQueryRuntime runtime, XPathNavigator context, int[] path, int step)
   {
     ElementContentIterator iter = default(ElementContentIterator);
-    iter.Create(context, runtime.GetAtomizedName(path[step]), runtime.GetAtomizedName(DefaultNamespace));
+    iter.Create(context, runtime.GetAtomizedName(path[step]), runtime.GetAtomizedName(TextNamespace));
     while (iter.MoveNext())
     {
       if (step == path.Length - 1 || HasElementPath(runtime, iter.Current, path, step + 1))
@@ -112,19 +111,19 @@ public static partial class PresentationConverter2Oox
     return false;
   }
 
-  private static bool FindIndexAttribute(XmlQueryRuntime runtime, XPathNavigator context, int[] path, int step, ref XPathNavigator attribute)
+  private static bool FindHrefAttribute(XmlQueryRuntime runtime, XPathNavigator context, int[] path, int step, ref XPathNavigator attribute)
   {
     ElementContentIterator iter = default(ElementContentIterator);
-    iter.Create(context, runtime.GetAtomizedName(path[step]), runtime.GetAtomizedName(DefaultNamespace));
+    iter.Create(context, runtime.GetAtomizedName(path[step]), runtime.GetAtomizedName(TextNamespace));
     while (iter.MoveNext())
     {
       if (step == path.Length - 1)
       {
         attribute = SyncToNavigator(attribute, iter.Current);
-        if (attribute.MoveToAttribute(runtime.GetAtomizedName(SIndexName), runtime.GetAtomizedName(NoNamespace)))
+        if (attribute.MoveToAttribute(runtime.GetAtomizedName(HrefName), runtime.GetAtomizedName(XlinkNamespace)))
           return true;
       }
-      else if (FindIndexAttribute(runtime, iter.Current, path, step + 1, ref attribute))
+      else if (FindHrefAttribute(runtime, iter.Current, path, step + 1, ref attribute))
       {
         return true;
       }
