@@ -16,34 +16,34 @@ public static partial class PresentationConverter2Oox
 	private static void WriteHyperlinkRelationships(XmlQueryRuntime runtime, XPathNavigator context, XPathNavigator bulletLevel, string listItemCount, XPathNavigator rootNode, XPathNavigator shapeId)
 	{
 		string ns = runtime.GetAtomizedName(35);
-		string itemName = runtime.GetAtomizedName(34);
-		string groupName = runtime.GetAtomizedName(46);
-		string memberName = runtime.GetAtomizedName(116);
-		string markName = runtime.GetAtomizedName(109);
-		string markHolderName = runtime.GetAtomizedName(110);
+		string paragraphName = runtime.GetAtomizedName(34);
+		string listName = runtime.GetAtomizedName(46);
+		string listItemName = runtime.GetAtomizedName(116);
+		string linkName = runtime.GetAtomizedName(109);
+		string spanName = runtime.GetAtomizedName(110);
 
 		List<XPathNavigator> containers = new List<XPathNavigator>();
 		containers.Add(context);
 
 		for (int depth = 0; depth <= MaxNestingDepth; depth++)
 		{
-			List<XPathNavigator> items = CollectChildElements(containers, itemName, ns);
-			if (items.Count > 0)
+			List<XPathNavigator> paragraphs = CollectChildElements(containers, paragraphName, ns);
+			if (paragraphs.Count > 0)
 			{
-				foreach (XPathNavigator item in items)
+				foreach (XPathNavigator paragraph in paragraphs)
 				{
 					List<XPathNavigator> single = new List<XPathNavigator>();
-					single.Add(item);
+					single.Add(paragraph);
 
-					if (CollectChildElements(single, markName, ns).Count > 0)
+					if (CollectChildElements(single, linkName, ns).Count > 0)
 					{
-						WriteParagraphHyperlinkRelationships(runtime, item, shapeId, bulletLevel, listItemCount, "");
+						WriteParagraphHyperlinkRelationships(runtime, paragraph, shapeId, bulletLevel, listItemCount, "");
 					}
 
-					List<XPathNavigator> holders = CollectChildElements(single, markHolderName, ns);
-					if (CollectChildElements(holders, markName, ns).Count > 0)
+					List<XPathNavigator> holders = CollectChildElements(single, spanName, ns);
+					if (CollectChildElements(holders, linkName, ns).Count > 0)
 					{
-						WriteParagraphHyperlinkRelationships(runtime, item, shapeId, bulletLevel, listItemCount, "true");
+						WriteParagraphHyperlinkRelationships(runtime, paragraph, shapeId, bulletLevel, listItemCount, "true");
 					}
 				}
 				return;
@@ -51,7 +51,7 @@ public static partial class PresentationConverter2Oox
 
 			if (depth < MaxNestingDepth)
 			{
-				containers = CollectChildElements(CollectChildElements(containers, groupName, ns), memberName, ns);
+				containers = CollectChildElements(CollectChildElements(containers, listName, ns), listItemName, ns);
 			}
 		}
 	}
