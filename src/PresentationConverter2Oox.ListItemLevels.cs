@@ -56,7 +56,7 @@ public static partial class PresentationConverter2Oox
 		}
 	}
 	
-	// Tells whether a paragraph is reached below the node through the given number of item/list steps.
+	// Tells whether a paragraph is reached below the node through the given number of list/list-item steps.
 	private static bool HasNestedParagraph(XmlQueryRuntime runtime, XPathNavigator navigator, int depth)
 	{
 		if (depth == 0)
@@ -65,15 +65,15 @@ public static partial class PresentationConverter2Oox
 			paragraphs.Create(navigator, runtime.GetAtomizedName(34), runtime.GetAtomizedName(35));
 			return paragraphs.MoveNext();
 		}
-		ElementContentIterator items = default(ElementContentIterator);
 		ElementContentIterator lists = default(ElementContentIterator);
-		items.Create(navigator, runtime.GetAtomizedName(46), runtime.GetAtomizedName(35));
-		while (items.MoveNext())
+		ElementContentIterator listItems = default(ElementContentIterator);
+		lists.Create(navigator, runtime.GetAtomizedName(46), runtime.GetAtomizedName(35));
+		while (lists.MoveNext())
 		{
-			lists.Create(items.Current, runtime.GetAtomizedName(116), runtime.GetAtomizedName(35));
-			while (lists.MoveNext())
+			listItems.Create(lists.Current, runtime.GetAtomizedName(116), runtime.GetAtomizedName(35));
+			while (listItems.MoveNext())
 			{
-				if (HasNestedParagraph(runtime, lists.Current, depth - 1))
+				if (HasNestedParagraph(runtime, listItems.Current, depth - 1))
 				{
 					return true;
 				}
