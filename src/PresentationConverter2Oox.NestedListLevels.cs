@@ -3,45 +3,45 @@ using System.Xml.Xsl.Runtime;
 
 public static partial class PresentationConverter2Oox
 {
-	private static void GetNestedLevelCount(XmlQueryRuntime runtime, XPathNavigator navigator0, string levelCount)
+	private static void GetNestedLevelCount(XmlQueryRuntime runtime, XPathNavigator list, string levelCount)
 	{
 		XmlQueryOutput output = runtime.Output;
 		// Depths are tried from 1 upward and the first match wins, so a shallower matching path
 		// decides the value even when deeper ones exist. If no depth from 1 to 9 matches, nothing
 		// is written.
-		if (HasNestedListLevels(runtime, navigator0, 1))
+		if (HasNestedListLevels(runtime, list, 1))
 		{
 			output.WriteStringUnchecked("1");
 		}
-		else if (HasNestedListLevels(runtime, navigator0, 2))
+		else if (HasNestedListLevels(runtime, list, 2))
 		{
 			output.WriteStringUnchecked("2");
 		}
-		else if (HasNestedListLevels(runtime, navigator0, 3))
+		else if (HasNestedListLevels(runtime, list, 3))
 		{
 			output.WriteStringUnchecked("3");
 		}
-		else if (HasNestedListLevels(runtime, navigator0, 4))
+		else if (HasNestedListLevels(runtime, list, 4))
 		{
 			output.WriteStringUnchecked("4");
 		}
-		else if (HasNestedListLevels(runtime, navigator0, 5))
+		else if (HasNestedListLevels(runtime, list, 5))
 		{
 			output.WriteStringUnchecked("5");
 		}
-		else if (HasNestedListLevels(runtime, navigator0, 6))
+		else if (HasNestedListLevels(runtime, list, 6))
 		{
 			output.WriteStringUnchecked("6");
 		}
-		else if (HasNestedListLevels(runtime, navigator0, 7))
+		else if (HasNestedListLevels(runtime, list, 7))
 		{
 			output.WriteStringUnchecked("7");
 		}
-		else if (HasNestedListLevels(runtime, navigator0, 8))
+		else if (HasNestedListLevels(runtime, list, 8))
 		{
 			output.WriteStringUnchecked("8");
 		}
-		else if (HasNestedListLevels(runtime, navigator0, 9))
+		else if (HasNestedListLevels(runtime, list, 9))
 		{
 			// Depth 9 is beyond the deepest supported level, so a translation notice is sent and
 			// the written value is clamped to 8.
@@ -50,7 +50,8 @@ public static partial class PresentationConverter2Oox
 		}
 	}
 
-	// Tests whether the path level/nested repeated 'depth' times, followed by level/leaf, exists below the context.
+	// Tests whether the path text:list-item/text:list repeated 'depth' times, followed by
+	// text:list-item/text:p, exists below the context.
 	private static bool HasNestedListLevels(XmlQueryRuntime runtime, XPathNavigator context, int depth)
 	{
 		string namespaceName = runtime.GetAtomizedName(35);
