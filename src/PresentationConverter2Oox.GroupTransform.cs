@@ -1,64 +1,41 @@
 public static partial class PresentationConverter2Oox {
     private static void GetUnit(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> values) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
-        int cmIndex = -1;
-        cmIndex++;
-        if (System.Xml.Xsl.Runtime.XsltFunctions.Contains(cmIndex >= values.Count ? "" : values[cmIndex].Value, "cm"))
+        string length = values.Count == 0 ? "" : values[0].Value;
+        if (System.Xml.Xsl.Runtime.XsltFunctions.Contains(length, "cm"))
             output.WriteStringUnchecked("cm");
         else {
-            int ptIndex = -1;
-            ptIndex++;
-            if (System.Xml.Xsl.Runtime.XsltFunctions.Contains(ptIndex >= values.Count ? "" : values[ptIndex].Value, "pt"))
+            if (System.Xml.Xsl.Runtime.XsltFunctions.Contains(length, "pt"))
                 output.WriteStringUnchecked("pt");
             else {
-                int inIndex = -1;
-                inIndex++;
-                if (System.Xml.Xsl.Runtime.XsltFunctions.Contains(inIndex >= values.Count ? "" : values[inIndex].Value, "in"))
+                if (System.Xml.Xsl.Runtime.XsltFunctions.Contains(length, "in"))
                     output.WriteStringUnchecked("in");
                 else {
-                    int mmIndex = -1;
-                    mmIndex++;
-                    if (System.Xml.Xsl.Runtime.XsltFunctions.Contains(mmIndex >= values.Count ? "" : values[mmIndex].Value, "mm"))
+                    if (System.Xml.Xsl.Runtime.XsltFunctions.Contains(length, "mm"))
                         output.WriteStringUnchecked("mm");
                     else {
-                        int mIndex = -1;
-                        mIndex++;
-                        if (System.Xml.Xsl.Runtime.XsltFunctions.Contains(mIndex >= values.Count ? "" : values[mIndex].Value, "m"))
+                        if (System.Xml.Xsl.Runtime.XsltFunctions.Contains(length, "m"))
                             output.WriteStringUnchecked("m");
                         else {
-                            int kmIndex = -1;
-                            kmIndex++;
-                            if (System.Xml.Xsl.Runtime.XsltFunctions.Contains(kmIndex >= values.Count ? "" : values[kmIndex].Value, "km"))
+                            if (System.Xml.Xsl.Runtime.XsltFunctions.Contains(length, "km"))
                                 output.WriteStringUnchecked("km");
                             else {
-                                int miIndex = -1;
-                                miIndex++;
-                                if (System.Xml.Xsl.Runtime.XsltFunctions.Contains(miIndex >= values.Count ? "" : values[miIndex].Value, "mi"))
+                                if (System.Xml.Xsl.Runtime.XsltFunctions.Contains(length, "mi"))
                                     output.WriteStringUnchecked("mi");
                                 else {
-                                    int ftIndex = -1;
-                                    ftIndex++;
-                                    if (System.Xml.Xsl.Runtime.XsltFunctions.Contains(ftIndex >= values.Count ? "" : values[ftIndex].Value, "ft"))
+                                    if (System.Xml.Xsl.Runtime.XsltFunctions.Contains(length, "ft"))
                                         output.WriteStringUnchecked("ft");
                                     else {
-                                        int emIndex = -1;
-                                        emIndex++;
-                                        if (System.Xml.Xsl.Runtime.XsltFunctions.Contains(emIndex >= values.Count ? "" : values[emIndex].Value, "em"))
+                                        if (System.Xml.Xsl.Runtime.XsltFunctions.Contains(length, "em"))
                                             output.WriteStringUnchecked("em");
                                         else {
-                                            int pxIndex = -1;
-                                            pxIndex++;
-                                            if (System.Xml.Xsl.Runtime.XsltFunctions.Contains(pxIndex >= values.Count ? "" : values[pxIndex].Value, "px"))
+                                            if (System.Xml.Xsl.Runtime.XsltFunctions.Contains(length, "px"))
                                                 output.WriteStringUnchecked("px");
                                             else {
-                                                int pcIndex = -1;
-                                                pcIndex++;
-                                                if (System.Xml.Xsl.Runtime.XsltFunctions.Contains(pcIndex >= values.Count ? "" : values[pcIndex].Value, "pc"))
+                                                if (System.Xml.Xsl.Runtime.XsltFunctions.Contains(length, "pc"))
                                                     output.WriteStringUnchecked("pc");
                                                 else {
-                                                    int exIndex = -1;
-                                                    exIndex++;
-                                                    if (System.Xml.Xsl.Runtime.XsltFunctions.Contains(exIndex >= values.Count ? "" : values[exIndex].Value, "ex"))
+                                                    if (System.Xml.Xsl.Runtime.XsltFunctions.Contains(length, "ex"))
                                                         output.WriteStringUnchecked("ex"); } } } } } } } } } } } }
     private static void WriteGroupShapeProperties(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator context, string innerGrp) {
         System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
