@@ -24,13 +24,13 @@ public static partial class PresentationConverter2Oox
 
             if (String.Equals(name, "draw:frame")) {
 
-                ElementContentIterator firstObjects = default(ElementContentIterator);
-                firstObjects.Create(children.Current, runtime.GetAtomizedName(15), runtime.GetAtomizedName(13));
-                bool hasObject = firstObjects.MoveNext();
+                ElementContentIterator objects = default(ElementContentIterator);
+                objects.Create(children.Current, runtime.GetAtomizedName(15), runtime.GetAtomizedName(13));
+                bool hasObject = objects.MoveNext();
                 if (!hasObject) {
-                    ElementContentIterator secondObjects = default(ElementContentIterator);
-                    secondObjects.Create(children.Current, runtime.GetAtomizedName(16), runtime.GetAtomizedName(13));
-                    hasObject = secondObjects.MoveNext();
+                    ElementContentIterator oleObjects = default(ElementContentIterator);
+                    oleObjects.Create(children.Current, runtime.GetAtomizedName(16), runtime.GetAtomizedName(13));
+                    hasObject = oleObjects.MoveNext();
                 }
 
                 // Object frames are passed on before any image checks, so a frame holding both an
@@ -87,17 +87,15 @@ public static partial class PresentationConverter2Oox
                         }
                     }
                 } else {
-                    ElementContentIterator otherContent = default(ElementContentIterator);
-                    otherContent.Create(children.Current, runtime.GetAtomizedName(45), runtime.GetAtomizedName(13));
-                    if (otherContent.MoveNext()) {
-                        XPathNavigator firstAttribute = null;
-                        firstAttribute = SyncToNavigator(firstAttribute, children.Current);
-                        // A frame with this other content is passed on only when it has neither of
-                        // these two attributes.
-                        if (!firstAttribute.MoveToAttribute(runtime.GetAtomizedName(44), runtime.GetAtomizedName(24))) {
-                            XPathNavigator secondAttribute = null;
-                            secondAttribute = SyncToNavigator(secondAttribute, children.Current);
-                            if (!secondAttribute.MoveToAttribute(runtime.GetAtomizedName(143), runtime.GetAtomizedName(24))) {
+                    ElementContentIterator textBoxes = default(ElementContentIterator);
+                    textBoxes.Create(children.Current, runtime.GetAtomizedName(45), runtime.GetAtomizedName(13));
+                    if (textBoxes.MoveNext()) {
+                        XPathNavigator styleNameAttribute = SyncToNavigator(null, children.Current);
+                        // A frame with a text box is passed on only when it has neither
+                        // presentation:style-name nor presentation:class.
+                        if (!styleNameAttribute.MoveToAttribute(runtime.GetAtomizedName(44), runtime.GetAtomizedName(24))) {
+                            XPathNavigator classAttribute = SyncToNavigator(null, children.Current);
+                            if (!classAttribute.MoveToAttribute(runtime.GetAtomizedName(143), runtime.GetAtomizedName(24))) {
                                 GetShapeGeometry(runtime, children.Current, "", "");
                             }
                         }
