@@ -6,8 +6,8 @@ using System.Xml.Xsl.Runtime;
 public static partial class PresentationConverter2Oox
 {
     /// <summary>
-    /// Writes a marL attribute from attribute 186/98 on the child elements 93/7 of navRoot. Nothing
-    /// is written when no child carries it.
+    /// Writes a marL attribute from fo:margin-left on the style:paragraph-properties children of
+    /// navRoot. Nothing is written when no child carries it.
     /// </summary>
     private static void WriteLeftMargin(XmlQueryRuntime runtime, XPathNavigator navRoot)
     {
@@ -32,8 +32,8 @@ public static partial class PresentationConverter2Oox
         if (!found)
             return;
 
-        // Two nested result-tree fragments are opened. The inner one (32) captures what ConvertToCentimetres writes
-        // and is closed at 42. The outer one captures what ConvertToEmu writes and is closed at 44. Each
+        // Two nested result-tree fragments are opened. The inner one captures what ConvertToCentimetres writes
+        // and is closed first. The outer one captures what ConvertToEmu writes and is closed last. Each
         // EndRtfConstruction pops one level and hands back the writer beneath, so the two Start
         // and two End calls must stay paired in this order.
         runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl", out output);
@@ -65,7 +65,7 @@ public static partial class PresentationConverter2Oox
     }
 
     /// <summary>
-    /// Writes a:spcBef holding a:spcPts, whose val comes from attribute 189/98 of the child
+    /// Writes a:spcBef holding a:spcPts, whose val comes from fo:margin-top of the child
     /// elements. Nothing is written when no child has that attribute.
     /// </summary>
     private static void WriteSpaceBefore(XmlQueryRuntime runtime, XPathNavigator navRoot)
@@ -131,7 +131,7 @@ public static partial class PresentationConverter2Oox
     }
 
     /// <summary>
-    /// Same shape as WriteSpaceBefore, for a:spcAft from attribute 190/98.
+    /// Same shape as WriteSpaceBefore, for a:spcAft from fo:margin-bottom.
     /// </summary>
     private static void WriteSpaceAfter(XmlQueryRuntime runtime, XPathNavigator navRoot)
     {
@@ -178,9 +178,9 @@ public static partial class PresentationConverter2Oox
     }
 
     /// <summary>
-    /// Checks three attributes in turn: the percentage (188/98), the fixed height (191/7) and the
-    /// minimum height (187/7). Each one that is present and passes its numeric test writes its own
-    /// a:lnSpc element.
+    /// Checks three attributes in turn: the percentage (fo:line-height), the fixed height
+    /// (style:line-spacing) and the minimum height (style:line-height-at-least). Each one that is
+    /// present and passes its numeric test writes its own a:lnSpc element.
     /// </summary>
     private static void WriteLineSpacing(XmlQueryRuntime runtime, XPathNavigator navRoot)
     {
@@ -276,8 +276,8 @@ public static partial class PresentationConverter2Oox
         while (iterator.MoveNext())
         {
             navigator = SyncToNavigator(navigator, iterator.Current);
-            // Both line-height attributes (191 and 187) are looked up with namespace name 7, not
-            // 98 as the percentage is.
+            // Both line-height attributes (style:line-spacing, style:line-height-at-least) are looked
+            // up in the style namespace, not in fo as the percentage is.
             if (navigator.MoveToAttribute(runtime.GetAtomizedName(191), runtime.GetAtomizedName(7)))
             {
                 found = true;
@@ -336,8 +336,8 @@ public static partial class PresentationConverter2Oox
                         pointNodes.AddClone(navigator);
                 }
                 ConvertToCentimetres(runtime, "", pointNodes);
-                // The outer writer saved at 280 receives the rounded number, so it lands in the
-                // val attribute opened at 279. For example, an RTF value of 0.5 gives round(0.5 ×
+                // The outer writer saved in pointWriter receives the rounded number, so it lands in
+                // the val attribute opened on it. For example, an RTF value of 0.5 gives round(0.5 ×
                 // 2835) = round(1417.5) = 1418, because XPath round takes halves upward.
                 pointWriter.WriteStringUnchecked(XsltConvert.ToString(XsltFunctions.Round(XsltConvert.ToDouble(runtime.EndRtfConstruction(out output).Value) * 2835d)));
                 output.WriteEndAttributeUnchecked();
@@ -396,7 +396,7 @@ public static partial class PresentationConverter2Oox
             output.StartElementContentUnchecked();
             output.WriteStartElementUnchecked("a", "spcPts", @"http://schemas.openxmlformats.org/drawingml/2006/main");
             output.WriteStartAttributeUnchecked("val");
-            // Kept for the same reason as at 280. The next line redirects output into a fragment.
+            // Kept for the same reason as pointWriter. The next line redirects output into a fragment.
             XmlQueryOutput minPointWriter = output;
             runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl", out output);
             minPointNodes = XmlQueryNodeSequence.CreateOrReuse(minPointNodes);
