@@ -246,8 +246,6 @@ public static partial class PresentationConverter2Oox
                     output.StartElementContentUnchecked();
                     output.WriteStartElementUnchecked("a", "spcPct", @"http://schemas.openxmlformats.org/drawingml/2006/main");
                     output.WriteStartAttributeUnchecked("val");
-                    XmlQueryOutput percentWriter = output;
-                    XsltLibrary functions = runtime.XsltFunctions;
                     string valuePercent = "";
                     iterator.Create(navRoot, runtime.GetAtomizedName(93), runtime.GetAtomizedName(7));
                     while (iterator.MoveNext())
@@ -261,7 +259,7 @@ public static partial class PresentationConverter2Oox
                     }
                     // The percentage is scaled by 1000 and formatted with the picture returned by
                     // LineSpacingFormat. For example, "80%" becomes 80 × 1000 = 80000.
-                    percentWriter.WriteStringUnchecked(functions.FormatNumberStatic(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(valuePercent, "%")) * 1000d, LineSpacingFormat(runtime)));
+                    output.WriteStringUnchecked(runtime.XsltFunctions.FormatNumberStatic(XsltConvert.ToDouble(XsltFunctions.SubstringBefore(valuePercent, "%")) * 1000d, LineSpacingFormat(runtime)));
                     output.WriteEndAttributeUnchecked();
                     output.StartElementContentUnchecked();
                     output.WriteEndElementUnchecked("a", "spcPct", @"http://schemas.openxmlformats.org/drawingml/2006/main");
