@@ -16,15 +16,12 @@ public static partial class PresentationConverter2Oox {
         XPathNavigator footerId,
         XPathNavigator SMName
     ) {
-        // This is the base URI for every GetDataSource and TextRtfConstruction call below, so
-        // relative names such as "styles.xml" resolve against it.
-        const string stylesheetUri = "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/slides.xsl";
         XmlQueryOutput writer=runtime.Output;
         // This sequence is created on the first property match and reused by CreateOrReuse on
         // later matches, so repeated footer frames do not allocate a new argument sequence each
         // time.
         XmlQueryItemSequence propertiesArgs = null;
-        XPathNavigator styles = runtime.ExternalContext.GetDataSource("styles.xml", stylesheetUri);
+        XPathNavigator styles = runtime.ExternalContext.GetDataSource("styles.xml", SlidesUri);
         // If styles.xml cannot be obtained, the method writes nothing, not even an empty shape.
         if (styles != null) {
             XPathNavigator pageAttribute = null;
@@ -80,12 +77,12 @@ public static partial class PresentationConverter2Oox {
                                         // The flag is turned into a result-tree fragment and read
                                         // back as a string. "true" here means the frame has no
                                         // text.
-                                        XPathNavigator noText = runtime.TextRtfConstruction(frameHasText ? "false" : "true", stylesheetUri);
+                                        XPathNavigator noText = runtime.TextRtfConstruction(frameHasText ? "false" : "true", SlidesUri);
                                         // Only a frame with text needs a matching shape in
                                         // content.xml. A frame without text gets the placeholder
                                         // regardless.
                                         if (!string.Equals(noText.Value, "true")) {
-                                            XPathNavigator content = runtime.ExternalContext.GetDataSource("content.xml", stylesheetUri);
+                                            XPathNavigator content = runtime.ExternalContext.GetDataSource("content.xml", SlidesUri);
                                             if (content == null) {
                                                 // If content.xml is missing, this frame is skipped
                                                 // and no shape is written for it. Later frames are
@@ -195,7 +192,7 @@ public static partial class PresentationConverter2Oox {
                                         // supplies its properties.
                                         writer.WriteStartElement("p", "spPr", "http://schemas.openxmlformats.org/presentationml/2006/main");
                                         {
-                                            XPathNavigator propertiesContent = runtime.ExternalContext.GetDataSource("content.xml", stylesheetUri);
+                                            XPathNavigator propertiesContent = runtime.ExternalContext.GetDataSource("content.xml", SlidesUri);
                                             if (propertiesContent != null) {
                                                 XPathNavigator propertyShapeAttribute = null;
                                                 var propertyShapes = new DescendantIterator();
@@ -232,7 +229,7 @@ public static partial class PresentationConverter2Oox {
                                         // footer frame on a master page matching SMName. The runs
                                         // are written only when that scan finds one.
                                         bool hasFooterPlaceholder = false;
-                                        XPathNavigator checkStyles = runtime.ExternalContext.GetDataSource("styles.xml", stylesheetUri);
+                                        XPathNavigator checkStyles = runtime.ExternalContext.GetDataSource("styles.xml", SlidesUri);
                                         if (checkStyles != null) {
                                             XPathNavigator checkPageAttribute = null;
                                             XPathNavigator checkFrameAttribute = null;
@@ -268,7 +265,7 @@ public static partial class PresentationConverter2Oox {
                                         // If this is false, a:p stays empty and the shape has no
                                         // runs and no endParaRPr.
                                         if (hasFooterPlaceholder) {
-                                            XPathNavigator textStyles = runtime.ExternalContext.GetDataSource("styles.xml", stylesheetUri);
+                                            XPathNavigator textStyles = runtime.ExternalContext.GetDataSource("styles.xml", SlidesUri);
                                             if (textStyles != null) {
                                                 XPathNavigator textPageAttribute = null;
                                                 XPathNavigator textFrameAttribute = null;
@@ -300,7 +297,7 @@ public static partial class PresentationConverter2Oox {
                                                                             // matches footerId, its text is used and the frame's
                                                                             // own spans are ignored.
                                                                             bool textShapeFound = false;
-                                                                            XPathNavigator textContent = runtime.ExternalContext.GetDataSource("content.xml", stylesheetUri);
+                                                                            XPathNavigator textContent = runtime.ExternalContext.GetDataSource("content.xml", SlidesUri);
                                                                             if (textContent != null) {
                                                                                 var textShapes = new DescendantIterator();
                                                                                 textShapes.Create(textContent, runtime.GetNameFilter(18), false);
@@ -371,7 +368,7 @@ public static partial class PresentationConverter2Oox {
                                                                                                     spanAttribute = SyncToNavigator(spanAttribute, spans.Current);
                                                                                                     // A missing attribute yields an empty string. In
                                                                                                     // that case no language attribute is written.
-                                                                                                    XPathNavigator locale = runtime.TextRtfConstruction(spanAttribute.MoveToAttribute(runtime.GetAtomizedName(44), runtime.GetAtomizedName(35)) ? spanAttribute.Value : "", stylesheetUri);
+                                                                                                    XPathNavigator locale = runtime.TextRtfConstruction(spanAttribute.MoveToAttribute(runtime.GetAtomizedName(44), runtime.GetAtomizedName(35)) ? spanAttribute.Value : "", SlidesUri);
                                                                                                     if (!string.Equals(locale.Value, "")) {
                                                                                                         WritelocaleAtt(runtime, locale, "", "", "");
                                                                                                     }
@@ -412,7 +409,7 @@ public static partial class PresentationConverter2Oox {
                                                                                 // footerId appends to this one a:t. The loop does
                                                                                 // not stop at the first match.
                                                                                 writer.WriteStartElement("a", "t", "http://schemas.openxmlformats.org/drawingml/2006/main");
-                                                                                XPathNavigator valueContent = runtime.ExternalContext.GetDataSource("content.xml", stylesheetUri);
+                                                                                XPathNavigator valueContent = runtime.ExternalContext.GetDataSource("content.xml", SlidesUri);
                                                                                 if (valueContent != null) {
                                                                                     var valueShapes = new DescendantIterator();
                                                                                     valueShapes.Create(valueContent, runtime.GetNameFilter(18), false);
@@ -470,7 +467,7 @@ public static partial class PresentationConverter2Oox {
     /// </summary>
     private static void WritePlaceholderShapeProperties(XmlQueryRuntime runtime, string placeholderClass, System.Collections.Generic.IList<XPathItem> masterName) {
         XmlQueryOutput output = runtime.Output;
-        foreach (XPathNavigator masterPage in SelectPath(runtime, runtime.ExternalContext.GetDataSource("styles.xml", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/slides.xsl"), 64, 1, 8, 1, 6, 7)) {
+        foreach (XPathNavigator masterPage in SelectPath(runtime, runtime.ExternalContext.GetDataSource("styles.xml", SlidesUri), 64, 1, 8, 1, 6, 7)) {
             if (!string.Equals(masterName[0].Value, "") && !string.Equals(AttributeValue(runtime, masterPage, 14, 7), masterName[0].Value)) {
                 continue;
             }
