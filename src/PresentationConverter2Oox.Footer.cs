@@ -8,7 +8,7 @@ public static partial class PresentationConverter2Oox {
     /// <summary>
     /// Writes one p:sp footer placeholder for each frame with a "footer" attribute value on each
     /// master page in styles.xml whose attribute equals SMName. A frame with text is written only
-    /// when content.xml holds a shape whose attribute equals footerId. A frame without text is
+    /// when content.xml holds a footer-decl whose attribute equals footerId. A frame without text is
     /// written without that check. When nothing matches, nothing is written.
     /// </summary>
     private static void WriteFooterPlaceholder(
@@ -78,7 +78,7 @@ public static partial class PresentationConverter2Oox {
                                         // back as a string. "true" here means the frame has no
                                         // text.
                                         XPathNavigator noText = runtime.TextRtfConstruction(frameHasText ? "false" : "true", SlidesUri);
-                                        // Only a frame with text needs a matching shape in
+                                        // Only a frame with text needs a matching footer-decl in
                                         // content.xml. A frame without text gets the placeholder
                                         // regardless.
                                         if (!string.Equals(noText.Value, "true")) {
@@ -89,23 +89,23 @@ public static partial class PresentationConverter2Oox {
                                                 // still examined.
                                                 continue;
                                             }
-                                            bool shapeFound = false;
-                                            XPathNavigator shapeAttribute = null;
-                                            var shapes = new DescendantIterator();
+                                            bool declFound = false;
+                                            XPathNavigator declAttribute = null;
+                                            var footerDecls = new DescendantIterator();
                                             // This searches every descendant of content.xml, not
-                                            // just one slide. The first shape whose attribute
+                                            // just one slide. The first footer-decl whose attribute
                                             // equals footerId settles it.
-                                            shapes.Create(content, runtime.GetNameFilter(18), false);
-                                            while (shapes.MoveNext()) {
-                                                shapeAttribute = SyncToNavigator(shapeAttribute, shapes.Current);
-                                                if (shapeAttribute.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(24)) && string.Equals(shapeAttribute.Value, footerId.Value)) {
-                                                    shapeFound = true;
+                                            footerDecls.Create(content, runtime.GetNameFilter(18), false);
+                                            while (footerDecls.MoveNext()) {
+                                                declAttribute = SyncToNavigator(declAttribute, footerDecls.Current);
+                                                if (declAttribute.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(24)) && string.Equals(declAttribute.Value, footerId.Value)) {
+                                                    declFound = true;
                                                     break;
                                                 }
                                             }
-                                            // A frame with text but no matching content shape
+                                            // A frame with text but no matching footer-decl
                                             // produces no output.
-                                            if (!shapeFound) {
+                                            if (!declFound) {
                                                 continue;
                                             }
                                         }
@@ -187,19 +187,19 @@ public static partial class PresentationConverter2Oox {
                                         writer.WriteEndElementUnchecked("p", "ph", "http://schemas.openxmlformats.org/presentationml/2006/main");
                                         writer.WriteEndElementUnchecked("p", "nvPr", "http://schemas.openxmlformats.org/presentationml/2006/main");
                                         writer.WriteEndElementUnchecked("p", "nvSpPr", "http://schemas.openxmlformats.org/presentationml/2006/main");
-                                        // spPr is always written. It stays empty unless a content
-                                        // shape matches footerId, and only the first such shape
-                                        // supplies its properties.
+                                        // spPr is always written. It stays empty unless a
+                                        // footer-decl matches footerId, and only the first such
+                                        // match writes the properties.
                                         writer.WriteStartElement("p", "spPr", "http://schemas.openxmlformats.org/presentationml/2006/main");
                                         {
                                             XPathNavigator propertiesContent = runtime.ExternalContext.GetDataSource("content.xml", SlidesUri);
                                             if (propertiesContent != null) {
-                                                XPathNavigator propertyShapeAttribute = null;
-                                                var propertyShapes = new DescendantIterator();
-                                                propertyShapes.Create(propertiesContent, runtime.GetNameFilter(18), false);
-                                                while (propertyShapes.MoveNext()) {
-                                                    propertyShapeAttribute = SyncToNavigator(propertyShapeAttribute, propertyShapes.Current);
-                                                    if (propertyShapeAttribute.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(24)) && string.Equals(propertyShapeAttribute.Value, footerId.Value)) {
+                                                XPathNavigator propertyDeclAttribute = null;
+                                                var propertyDecls = new DescendantIterator();
+                                                propertyDecls.Create(propertiesContent, runtime.GetNameFilter(18), false);
+                                                while (propertyDecls.MoveNext()) {
+                                                    propertyDeclAttribute = SyncToNavigator(propertyDeclAttribute, propertyDecls.Current);
+                                                    if (propertyDeclAttribute.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(24)) && string.Equals(propertyDeclAttribute.Value, footerId.Value)) {
                                                         // The helper receives one argument, an empty string
                                                         // value, in a sequence reused across calls.
                                                         propertiesArgs = XmlQueryItemSequence.CreateOrReuse(propertiesArgs, XmlILStorageConverter.StringToAtomicValue("", 1, runtime));
@@ -269,8 +269,8 @@ public static partial class PresentationConverter2Oox {
                                             if (textStyles != null) {
                                                 XPathNavigator textPageAttribute = null;
                                                 XPathNavigator textFrameAttribute = null;
-                                                XPathNavigator textShapeAttribute = null;
-                                                XPathNavigator valueShapeAttribute = null;
+                                                XPathNavigator textDeclAttribute = null;
+                                                XPathNavigator valueDeclAttribute = null;
                                                 XPathNavigator spanAttribute = null;
                                                 var textDocumentStyles = new ElementContentIterator();
                                                 textDocumentStyles.Create(textStyles, runtime.GetAtomizedName(64), runtime.GetAtomizedName(1));
@@ -293,25 +293,25 @@ public static partial class PresentationConverter2Oox {
                                                                     textFrameAttribute = SyncToNavigator(textFrameAttribute, textFrames.Current);
                                                                     if (textFrameAttribute.MoveToAttribute(runtime.GetAtomizedName(143), runtime.GetAtomizedName(24))) {
                                                                         if (string.Equals(textFrameAttribute.Value, "footer")) {
-                                                                            // Content text takes priority. When a content shape
+                                                                            // Content text takes priority. When a footer-decl
                                                                             // matches footerId, its text is used and the frame's
                                                                             // own spans are ignored.
-                                                                            bool textShapeFound = false;
+                                                                            bool textDeclFound = false;
                                                                             XPathNavigator textContent = runtime.ExternalContext.GetDataSource("content.xml", SlidesUri);
                                                                             if (textContent != null) {
-                                                                                var textShapes = new DescendantIterator();
-                                                                                textShapes.Create(textContent, runtime.GetNameFilter(18), false);
-                                                                                while (textShapes.MoveNext()) {
-                                                                                    textShapeAttribute = SyncToNavigator(textShapeAttribute, textShapes.Current);
-                                                                                    if (textShapeAttribute.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(24)) && string.Equals(textShapeAttribute.Value, footerId.Value)) {
-                                                                                        textShapeFound = true;
+                                                                                var textDecls = new DescendantIterator();
+                                                                                textDecls.Create(textContent, runtime.GetNameFilter(18), false);
+                                                                                while (textDecls.MoveNext()) {
+                                                                                    textDeclAttribute = SyncToNavigator(textDeclAttribute, textDecls.Current);
+                                                                                    if (textDeclAttribute.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(24)) && string.Equals(textDeclAttribute.Value, footerId.Value)) {
+                                                                                        textDeclFound = true;
                                                                                         break;
                                                                                     }
                                                                                 }
                                                                             }
-                                                                            // With no matching content shape, the text comes
+                                                                            // With no matching footer-decl, the text comes
                                                                             // from span elements in the frame's paragraphs.
-                                                                            if (!textShapeFound) {
+                                                                            if (!textDeclFound) {
                                                                                 // Only direct span children of paragraphs count.
                                                                                 // Text outside spans is not written.
                                                                                 bool hasSpans = false;
@@ -405,22 +405,22 @@ public static partial class PresentationConverter2Oox {
                                                                                 writer.WriteEndAttributeUnchecked();
                                                                                 writer.StartElementContentUnchecked();
                                                                                 writer.WriteEndElementUnchecked("a", "rPr", "http://schemas.openxmlformats.org/drawingml/2006/main");
-                                                                                // Every content shape whose attribute equals
+                                                                                // Every footer-decl whose attribute equals
                                                                                 // footerId appends to this one a:t. The loop does
                                                                                 // not stop at the first match.
                                                                                 writer.WriteStartElement("a", "t", "http://schemas.openxmlformats.org/drawingml/2006/main");
                                                                                 XPathNavigator valueContent = runtime.ExternalContext.GetDataSource("content.xml", SlidesUri);
                                                                                 if (valueContent != null) {
-                                                                                    var valueShapes = new DescendantIterator();
-                                                                                    valueShapes.Create(valueContent, runtime.GetNameFilter(18), false);
-                                                                                    while (valueShapes.MoveNext()) {
-                                                                                        valueShapeAttribute = SyncToNavigator(valueShapeAttribute, valueShapes.Current);
-                                                                                        if (valueShapeAttribute.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(24)) && string.Equals(valueShapeAttribute.Value, footerId.Value)) {
+                                                                                    var valueDecls = new DescendantIterator();
+                                                                                    valueDecls.Create(valueContent, runtime.GetNameFilter(18), false);
+                                                                                    while (valueDecls.MoveNext()) {
+                                                                                        valueDeclAttribute = SyncToNavigator(valueDeclAttribute, valueDecls.Current);
+                                                                                        if (valueDeclAttribute.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(24)) && string.Equals(valueDeclAttribute.Value, footerId.Value)) {
                                                                                             // Value is the XPath string value of the whole
-                                                                                            // shape, so the text of all its descendants is
+                                                                                            // footer-decl, so the text of all its descendants is
                                                                                             // joined with no separators. For example, paragraphs
                                                                                             // "Page" and "1" become "Page1".
-                                                                                            writer.WriteString(valueShapes.Current.Value);
+                                                                                            writer.WriteString(valueDecls.Current.Value);
                                                                                         }
                                                                                     }
                                                                                 }
