@@ -7,9 +7,9 @@ using System.Xml.Xsl.Runtime;
 public static partial class PresentationConverter2Oox {
     /// <summary>
     /// Writes one p:sp footer placeholder for each frame with a "footer" attribute value on each
-    /// master page in styles.xml whose attribute equals SMName. A frame with text is written only
-    /// when content.xml holds a footer-decl whose attribute equals footerId. A frame without text is
-    /// written without that check. When nothing matches, nothing is written.
+    /// master page in styles.xml whose attribute equals SMName. A frame with a footer field is
+    /// written only when content.xml holds a footer-decl whose attribute equals footerId. A frame
+    /// without one is written without that check. When nothing matches, nothing is written.
     /// </summary>
     private static void WriteFooterPlaceholder(
         XmlQueryRuntime runtime,
@@ -53,35 +53,31 @@ public static partial class PresentationConverter2Oox {
                                 // is anything other than exactly "footer".
                                 if (frameAttribute.MoveToAttribute(runtime.GetAtomizedName(143), runtime.GetAtomizedName(24))) {
                                     if (string.Equals(frameAttribute.Value, "footer")) {
-                                        // The frame counts as having text when any text box child
-                                        // holds a paragraph-level child with at least one matching
-                                        // descendant.
-                                        bool frameHasText = false;
+                                        // The frame counts as having a footer field when any text box
+                                        // child holds a paragraph-level child with at least one
+                                        // presentation:footer descendant.
+                                        bool hasFooterField = false;
                                         var frameTextBoxes = new ElementContentIterator();
                                         frameTextBoxes.Create(frames.Current, runtime.GetAtomizedName(45), runtime.GetAtomizedName(13));
                                         // The break below leaves only the paragraph loop. This
                                         // condition stops the text-box loop as well once a match
                                         // is found.
-                                        while (!frameHasText && frameTextBoxes.MoveNext()) {
+                                        while (!hasFooterField && frameTextBoxes.MoveNext()) {
                                             var frameParagraphs = new ElementContentIterator();
                                             frameParagraphs.Create(frameTextBoxes.Current, runtime.GetAtomizedName(34), runtime.GetAtomizedName(35));
                                             while (frameParagraphs.MoveNext()) {
-                                                var frameDescendants = new DescendantIterator();
-                                                frameDescendants.Create(frameParagraphs.Current, runtime.GetNameFilter(34), false);
-                                                if (frameDescendants.MoveNext()) {
-                                                    frameHasText = true;
+                                                var footerFields = new DescendantIterator();
+                                                footerFields.Create(frameParagraphs.Current, runtime.GetNameFilter(34), false);
+                                                if (footerFields.MoveNext()) {
+                                                    hasFooterField = true;
                                                     break;
                                                 }
                                             }
                                         }
-                                        // The flag is turned into a result-tree fragment and read
-                                        // back as a string. "true" here means the frame has no
-                                        // text.
-                                        XPathNavigator noText = runtime.TextRtfConstruction(frameHasText ? "false" : "true", SlidesUri);
-                                        // Only a frame with text needs a matching footer-decl in
-                                        // content.xml. A frame without text gets the placeholder
-                                        // regardless.
-                                        if (!string.Equals(noText.Value, "true")) {
+                                        // Only a frame with a footer field needs a matching
+                                        // footer-decl in content.xml. A frame without one gets the
+                                        // placeholder regardless.
+                                        if (hasFooterField) {
                                             XPathNavigator content = runtime.ExternalContext.GetDataSource("content.xml", SlidesUri);
                                             if (content == null) {
                                                 // If content.xml is missing, this frame is skipped
@@ -103,7 +99,7 @@ public static partial class PresentationConverter2Oox {
                                                     break;
                                                 }
                                             }
-                                            // A frame with text but no matching footer-decl
+                                            // A frame with a footer field but no matching footer-decl
                                             // produces no output.
                                             if (!declFound) {
                                                 continue;
