@@ -364,9 +364,9 @@ public static partial class PresentationConverter2Oox {
                                                                                                     spanAttribute = SyncToNavigator(spanAttribute, spans.Current);
                                                                                                     // A missing attribute yields an empty string. In
                                                                                                     // that case no language attribute is written.
-                                                                                                    XPathNavigator locale = runtime.TextRtfConstruction(spanAttribute.MoveToAttribute(runtime.GetAtomizedName(44), runtime.GetAtomizedName(35)) ? spanAttribute.Value : "", SlidesUri);
-                                                                                                    if (!string.Equals(locale.Value, "")) {
-                                                                                                        WritelocaleAtt(runtime, locale, "", "", "");
+                                                                                                    XPathNavigator spanStyleName = runtime.TextRtfConstruction(spanAttribute.MoveToAttribute(runtime.GetAtomizedName(44), runtime.GetAtomizedName(35)) ? spanAttribute.Value : "", SlidesUri);
+                                                                                                    if (!string.Equals(spanStyleName.Value, "")) {
+                                                                                                        WritelocaleAtt(runtime, spanStyleName, "", "", "");
                                                                                                     }
                                                                                                 }
                                                                                                 writer.WriteEndElement();
