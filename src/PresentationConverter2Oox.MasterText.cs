@@ -8,15 +8,15 @@ public static partial class PresentationConverter2Oox
 	private static void WriteMasterTitleParagraph(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator context, System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> slideMasterName) {
 		// Each nesting level has its own iterator because Create restarts an iterator. Sharing one
 		// between an outer and an inner loop would lose the outer position.
-		System.Xml.Xsl.Runtime.ElementContentIterator masterIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
+		System.Xml.Xsl.Runtime.ElementContentIterator documentStylesIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
 		System.Xml.XPath.XPathNavigator rootNavigator = default(System.Xml.XPath.XPathNavigator);
-		System.Xml.Xsl.Runtime.ElementContentIterator titleStyleIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
-		System.Xml.Xsl.Runtime.ElementContentIterator textPropertiesIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
-		System.Xml.XPath.XPathNavigator langNavigator = default(System.Xml.XPath.XPathNavigator);
-		System.Xml.XPath.XPathNavigator classNamesNavigator = default(System.Xml.XPath.XPathNavigator);
+		System.Xml.Xsl.Runtime.ElementContentIterator stylesIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
+		System.Xml.Xsl.Runtime.ElementContentIterator styleIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
+		System.Xml.XPath.XPathNavigator styleNameNavigator = default(System.Xml.XPath.XPathNavigator);
+		System.Xml.XPath.XPathNavigator contextStyleNavigator = default(System.Xml.XPath.XPathNavigator);
 		System.Xml.XPath.XPathNavigator outlineNavigator = default(System.Xml.XPath.XPathNavigator);
-		System.Xml.XPath.XPathNavigator classValueNavigator = default(System.Xml.XPath.XPathNavigator);
-		System.Xml.Xsl.Runtime.ElementContentIterator paragraphPropertiesIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
+		System.Xml.XPath.XPathNavigator contextStyleValueNavigator = default(System.Xml.XPath.XPathNavigator);
+		System.Xml.Xsl.Runtime.ElementContentIterator textPropertiesIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
 		System.Xml.XPath.XPathNavigator languageNavigator = default(System.Xml.XPath.XPathNavigator);
 		System.Xml.XPath.XPathNavigator countryNavigator = default(System.Xml.XPath.XPathNavigator);
 		System.Xml.XPath.XPathNavigator languageValueNavigator = default(System.Xml.XPath.XPathNavigator);
@@ -27,7 +27,7 @@ public static partial class PresentationConverter2Oox
 		System.Xml.Xsl.Runtime.ElementContentIterator spanCheckIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
 		System.Xml.Xsl.Runtime.ElementContentIterator paragraphCheckBoxIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
 		System.Xml.Xsl.Runtime.ElementContentIterator paragraphCheckIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
-		System.Xml.XPath.XPathNavigator listTextNavigator = default(System.Xml.XPath.XPathNavigator);
+		System.Xml.XPath.XPathNavigator placeholderNavigator = default(System.Xml.XPath.XPathNavigator);
 		System.Xml.Xsl.Runtime.ElementContentIterator paragraphBoxIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
 		System.Xml.Xsl.Runtime.ElementContentIterator paragraphTextIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
 		System.Xml.Xsl.Runtime.ElementContentIterator spanBoxIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
@@ -37,31 +37,31 @@ public static partial class PresentationConverter2Oox
 		runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/slideMasters.xsl", out output);
 		int matchCount = 0;
 		bool languageFound = false;
-		// The search is moved to the document root so that masters are found anywhere in the
+		// The search is moved to the document root so that styles are found anywhere in the
 		// document, not only beneath the context node.
 		rootNavigator = SyncToNavigator(rootNavigator, context);
 		rootNavigator.MoveToRoot();
-		masterIterator.Create(rootNavigator, runtime.GetAtomizedName(64), runtime.GetAtomizedName(1));
-		while (!languageFound && masterIterator.MoveNext()) {
-			titleStyleIterator.Create(masterIterator.Current, runtime.GetAtomizedName(65), runtime.GetAtomizedName(1));
-			while (!languageFound && titleStyleIterator.MoveNext()) {
-				textPropertiesIterator.Create(titleStyleIterator.Current, runtime.GetAtomizedName(60), runtime.GetAtomizedName(7));
-				while (!languageFound && textPropertiesIterator.MoveNext()) {
+		documentStylesIterator.Create(rootNavigator, runtime.GetAtomizedName(64), runtime.GetAtomizedName(1));
+		while (!languageFound && documentStylesIterator.MoveNext()) {
+			stylesIterator.Create(documentStylesIterator.Current, runtime.GetAtomizedName(65), runtime.GetAtomizedName(1));
+			while (!languageFound && stylesIterator.MoveNext()) {
+				styleIterator.Create(stylesIterator.Current, runtime.GetAtomizedName(60), runtime.GetAtomizedName(7));
+				while (!languageFound && styleIterator.MoveNext()) {
 					// MoveToAttribute moves the navigator it is called on. Each attribute test
 					// therefore works on its own navigator synced to the element, so neither the
 					// iterated node nor the context is moved.
-					langNavigator = SyncToNavigator(langNavigator, textPropertiesIterator.Current);
-					if (langNavigator.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(7))) {
-						System.String styleLanguage = langNavigator.Value;
+					styleNameNavigator = SyncToNavigator(styleNameNavigator, styleIterator.Current);
+					if (styleNameNavigator.MoveToAttribute(runtime.GetAtomizedName(14), runtime.GetAtomizedName(7))) {
+						System.String styleName = styleNameNavigator.Value;
 						runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/slideMasters.xsl", out output);
-						classNamesNavigator = SyncToNavigator(classNamesNavigator, context);
+						contextStyleNavigator = SyncToNavigator(contextStyleNavigator, context);
 						// When the context's attribute contains "title", the attribute itself is
 						// the compared string. When it contains "outline", nothing is written and
 						// the string stays empty.
-						if (((classNamesNavigator.MoveToAttribute(runtime.GetAtomizedName(44), runtime.GetAtomizedName(24))) && (System.Xml.Xsl.Runtime.XsltFunctions.Contains(classNamesNavigator.Value, "title")))) {
+						if (((contextStyleNavigator.MoveToAttribute(runtime.GetAtomizedName(44), runtime.GetAtomizedName(24))) && (System.Xml.Xsl.Runtime.XsltFunctions.Contains(contextStyleNavigator.Value, "title")))) {
 							System.Xml.Xsl.Runtime.XmlQueryOutput classOutput = output;
-							classValueNavigator = SyncToNavigator(classValueNavigator, context);
-							classOutput.WriteStringUnchecked(((classValueNavigator.MoveToAttribute(runtime.GetAtomizedName(44), runtime.GetAtomizedName(24))) ? classValueNavigator.Value : ""));
+							contextStyleValueNavigator = SyncToNavigator(contextStyleValueNavigator, context);
+							classOutput.WriteStringUnchecked(((contextStyleValueNavigator.MoveToAttribute(runtime.GetAtomizedName(44), runtime.GetAtomizedName(24))) ? contextStyleValueNavigator.Value : ""));
 						}
 						else {
 							outlineNavigator = SyncToNavigator(outlineNavigator, context);
@@ -78,11 +78,11 @@ public static partial class PresentationConverter2Oox
 						// restores output to the outer language fragment, so the locale written
 						// below lands there. It runs on every pass that started a fragment, which
 						// keeps starts and ends paired.
-						if (System.String.Equals(styleLanguage, runtime.EndRtfConstruction(out output).Value)) {
-							paragraphPropertiesIterator.Create(textPropertiesIterator.Current, runtime.GetAtomizedName(107), runtime.GetAtomizedName(7));
-							while (paragraphPropertiesIterator.MoveNext()) {
-								// matchCount is shared across every master, title style and
-								// properties element. Only the first matching child writes a
+						if (System.String.Equals(styleName, runtime.EndRtfConstruction(out output).Value)) {
+							textPropertiesIterator.Create(styleIterator.Current, runtime.GetAtomizedName(107), runtime.GetAtomizedName(7));
+							while (textPropertiesIterator.MoveNext()) {
+								// matchCount is shared across every office:styles, style and
+								// text-properties element. Only the first matching child writes a
 								// locale; a second match sets languageFound, which ends all the
 								// enclosing loops.
 								matchCount = (matchCount + 1);
@@ -96,14 +96,14 @@ public static partial class PresentationConverter2Oox
 									// present. With both present, the parts are joined by a
 									// hyphen, so "fr" and "CA" give "fr-CA".
 									System.String localeName = "en-US";
-									languageNavigator = SyncToNavigator(languageNavigator, paragraphPropertiesIterator.Current);
+									languageNavigator = SyncToNavigator(languageNavigator, textPropertiesIterator.Current);
 									if (languageNavigator.MoveToAttribute(runtime.GetAtomizedName(172), runtime.GetAtomizedName(7))) {
-										countryNavigator = SyncToNavigator(countryNavigator, paragraphPropertiesIterator.Current);
+										countryNavigator = SyncToNavigator(countryNavigator, textPropertiesIterator.Current);
 										if (countryNavigator.MoveToAttribute(runtime.GetAtomizedName(173), runtime.GetAtomizedName(7))) {
-											languageValueNavigator = SyncToNavigator(languageValueNavigator, paragraphPropertiesIterator.Current);
+											languageValueNavigator = SyncToNavigator(languageValueNavigator, textPropertiesIterator.Current);
 											System.String languagePart = ((languageValueNavigator.MoveToAttribute(runtime.GetAtomizedName(172), runtime.GetAtomizedName(7))) ? languageValueNavigator.Value : "");
 											System.String separator = "-";
-											countryValueNavigator = SyncToNavigator(countryValueNavigator, paragraphPropertiesIterator.Current);
+											countryValueNavigator = SyncToNavigator(countryValueNavigator, textPropertiesIterator.Current);
 											localeName = (((languagePart + separator) + ((countryValueNavigator.MoveToAttribute(runtime.GetAtomizedName(173), runtime.GetAtomizedName(7))) ? countryValueNavigator.Value : "")));
 										}
 									}
@@ -189,8 +189,8 @@ public static partial class PresentationConverter2Oox
 				else {
 					// Both branches write the same prompt, so this attribute's value does not
 					// change the output.
-					listTextNavigator = SyncToNavigator(listTextNavigator, context);
-					if (((listTextNavigator.MoveToAttribute(runtime.GetAtomizedName(246), runtime.GetAtomizedName(24))) && (System.String.Equals(listTextNavigator.Value, "true")))) {
+					placeholderNavigator = SyncToNavigator(placeholderNavigator, context);
+					if (((placeholderNavigator.MoveToAttribute(runtime.GetAtomizedName(246), runtime.GetAtomizedName(24))) && (System.String.Equals(placeholderNavigator.Value, "true")))) {
 						output.WriteStartElementUnchecked("a", "t", "http://schemas.openxmlformats.org/drawingml/2006/main");
 						output.StartElementContentUnchecked();
 						output.WriteStringUnchecked("Click to edit the title text format");
