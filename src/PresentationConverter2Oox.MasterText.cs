@@ -59,19 +59,15 @@ public static partial class PresentationConverter2Oox
 						// the compared string. When it contains "outline", nothing is written and
 						// the string stays empty.
 						if (((contextStyleNavigator.MoveToAttribute(runtime.GetAtomizedName(44), runtime.GetAtomizedName(24))) && (System.Xml.Xsl.Runtime.XsltFunctions.Contains(contextStyleNavigator.Value, "title")))) {
-							System.Xml.Xsl.Runtime.XmlQueryOutput classOutput = output;
 							contextStyleValueNavigator = SyncToNavigator(contextStyleValueNavigator, context);
-							classOutput.WriteStringUnchecked(((contextStyleValueNavigator.MoveToAttribute(runtime.GetAtomizedName(44), runtime.GetAtomizedName(24))) ? contextStyleValueNavigator.Value : ""));
+							output.WriteStringUnchecked(((contextStyleValueNavigator.MoveToAttribute(runtime.GetAtomizedName(44), runtime.GetAtomizedName(24))) ? contextStyleValueNavigator.Value : ""));
 						}
 						else {
 							outlineNavigator = SyncToNavigator(outlineNavigator, context);
 							if (!((outlineNavigator.MoveToAttribute(runtime.GetAtomizedName(44), runtime.GetAtomizedName(24))) && (System.Xml.Xsl.Runtime.XsltFunctions.Contains(outlineNavigator.Value, "outline")))) {
-								System.Xml.Xsl.Runtime.XmlQueryOutput nameOutput = output;
-								int nameIndex = -1;
-								nameIndex = (nameIndex + 1);
-								// nameIndex is always 0 here, so this gives the first slide master
-								// name plus "-title", or just "-title" when the list is empty.
-								nameOutput.WriteStringUnchecked((((nameIndex >= slideMasterName.Count) ? "" : slideMasterName[nameIndex].Value) + "-title"));
+								// This gives the first slide master name plus "-title", or just
+								// "-title" when the list is empty.
+								output.WriteStringUnchecked((((slideMasterName.Count == 0) ? "" : slideMasterName[0].Value) + "-title"));
 							}
 						}
 						// EndRtfConstruction closes the fragment begun for this comparison and
@@ -91,7 +87,6 @@ public static partial class PresentationConverter2Oox
 									break;
 								}
 								if ((matchCount == 1)) {
-									System.Xml.Xsl.Runtime.XmlQueryOutput languageOutput = output;
 									// The first match writes "en-US" unless both attributes are
 									// present. With both present, the parts are joined by a
 									// hyphen, so "fr" and "CA" give "fr-CA".
@@ -102,12 +97,11 @@ public static partial class PresentationConverter2Oox
 										if (countryNavigator.MoveToAttribute(runtime.GetAtomizedName(173), runtime.GetAtomizedName(7))) {
 											languageValueNavigator = SyncToNavigator(languageValueNavigator, textPropertiesIterator.Current);
 											System.String languagePart = ((languageValueNavigator.MoveToAttribute(runtime.GetAtomizedName(172), runtime.GetAtomizedName(7))) ? languageValueNavigator.Value : "");
-											System.String separator = "-";
 											countryValueNavigator = SyncToNavigator(countryValueNavigator, textPropertiesIterator.Current);
-											localeName = (((languagePart + separator) + ((countryValueNavigator.MoveToAttribute(runtime.GetAtomizedName(173), runtime.GetAtomizedName(7))) ? countryValueNavigator.Value : "")));
+											localeName = (((languagePart + "-") + ((countryValueNavigator.MoveToAttribute(runtime.GetAtomizedName(173), runtime.GetAtomizedName(7))) ? countryValueNavigator.Value : "")));
 										}
 									}
-									languageOutput.WriteStringUnchecked(localeName);
+									output.WriteStringUnchecked(localeName);
 								}
 							}
 						}
