@@ -214,36 +214,36 @@ public static partial class PresentationConverter2Oox
 	}
 	
 	/// <summary>
-	/// Writes an empty a:lstStyle, then one a:p per list item. When no box in the context holds a
-	/// list item, the rest of the output is left to WriteMasterBodyPrompts.
+	/// Writes an empty a:lstStyle, then one a:p per text:list. When no box in the context holds a
+	/// list, the rest of the output is left to WriteMasterBodyPrompts.
 	/// </summary>
-	private static void WriteMasterBodyParagraphs(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator context, System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> StyleName, System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> slideMasterName) {
+	private static void WriteMasterBodyParagraphs(System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, System.Xml.XPath.XPathNavigator context, System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> styleName, System.Collections.Generic.IList<System.Xml.XPath.XPathNavigator> slideMasterName) {
 		System.Xml.Xsl.Runtime.ElementContentIterator listCheckBoxIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
 		System.Xml.Xsl.Runtime.ElementContentIterator listCheckIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
 		System.Xml.Xsl.Runtime.ElementContentIterator textBoxIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
-		System.Xml.Xsl.Runtime.ElementContentIterator listStyleIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
+		System.Xml.Xsl.Runtime.ElementContentIterator listIterator = default(System.Xml.Xsl.Runtime.ElementContentIterator);
 		System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
 		output.WriteStartElement("a", "lstStyle", "http://schemas.openxmlformats.org/drawingml/2006/main");
 		output.WriteNamespaceDeclarationUnchecked("office", "urn:oasis:names:tc:opendocument:xmlns:office:1.0");
 		output.WriteNamespaceDeclarationUnchecked("pzip", "urn:lanlebex:xmlns:post-processings:zip");
 		output.WriteNamespaceDeclarationUnchecked("r", "http://schemas.openxmlformats.org/officeDocument/2006/relationships");
 		output.WriteEndElement();
-		bool hasListStyle = false;
+		bool hasList = false;
 		listCheckBoxIterator.Create(context, runtime.GetAtomizedName(45), runtime.GetAtomizedName(13));
-		while (!hasListStyle && listCheckBoxIterator.MoveNext()) {
+		while (!hasList && listCheckBoxIterator.MoveNext()) {
 			listCheckIterator.Create(listCheckBoxIterator.Current, runtime.GetAtomizedName(46), runtime.GetAtomizedName(35));
-			hasListStyle = listCheckIterator.MoveNext();
+			hasList = listCheckIterator.MoveNext();
 		}
-		if (!hasListStyle) {
-			WriteMasterBodyPrompts(runtime, StyleName, slideMasterName);
+		if (!hasList) {
+			WriteMasterBodyPrompts(runtime, styleName, slideMasterName);
 			return;
 		}
 		textBoxIterator.Create(context, runtime.GetAtomizedName(45), runtime.GetAtomizedName(13));
 		while (textBoxIterator.MoveNext()) {
 			// level restarts for each box, so levels are numbered per box.
 			int level = 0;
-			listStyleIterator.Create(textBoxIterator.Current, runtime.GetAtomizedName(46), runtime.GetAtomizedName(35));
-			while (listStyleIterator.MoveNext()) {
+			listIterator.Create(textBoxIterator.Current, runtime.GetAtomizedName(46), runtime.GetAtomizedName(35));
+			while (listIterator.MoveNext()) {
 				level = (level + 1);
 				output.WriteStartElement("a", "p", "http://schemas.openxmlformats.org/drawingml/2006/main");
 				output.WriteNamespaceDeclarationUnchecked("office", "urn:oasis:names:tc:opendocument:xmlns:office:1.0");
@@ -252,8 +252,8 @@ public static partial class PresentationConverter2Oox
 				output.StartElementContentUnchecked();
 				output.WriteStartElementUnchecked("a", "pPr", "http://schemas.openxmlformats.org/drawingml/2006/main");
 				output.WriteStartAttributeUnchecked("lvl");
-				// Items 1 to 9 get lvl 0 to 8; for example, the third item gets "2". From the
-				// tenth item on, lvl is "0". Whole doubles convert without a decimal point, so 2d
+				// Lists 1 to 9 get lvl 0 to 8; for example, the third list gets "2". From the
+				// tenth list on, lvl is "0". Whole doubles convert without a decimal point, so 2d
 				// becomes "2".
 				if ((level < 10)) {
 					output.WriteStringUnchecked(System.Xml.Xsl.Runtime.XsltConvert.ToString((System.Xml.Xsl.Runtime.XsltConvert.ToDouble(level) - 1d)));
@@ -267,7 +267,7 @@ public static partial class PresentationConverter2Oox
 				output.WriteStartElementUnchecked("a", "r", "http://schemas.openxmlformats.org/drawingml/2006/main");
 				output.StartElementContentUnchecked();
 				// lang is fixed to "en-US" here. Unlike the title, no locale lookup is made for
-				// list items.
+				// lists.
 				output.WriteStartElementUnchecked("a", "rPr", "http://schemas.openxmlformats.org/drawingml/2006/main");
 				output.WriteStartAttributeUnchecked("lang");
 				output.WriteStringUnchecked("en-US");
@@ -279,9 +279,9 @@ public static partial class PresentationConverter2Oox
 				output.WriteEndElementUnchecked("a", "rPr", "http://schemas.openxmlformats.org/drawingml/2006/main");
 				output.WriteStartElementUnchecked("a", "t", "http://schemas.openxmlformats.org/drawingml/2006/main");
 				output.StartElementContentUnchecked();
-				// The item's whole string value becomes the run text, including the text of nested
+				// The list's whole string value becomes the run text, including the text of nested
 				// elements.
-				output.WriteStringUnchecked(listStyleIterator.Current.Value);
+				output.WriteStringUnchecked(listIterator.Current.Value);
 				output.WriteEndElementUnchecked("a", "t", "http://schemas.openxmlformats.org/drawingml/2006/main");
 				output.WriteEndElementUnchecked("a", "r", "http://schemas.openxmlformats.org/drawingml/2006/main");
 				output.WriteEndElement();
