@@ -166,7 +166,7 @@ public static partial class PresentationConverter2Oox {
       gradientOpacityNav = SyncToNavigator(gradientOpacityNav, contextNode);
       // Gradient transparency is read from contextNode itself. The transparency arguments of this
       // method are not used on this path.
-      ct(runtime, gradientNames, XsltFunctions.SubstringBefore(!gradientOpacityNav.MoveToAttribute(runtime.GetAtomizedName(71), runtime.GetAtomizedName(13)) ? "" : gradientOpacityNav.Value, "%"));
+      WriteGradientFill(runtime, gradientNames, XsltFunctions.SubstringBefore(!gradientOpacityNav.MoveToAttribute(runtime.GetAtomizedName(71), runtime.GetAtomizedName(13)) ? "" : gradientOpacityNav.Value, "%"));
       return;
     }
     bitmapCheck = SyncToNavigator(bitmapCheck, contextNode);
@@ -195,7 +195,7 @@ public static partial class PresentationConverter2Oox {
           repeatValues.AddClone(repeatNav);
         }
       }
-      cr(runtime, contextNode, imageNames, bitmapId, bitmapTransparency, repeatValues);
+      WriteBitmapFill(runtime, contextNode, imageNames, bitmapId, bitmapTransparency, repeatValues);
       return;
     }
     groupBitmapCheck = SyncToNavigator(groupBitmapCheck, contextNode);
@@ -220,7 +220,7 @@ public static partial class PresentationConverter2Oox {
           groupRepeatValues.AddClone(groupRepeatNav);
         }
       }
-      cr(runtime, contextNode, groupImageNames, groupBitmapId, groupTransparency, groupRepeatValues);
+      WriteBitmapFill(runtime, contextNode, groupImageNames, groupBitmapId, groupTransparency, groupRepeatValues);
       return;
     }
     // Reached with a colour but no recognised fill kind. This is how a shape carrying only a
@@ -407,7 +407,7 @@ public static partial class PresentationConverter2Oox {
   /// Writes the a:blipFill of a bitmap fill: the picture of relationship blipId, faded by opacity
   /// when that is set, then tiled or stretched. An empty imageName writes nothing.
   /// </summary>
-  private static void cr(XmlQueryRuntime runtime, XPathNavigator context, IList<XPathNavigator> imageName, string blipId, string opacity, IList<XPathNavigator> repeat) {
+  private static void WriteBitmapFill(XmlQueryRuntime runtime, XPathNavigator context, IList<XPathNavigator> imageName, string blipId, string opacity, IList<XPathNavigator> repeat) {
     XmlQueryOutput output = runtime.Output;
     if (imageName.Count == 0) {
       return;
@@ -449,7 +449,7 @@ public static partial class PresentationConverter2Oox {
   /// and axial gradients get a:lin. The other styles get a:path, whose stops run from the centre
   /// outwards, so the end colour comes first there. No such gradient writes nothing.
   /// </summary>
-  private static void ct(XmlQueryRuntime runtime, IList<XPathNavigator> gradientName, string opacity) {
+  private static void WriteGradientFill(XmlQueryRuntime runtime, IList<XPathNavigator> gradientName, string opacity) {
     XmlQueryOutput output = runtime.Output;
     XPathNavigator lowerCaseLetters = runtime.TextRtfConstruction("abcdefghijklmnopqrstuvwxyz", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/shapes_direct.xsl");
     XPathNavigator upperCaseLetters = runtime.TextRtfConstruction("ABCDEFGHIJKLMNOPQRSTUVWXYZ", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/shapes_direct.xsl");
