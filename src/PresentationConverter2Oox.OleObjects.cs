@@ -239,7 +239,7 @@ public static partial class PresentationConverter2Oox {
   /// or the input has no parent, pos is written instead. Example: spId found under the third child
   /// gives "4".
   /// </summary>
-  private static void Match_oleObject_serialnumber(XmlQueryRuntime runtime, XPathNavigator input, double pos, XPathNavigator spId) {
+  private static void GetOleObjectSerialNumber(XmlQueryRuntime runtime, XPathNavigator input, double pos, XPathNavigator spId) {
     XmlQueryOutput output = runtime.Output;
     runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/shapes_direct.xsl", out output);
     XPathNavigator parent = SyncToNavigator(null, input);

@@ -895,7 +895,7 @@ public static partial class PresentationConverter2Oox {
     }
 
     /// <summary>
-    /// The number of an OLE frame in its VML id, as Match_oleObject_serialnumber gives it: its
+    /// The number of an OLE frame in its VML id, as GetOleObjectSerialNumber gives it: its
     /// position among its siblings plus one.
     /// </summary>
     private static XPathNavigator OleObjectPosition(XmlQueryRuntime runtime, XPathNavigator frame) {
@@ -907,7 +907,7 @@ public static partial class PresentationConverter2Oox {
         }
         XmlQueryNodeSequence id = AttributeSequence(runtime, frame, 36, 13);
         runtime.StartRtfConstruction(SlidesUri, out output);
-        Match_oleObject_serialnumber(runtime, frame, position + 1, id.Count > 0 ? id[0] : runtime.TextRtfConstruction("", SlidesUri));
+        GetOleObjectSerialNumber(runtime, frame, position + 1, id.Count > 0 ? id[0] : runtime.TextRtfConstruction("", SlidesUri));
         return runtime.EndRtfConstruction(out output);
     }
 
