@@ -55,7 +55,6 @@
             // disagree with each other.
             if (String.Equals(level.Value, "0"))
             {
-                XmlQueryOutput target = output;
                 // Step0 enumerates only the direct text:list-item children of node. Text,
                 // attributes and children with other names are not visited. At depth 0 there is
                 // no text:list step, so the walk is just text:list-item and then text:p.
@@ -100,11 +99,10 @@
 
                 // The write happens once, after the whole walk has finished. value is "" when no
                 // element matched.
-                target.WriteStringUnchecked(value);
+                output.WriteStringUnchecked(value);
             }
             else if (String.Equals(level.Value, "1"))
             {
-                XmlQueryOutput target = output;
                 // Four steps for level "1": text:list-item, text:list, text:list-item, then text:p.
                 // The attribute is read on the text:p elements found four levels below node.
                 level1Step0.Create(node, runtime.GetAtomizedName(116), runtime.GetAtomizedName(35));
@@ -135,11 +133,10 @@
 
                 // One write for level "1", made after every loop has exited. Like the other
                 // branches, it writes "" when no element matched.
-                target.WriteStringUnchecked(value);
+                output.WriteStringUnchecked(value);
             }
             else if (String.Equals(level.Value, "2"))
             {
-                XmlQueryOutput target = output;
                 // Six steps for level "2": text:list-item, then two text:list/text:list-item
                 // pairs, then text:p.
                 level2Step0.Create(node, runtime.GetAtomizedName(116), runtime.GetAtomizedName(35));
@@ -169,11 +166,10 @@
                     }
                 }
 
-                target.WriteStringUnchecked(value);
+                output.WriteStringUnchecked(value);
             }
             else if (String.Equals(level.Value, "3"))
             {
-                XmlQueryOutput target = output;
                 // Eight steps for level "3": text:list-item, then three text:list/text:list-item
                 // pairs, then text:p. The elements that can carry the attribute sit eight element
                 // levels below node.
@@ -210,11 +206,10 @@
                     }
                 }
 
-                target.WriteStringUnchecked(value);
+                output.WriteStringUnchecked(value);
             }
             else if (String.Equals(level.Value, "4"))
             {
-                XmlQueryOutput target = output;
                 // Ten steps for level "4": text:list-item, then four text:list/text:list-item
                 // pairs, then text:p.
                 level4Step0.Create(node, runtime.GetAtomizedName(116), runtime.GetAtomizedName(35));
@@ -256,11 +251,10 @@
                     }
                 }
 
-                target.WriteStringUnchecked(value);
+                output.WriteStringUnchecked(value);
             }
             else if (String.Equals(level.Value, "5"))
             {
-                XmlQueryOutput target = output;
                 // Twelve steps for level "5": text:list-item, then five text:list/text:list-item
                 // pairs, then text:p.
                 level5Step0.Create(node, runtime.GetAtomizedName(116), runtime.GetAtomizedName(35));
@@ -308,11 +302,10 @@
                     }
                 }
 
-                target.WriteStringUnchecked(value);
+                output.WriteStringUnchecked(value);
             }
             else if (String.Equals(level.Value, "6"))
             {
-                XmlQueryOutput target = output;
                 // Fourteen steps for level "6": text:list-item, then six text:list/text:list-item
                 // pairs, then text:p.
                 level6Step0.Create(node, runtime.GetAtomizedName(116), runtime.GetAtomizedName(35));
@@ -366,11 +359,10 @@
                     }
                 }
 
-                target.WriteStringUnchecked(value);
+                output.WriteStringUnchecked(value);
             }
             else if (String.Equals(level.Value, "7"))
             {
-                XmlQueryOutput target = output;
                 // Sixteen steps for level "7": text:list-item, then seven text:list/text:list-item
                 // pairs, then text:p.
                 level7Step0.Create(node, runtime.GetAtomizedName(116), runtime.GetAtomizedName(35));
@@ -430,11 +422,10 @@
                     }
                 }
 
-                target.WriteStringUnchecked(value);
+                output.WriteStringUnchecked(value);
             }
             else if (String.Equals(level.Value, "8"))
             {
-                XmlQueryOutput target = output;
                 // Eighteen steps for level "8": text:list-item, then eight text:list/text:list-item
                 // pairs, then text:p.
                 level8Step0.Create(node, runtime.GetAtomizedName(116), runtime.GetAtomizedName(35));
@@ -500,11 +491,10 @@
                     }
                 }
 
-                target.WriteStringUnchecked(value);
+                output.WriteStringUnchecked(value);
             }
             else if (String.Equals(level.Value, "9"))
             {
-                XmlQueryOutput target = output;
                 // Twenty steps for level "9", the deepest walk here: text:list-item, then nine
                 // text:list/text:list-item pairs, then text:p. There is no branch for any level
                 // beyond "9".
@@ -577,7 +567,7 @@
                     }
                 }
 
-                target.WriteStringUnchecked(value);
+                output.WriteStringUnchecked(value);
             }
         }
     }
