@@ -410,8 +410,8 @@ public static partial class PresentationConverter2Oox
     } 
     
     /// <summary>
-    /// Writes "true" when at least one child of current is a behaviour that WriteBehaviours converts, else
-    /// "false".
+    /// Writes "true" when at least one child of current is a behaviour that WriteBehaviours
+    /// converts, else "false".
     /// </summary>
     private static void HasConvertibleBehaviours(global::System.Xml.Xsl.Runtime.XmlQueryRuntime runtime, global::System.Xml.XPath.XPathNavigator current)
     {
@@ -737,8 +737,8 @@ public static partial class PresentationConverter2Oox
             }
         }
         
-        // GetTargetShapeId writes "k+1$" for the page child k that holds the target; the text before the first
-        // "$" is the spid.
+        // GetTargetShapeId writes "k+1$" for the page child k that holds the target; the text
+        // before the first "$" is the spid.
         page = SyncToNavigator(page, current);
         for (int level = 0; level < 5; level++) {
             page.MoveToParent();

@@ -66,7 +66,8 @@ public static partial class PresentationConverter2Oox
     }
   }
 
-  // Writes the href of a text:a in a text:span first, then of one right in the text:p, each if present.
+  // Writes the href of a text:a in a text:span first, then of one right in the text:p, each if
+  // present.
   private static void WriteLevelHrefs(XmlQueryRuntime runtime, XmlQueryOutput output, XPathNavigator context, int depth, bool valueStartsWithListItem)
   {
     WriteLinkHref(runtime, output, context, BuildLinkPath(depth, false, true), BuildLinkPath(depth, valueStartsWithListItem, true));

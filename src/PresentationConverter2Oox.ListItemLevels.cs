@@ -56,7 +56,8 @@ public static partial class PresentationConverter2Oox
 		}
 	}
 	
-	// Tells whether a paragraph is reached below the node through the given number of list/list-item steps.
+	// Tells whether a paragraph is reached below the node through the given number of list/list-item
+	// steps.
 	private static bool HasNestedParagraph(XmlQueryRuntime runtime, XPathNavigator navigator, int depth)
 	{
 		if (depth == 0)

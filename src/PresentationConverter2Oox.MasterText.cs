@@ -300,8 +300,8 @@ public static partial class PresentationConverter2Oox
 		System.Xml.XPath.XPathNavigator countryNavigator = default(System.Xml.XPath.XPathNavigator);
 		System.Xml.Xsl.Runtime.XmlQueryOutput output = runtime.Output;
 		System.Xml.XPath.XPathNavigator style = FindStyle(runtime, ((styleName.Count > 0) ? styleName[0].Value : (masterName[0].Value + "-outline1")), "styles.xml");
-		// As in WriteMasterTitleParagraph, only the first text properties of the style are read, and both parts must be
-		// present for anything but "en-US".
+		// As in WriteMasterTitleParagraph, only the first text properties of the style are read, and both
+		// parts must be present for anything but "en-US".
 		System.String localeName = "en-US";
 		if (style != null) {
 			textPropertiesIterator.Create(style, runtime.GetAtomizedName(107), runtime.GetAtomizedName(7));

@@ -52,7 +52,8 @@ public static partial class PresentationConverter2Oox {
             xSequence.AddClone(xAttribute);
           }
           // Each coordinate is read from an attribute of the input itself, not its child, and is
-          // passed through ConvertToPoints. If the attribute is missing, ConvertToPoints gets an empty sequence.
+          // passed through ConvertToPoints. If the attribute is missing, ConvertToPoints gets an
+          // empty sequence.
           ConvertToPoints(runtime, xSequence, runtime.TextRtfConstruction(@"true", @"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl"));
           saveOutput1.WriteStringUnchecked(runtime.EndRtfConstruction(out output).Value);
           output.WriteStringUnchecked("pt;top:");

@@ -32,10 +32,10 @@ public static partial class PresentationConverter2Oox
         if (!found)
             return;
 
-        // Two nested result-tree fragments are opened. The inner one captures what ConvertToCentimetres writes
-        // and is closed first. The outer one captures what ConvertToEmu writes and is closed last. Each
-        // EndRtfConstruction pops one level and hands back the writer beneath, so the two Start
-        // and two End calls must stay paired in this order.
+        // Two nested result-tree fragments are opened. The inner one captures what
+        // ConvertToCentimetres writes and is closed first. The outer one captures what ConvertToEmu
+        // writes and is closed last. Each EndRtfConstruction pops one level and hands back the
+        // writer beneath, so the two Start and two End calls must stay paired in this order.
         runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl", out output);
         runtime.StartRtfConstruction(@"file:///d:/pptTranslator/Excel/sustenance/sf1/source/Presentation/Converter/resources/odf2oox/common.xsl", out output);
         // Passing the null sequence creates a fresh one. A non-null one would be cleared and
@@ -119,8 +119,8 @@ public static partial class PresentationConverter2Oox
             if (navigator.MoveToAttribute(runtime.GetAtomizedName(189), runtime.GetAtomizedName(98)))
                 spaceNodes.AddClone(navigator);
         }
-        // Whatever ConvertToHundredthPoints writes becomes the text of val, because the attribute is open at this point.
-        // It must therefore write text only.
+        // Whatever ConvertToHundredthPoints writes becomes the text of val, because the attribute
+        // is open at this point. It must therefore write text only.
         ConvertToHundredthPoints(runtime, "cm", spaceNodes);
         output.WriteEndAttributeUnchecked();
         // The start tag of spcPts must be ended after val is closed and before the end tag is

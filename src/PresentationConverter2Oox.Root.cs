@@ -385,8 +385,9 @@ public static partial class PresentationConverter2Oox {
     }
 
     /// <summary>
-    /// Writes one p:sldMaster: the title and outline frames of the master page as placeholders,
-    /// its date, footer and number frames through WriteMasterFooterPlaceholders, and the standard colour mapping.
+    /// Writes one p:sldMaster: the title and outline frames of the master page as placeholders, its
+    /// date, footer and number frames through WriteMasterFooterPlaceholders, and the standard
+    /// colour mapping.
     /// </summary>
     private static void WriteSlideMaster(XmlQueryRuntime runtime, XPathNavigator masterPage, XmlQueryNodeSequence masterName) {
         XmlQueryOutput output = runtime.Output;
@@ -782,8 +783,8 @@ public static partial class PresentationConverter2Oox {
             XPathNavigator textBody = TextContainer(runtime, shape);
             if (textBody != null) {
                 XPathNavigator shapeId = runtime.TextRtfConstruction(id, SlidesUri);
-                // A container without paragraphs of its own would have WriteHyperlinkRelationships take its list items,
-                // which the per-item calls below link already.
+                // A container without paragraphs of its own would have WriteHyperlinkRelationships
+                // take its list items, which the per-item calls below link already.
                 if (SelectPath(runtime, textBody, 34, 35).Count > 0) {
                     WriteHyperlinkRelationships(runtime, textBody, runtime.TextRtfConstruction("0", SlidesUri), "0", page, shapeId);
                 }
@@ -864,7 +865,8 @@ public static partial class PresentationConverter2Oox {
             output.WriteStartElement("p", "sp", PresentationNamespace);
             WriteShapeNames(output, XsltConvert.ToString((double)id), "Notes Placeholder " + XsltConvert.ToString((double)id), "body", null, "1");
             WriteEmptyElement(output, "p", "spPr", PresentationNamespace);
-            // The notes slide's relationships (WriteNotesSlideRelationships) hold no links, so its runs get none.
+            // The notes slide's relationships (WriteNotesSlideRelationships) hold no links, so its
+            // runs get none.
             WriteTextBody(runtime, textBox, masterName, false);
             output.WriteEndElement();
         }
